@@ -1,0 +1,135 @@
+using System.Collections.Generic;
+using System.Text.RegularExpressions;
+using landenex.ooxlib.compat;
+using landenex.validator.message;
+using landenex.validator.landenex;
+using landenex.validator.tag;
+
+namespace landenex.validator
+{
+    /// <summary>
+    /// タグの属性値をチェックします。
+    /// 問題があれば、 <c>collector</c> に追加します。
+    /// </summary>
+    sealed class PageValidator
+    {
+        /// <summary>
+        /// Match success alone is not enough, because the pattern might match part of the name. The
+        /// check below also requires the match to start at 0 and cover the whole name.
+        /// </summary>
+        public readonly static Regex namePattern = new Regex(Def.REGEX_NAME);
+
+
+
+        public PageValidator()
+        {
+        }
+
+        /// <param name="formTag"><c>_FORM</c> をルートにもつツリーであること。</param>
+        public void validate(TagObject formTag, ICollection<DocxFcMsgObject> collector)
+        {
+            // Names are unique across the whole tree regardless of case, because one map is shared
+            // by every recursive call.
+            Dictionary<string, TagObject> nameMap = new Dictionary<string, TagObject>();
+
+            validateNode(formTag, nameMap, collector);
+        }
+
+        private void validateNode(TagObject tag, Dictionary<string, TagObject> nameMap, ICollection<DocxFcMsgObject> collector)
+        {
+            // Attributes are checked before the name, so a node's attribute messages come before
+            // its name messages.
+            AttrValidator.validateAttributes(tag, collector);
+
+            string name = tag.getName();
+            if (name != null)
+            {
+                Match m = namePattern.Match(name);
+                if (m.Success == false || m.Index != 0 || m.Length != name.Length)
+                {
+                    collector.Add(new DocxFcMsgObject("P2.ValueOfNameIncorrect", name)
+                                                        .withSomething(tag, "_HIDDEN_name", name));
+                }
+                else
+                {
+                    string namelwr = Std.lower(name);
+
+                    // Keys are lowercased, so "Item" and "item" count as duplicates. The first
+                    // occurrence keeps the slot, and each later one is reported.
+                    if ((nameMap.ContainsKey(namelwr) ? nameMap[namelwr] : null) != null)
+                    {
+                        collector.Add(new DocxFcMsgObject("P2.ValueOfNameFoundTwice2", name)
+                                                        .withSomething(tag, "_HIDDEN_name", name));
+                    }
+                    else
+                    {
+                        // Only well-formed names are recorded. A malformed name is never checked
+                        // for duplicates.
+                        nameMap.Add(namelwr, tag);
+                    }
+                }
+            }
+
+            switch (tag.getTagType())
+            {
+                case TagType.FORM:
+                    validateForm(tag, collector);
+                    break;
+
+                case TagType.LIST:
+                    validateList(tag, collector);
+                    break;
+
+                case TagType.RECORD:
+                    validateRecord(tag, collector);
+                    break;
+            }
+
+            foreach (TagObject child in tag.getChildren())
+            {
+                validateNode(child, nameMap, collector);
+            }
+        }
+
+        private void validateForm(TagObject form, ICollection<DocxFcMsgObject> collector)
+        {
+            // The count is computed but never compared, so a form adds no messages here.
+            int countIterableBlockChild = 0;
+
+            foreach (TagObject child in form.getChildren())
+            {
+                if (child.getTagType() == TagType.LIST)
+                {
+                    countIterableBlockChild++;
+                }
+            }
+        }
+
+        private void validateList(TagObject list, ICollection<DocxFcMsgObject> collector)
+        {
+            ICollection<TagObject> children = list.getChildren();
+            // A list must have exactly one child. Zero and two or more children give the same
+            // message.
+            if (children.Count == 0)
+            {
+                collector.Add(new DocxFcMsgObject("P2.InvalidTagDesign", list.getName())
+                                                .withSomething(list, null, null));
+            }
+            if (2 <= children.Count)
+            {
+                collector.Add(new DocxFcMsgObject("P2.InvalidTagDesign", list.getName())
+                                                .withSomething(list, null, null));
+            }
+        }
+
+        private void validateRecord(TagObject record, ICollection<DocxFcMsgObject> collector)
+        {
+            if (record.getChildren().Count == 0)
+            {
+                TagObject refer2 = record.isAutoGenerated() ? record.getParent() : record;
+                collector.Add(new DocxFcMsgObject("P2.RequiredFieldNotFound", refer2.getName())
+                                                    .withSomething(refer2, null, null));
+            }
+        }
+    }
+}

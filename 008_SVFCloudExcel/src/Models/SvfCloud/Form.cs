@@ -1,0 +1,51 @@
+using SVFCloud.Excel.Models.SvfCloud.Core;
+using System.Collections.Generic;
+using Codeplex.Data;
+
+namespace SVFCloud.Excel.Models.SvfCloud
+{
+	internal class Form : JsonObjectWrapper
+	{
+		/// <summary>
+		/// Template for a new form; CreateForm overwrites appId, sobject, path and order.
+		/// </summary>
+		private const string EMPTY_FORM = "{\"id\":null,\"formButtonId\":null,\"fields\":[],\"formFields\":{\"id\":null,\"appId\":\"Account\",\"label\":\"\",\"sobject\":{\"name\":null,\"label\":null,\"fields\":[],\"childRelationships\":[]},\"srcRelations\":[],\"dstRelations\":[],\"lastUpdated\":null},\"path\":null,\"order\":1}";
+
+		public static Form CreateForm(SObject sobject, string path, int order)
+		{
+			// The template is parsed again on every call, so forms never share JSON nodes.
+			var newForm = DynamicJson.Parse(EMPTY_FORM);
+			newForm.formFields.appId = sobject.name;
+			newForm.formFields.sobject = sobject.ToJson();
+			newForm.path = path;
+			newForm.order = order;
+
+			return new Form(sobject, newForm);
+		}
+
+		internal Form(SObject sobject, DynamicJson json) : base(sobject, json, false)
+		{
+		}
+
+		public List<FormField> FormFields
+		{
+			get
+			{
+				// Each call builds new wrappers over the sobject's field entries.
+				List<object> fields = JsonObject.formFields.sobject.fields;
+				var formFields = new List<FormField>();
+				fields.ForEach(x => formFields.Add(new FormField(SObject, x)));
+
+				return formFields;
+			}
+			set
+			{
+				List<object> formFields = JsonObject.formFields.sobject.fields;
+				// Entries from value are added after the fields already present, so existing
+				// fields stay in the list.
+				value.ForEach(x => formFields.Add(x.JsonObject));
+				JsonObject.formFields.sobject.fields = formFields;
+			}
+		}
+	}
+}

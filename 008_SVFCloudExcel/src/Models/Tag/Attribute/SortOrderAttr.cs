@@ -1,0 +1,45 @@
+using SVFCloud.Excel.Resources;
+using System.Collections.Generic;
+using System.Xml.Linq;
+
+namespace SVFCloud.Excel.Models.Tag.Attribute
+{
+    /// <summary>
+    /// Validates the sortOrder attribute, either ascending or descending.
+    /// </summary>
+    public static class SortOrderAttr
+    {
+        public const string Name = "sortOrder";
+        public static readonly string[] Range = { "ascending", "descending" };
+        public const string DEFAULT_VALUE = "ascending";
+        public const string LABEL_RESOURCE_PREFIX = "ATTRIBUTE_TEXT_SORT_ORDER_";
+
+        public static XAttribute CreateAttribute(string value)
+        {
+            return new XAttribute(Name, value);
+        }
+
+        /// <summary>
+        /// An absent attribute gives no message; a present but empty one gives the not-set message.
+        /// </summary>
+        public static List<string> DoValidation(XElement element)
+        {
+            List<string> messages = new List<string>();
+            XAttribute attr = element.Attribute(Name);
+            if (attr != null) 
+            {
+                string sortOrder = attr.Value;
+                if (string.IsNullOrEmpty(sortOrder))
+                {
+                    messages.Add(string.Format(Messages.VALIDATION_ERROR_NON_SETTING_VALUE, element.Name.LocalName, Name));
+                }
+                else if (!ValidationUtil.IsInRange(sortOrder, Range, true))
+                {
+                    messages.Add(string.Format(Messages.VALIDATION_ERROR_OUT_OF_RANGE_ENUM, element.Name.LocalName, Name, string.Join(" | ", Range)));
+                }
+            }
+            return messages;
+        }
+
+    }
+}

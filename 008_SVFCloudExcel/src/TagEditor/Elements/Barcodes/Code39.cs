@@ -1,0 +1,39 @@
+using System;
+using System.ComponentModel;
+using System.Drawing.Design;
+
+namespace SVFCloud.Excel.TagEditor.Elements.Barcodes
+{
+    /// <summary>
+    /// Barcode要素を実装したクラス
+    /// </summary>
+    public class Code39 : BarcodeBase
+    {
+        #region Properties
+
+        /// <summary>
+        /// barcode要素の attribute symbol を取得/設定します。
+        /// </summary>
+        [DraveNix.Utilities.ComponentModel.LocalizedCategory("BarcodeSymbol", typeof(Resources.Prop.Category))]
+        [DraveNix.Utilities.ComponentModel.LocalizedDescription("symbol", typeof(Resources.Prop.Description))]
+        [TypeConverter(typeof(StringListConverter<Attribute._ScrgSymbol_Code39>))]
+        public override string symbol
+        {
+            // Symbol choices are limited to the _ScrgSymbol_Code39 values.
+            get { return GetAttributeStringValue(Attribute._ScrgAttribute.symbol); }
+            set { SetAttributeValue(Attribute._ScrgAttribute.symbol, value); }
+        }
+        #endregion
+
+        /// <summary>
+        /// The base constructor has already added designMode, narrowW, wideW and appendCD. Only the
+        /// symbol default is added here.
+        /// </summary>
+        public Code39(XmlFragment doc) : base(doc)
+        {
+            // 初期化
+            AddAttribute(Attribute._ScrgAttribute.symbol, "CODE39");
+
+        }
+    }
+}

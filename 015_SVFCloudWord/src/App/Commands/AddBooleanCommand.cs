@@ -1,0 +1,26 @@
+using SVFCloud.Word.Model.Fields;
+using SVFCloud.Word.Models;
+using SVFCloud.Word.Resources;
+
+namespace SVFCloud.Word.App.Commands
+{
+    /// <summary>
+    /// ブールアイテム置換・追加
+    /// </summary>
+    public class AddBooleanCommand : AbstractChangeItemCommand<SvfBooleanField>
+	{
+		#region コマンド
+		/// <summary>
+		/// コマンド実行
+		/// </summary>
+		/// <param name="param">ドキュメントコンテント</param>
+		protected override void DoExecute(DocumentContent param)
+		{
+			// Turns the field under the cursor into a yes/no field, or adds a new one at the
+			// cursor.
+			ChangeItemField(Messages.ITEM_TEXT_TYPE_BOOLEAN, param, SvfBooleanField.Create);
+		}
+		#endregion
+	}
+
+}

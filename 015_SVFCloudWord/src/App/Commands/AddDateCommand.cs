@@ -1,0 +1,24 @@
+using SVFCloud.Word.Model.Fields;
+using SVFCloud.Word.Models;
+using SVFCloud.Word.Resources;
+
+namespace SVFCloud.Word.App.Commands
+{
+	/// <summary>
+	/// 日付アイテム置換・追加
+	/// </summary>
+	public class AddDateCommand : AbstractChangeItemCommand<SvfDateField>
+	{
+		#region コマンド
+		/// <summary>
+		/// コマンド実行
+		/// </summary>
+		/// <param name="param">ドキュメントコンテント</param>
+		protected override void DoExecute(DocumentContent param)
+		{
+			// Turns the field under the cursor into a date field, or adds a new one at the cursor.
+			ChangeItemField(Messages.ITEM_TEXT_TYPE_DATE, param, SvfDateField.Create);
+		}
+		#endregion
+	}
+}
