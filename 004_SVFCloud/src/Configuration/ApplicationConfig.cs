@@ -12,7 +12,7 @@ namespace SVFCloud.Configuration
     /// </summary>
     public class ApplicationConfig
     {
-        private static readonly NLog.ILogger logger = LogManager.GetCurrentClassLogger();
+        private static readonly global::NLog.ILogger logger = LogManager.GetCurrentClassLogger();
 
         private DynamicJson settings;
 

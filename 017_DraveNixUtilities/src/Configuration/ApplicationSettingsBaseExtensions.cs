@@ -11,7 +11,7 @@ namespace DraveNix.Utilities.Configuration
     /// <summary>
     /// <see cref="ApplicationSettingsBase"/> のための拡張メソッドを提供します。
     /// </summary>
-    public static class ApplicationSettingsBaseExtensions
+    public static partial class ApplicationSettingsBaseExtensions
     {
         /// <summary>
         /// Shared with ConfigurationExtensions, so both classes write to one trace source and their
@@ -34,6 +34,11 @@ namespace DraveNix.Utilities.Configuration
             /// <see cref="ApplicationSettingsBaseExtensions.RetryUpgrade(ApplicationSettingsBase)"/> メソッドのイベント ID を示します。
             /// </summary>
             RetryUpgrade,
+
+            /// <summary>
+            /// <see cref="ApplicationSettingsBaseExtensions.TryEncryptUserSettings(ApplicationSettingsBase, string, ConfigurationSaveMode)"/> メソッドのイベント ID を示します。
+            /// </summary>
+            TryEncrypt,
 
             /// <summary>
             /// <see cref="TraceEventId"/> 列挙型で使用される終端インデックスの値を表します。
