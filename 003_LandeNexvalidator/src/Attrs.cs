@@ -5,6 +5,7 @@ using landenex.validator.tag;
 using landenex.validator.util;
 using System;
 using System.Collections.Generic;
+using System.Collections.ObjectModel;
 
 namespace landenex.validator
 {

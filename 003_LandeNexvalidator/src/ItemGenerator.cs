@@ -5,6 +5,7 @@ using landenex.validator.item.impl;
 using landenex.validator.message;
 using landenex.validator.seg;
 using landenex.validator.tag;
+using landenex.validator.util;
 using landenex.validator.wrapper;
 using NLog;
 

@@ -8,7 +8,7 @@ namespace landenex.ooxlib.compat
         /// Returns null when the member has no such attribute, and when several exist only the
         /// first is returned.
         /// </summary>
-        public static TAttribute GetAttribute<TEnum, TAttribute>(TEnum value)
+        public static TAttribute GetAttribute<TEnum, TAttribute>(this TEnum value)
                     where TEnum : struct
                     where TAttribute : Attribute
         {

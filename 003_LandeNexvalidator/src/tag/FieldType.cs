@@ -2,49 +2,6 @@ using landenex.ooxlib.compat;
 
 namespace landenex.validator.tag
 {
-  /**
-   * field 要素を表現するタグクラスの型.
-   * <p>
-   * この型は氾用的であり, 添字の中括弧の有無などの厳密な制限は一切しない.
-   */
-  public enum FieldType {
-    /** <field disp="pulldown" name="Overseas" default="Yes"/> */
-    [FieldTypes.TextField(false)]
-    [FieldTypes.OuterName("pullDown")]
-    PULL_DOWN,
-    /** <field disp="check" name="Overseas"/> */
-    [FieldTypes.TextField(false)]
-    [FieldTypes.OuterName("check")]
-    CHECK,
-
-    /** <field disp="text" name="name"/> */
-    [FieldTypes.TextField(true)]
-    [FieldTypes.OuterName("text")]
-    TEXT_OUTER_TEXTFIELD,
-    /** <field disp="text" name="name" default="..."/> */
-    [FieldTypes.TextField(true)]
-    [FieldTypes.OuterName("text")]
-    TEXT_OUTER_DEFAULT,
-
-    /** <field disp="text" name={name} default="..."/> */
-    [FieldTypes.TextField(true)]
-    [FieldTypes.OuterName("textDefault")]
-    TEXT_DEFAULT,
-    /** <field disp="text" name={姓} default="..."/> */
-    [FieldTypes.TextField(true)]
-    [FieldTypes.OuterName("textDefault")]
-    TEXT_DATA_DEFAULT,
-    /** <field disp="textDefault" nameInner="name" defaultInner="..."/> */
-    [FieldTypes.TextField(true)]
-    [FieldTypes.OuterName]
-    TEXT_INNER,
-
-    /** <field disp="area" name={name} default="..."/> */
-    [FieldTypes.TextField(true)]
-    [FieldTypes.OuterName("area")]
-    AREA,
-  }
-
   static class FieldTypeExtension {
     /// <summary>
     /// Every member must carry TextField, or this dereferences null.
@@ -54,8 +11,8 @@ namespace landenex.validator.tag
     }
     public static string outerName(this FieldType value) {
       var a = value.GetAttribute<FieldType, FieldTypes.OuterNameAttribute>();
-      // Without an outer name, the enum member name itself is used, for example "TEXT_INNER".
-      return a == null ? System.Enum.GetName(typeof(FieldType), value) : a.Value;
+      // Without an outer name, the enum member name itself is used, for example "NUMBER".
+      return a == null || a.Value == null ? System.Enum.GetName(typeof(FieldType), value) : a.Value;
     }
   }
 
@@ -66,8 +23,7 @@ namespace landenex.validator.tag
     static FieldTypes()
     {
       outerNameToTypeMap = new System.Collections.Generic.Dictionary<string, FieldType>();
-      // Several members share outer names such as "text" and "textDefault", so Add throws on the
-      // duplicate key and this initialiser fails.
+      // Add throws on a duplicate key, so outer names must be unique.
       foreach (FieldType type in System.Enum.GetValues(typeof(FieldType))) {
         outerNameToTypeMap.Add(type.outerName(), type);
       }

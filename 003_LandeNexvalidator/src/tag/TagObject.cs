@@ -19,9 +19,9 @@ namespace landenex.validator.tag
   public sealed class TagObject {
 
     private TagType tagType;
-    private landenex.validator.message.CellPos fromPos;
-    private landenex.validator.message.CellPos toPos;
-    private landenex.validator.wrapper.SMField smField;
+    private global::landenex.validator.message.CellPos fromPos;
+    private global::landenex.validator.message.CellPos toPos;
+    private global::landenex.validator.wrapper.SMField smField;
     private bool closed;
     private bool emptyElementTag;
     private readonly LinkedHashMap<string, string> attrMap = new LinkedHashMap<string, string>();
@@ -33,7 +33,7 @@ namespace landenex.validator.tag
     /// <summary>
     /// Tags built this way have a cell range but no field; the other constructor is the reverse.
     /// </summary>
-    private TagObject(TagType tagType, LinkedHashMap<string, string> attrMap, landenex.validator.message.CellRange range)
+    private TagObject(TagType tagType, LinkedHashMap<string, string> attrMap, global::landenex.validator.message.CellRange range)
     {
       this.tagType = tagType;
       if (attrMap != null) {
@@ -108,12 +108,12 @@ namespace landenex.validator.tag
       return tagType;
     }
 
-    public landenex.validator.message.CellPos getFromPos()
+    public global::landenex.validator.message.CellPos getFromPos()
     {
       return fromPos;
     }
 
-    public landenex.validator.message.CellPos getToPos()
+    public global::landenex.validator.message.CellPos getToPos()
     {
       return toPos;
     }

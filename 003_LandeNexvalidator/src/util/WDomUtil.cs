@@ -12,10 +12,10 @@ namespace landenex.validator.util
     }
 
     /// <summary>
-    /// Element names are built in the 2010 Word namespace, so elements in any other namespace never
+    /// Element names are built in the main WordprocessingML namespace, so elements in any other namespace never
     /// match.
     /// </summary>
-    private static readonly string W = NamespaceExtension.getValue(Namespace.WORD_2010);
+    private static readonly string W = NamespaceExtension.getValue(Namespace.W);
     private static readonly string MC = NamespaceExtension.getValue(Namespace.MC);
 
     public static readonly XName W_P = XLinq.xnameOf(W, "p");

@@ -4,8 +4,6 @@ using NLog;
 
 namespace landenex.ooxlib.structures.wml.fieldcode
 {
-	using states = structures.wml.fieldcode.states;
-
 	/// <summary>
 	/// Splits a field instruction into tokens with a state machine. For example a, then \"b c\" in
 	/// quotes, gives a and b c; a lone backslash at the end is kept.
