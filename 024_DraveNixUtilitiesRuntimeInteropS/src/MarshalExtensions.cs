@@ -35,7 +35,7 @@ namespace DraveNix.Utilities.Runtime.InteropServices
             return HiWord((int)n);
         }
 
-        public static int HiWord(IntPtr n)
+        public static int HiWord(this IntPtr n)
         {
             // ToInt32 throws OverflowException on 64-bit when the value does not fit in 32 bits.
             return HiWord(n.ToInt32());
@@ -51,7 +51,7 @@ namespace DraveNix.Utilities.Runtime.InteropServices
             return LoWord((int)n);
         }
 
-        public static int LoWord(IntPtr n)
+        public static int LoWord(this IntPtr n)
         {
             return LoWord(n.ToInt32());
         }

@@ -28,15 +28,16 @@ namespace DraveNix.Utilities.Windows.Forms
         [Description("DialogResult が設定された IButtonControl がクリックされたときに呼び出される。")]
         public event EventHandler<ControlCancelEventArgs> ButtonControlClick;
 
+        private readonly DialogResultFormHelper helper;
+
         /// <summary>
         /// 標準のボタンコントロールによって確定、取り消しを行うフォームの新しいインスタンスを初期化した。
         /// </summary>
         public AcceptForm()
         {
-            // The helper is held only through these subscriptions, so the form's lifetime governs
-            // it; each helper event is re-raised through the matching virtual On method so derived
-            // forms can override it.
-            var helper = new DialogResultFormHelper(this);
+            // The helper lives as long as the form; each helper event is re-raised through the
+            // matching virtual On method so derived forms can override it.
+            helper = new DialogResultFormHelper(this);
             helper.AcceptClick += DialogResultFormHelper_AcceptClick;
             helper.CancelClick += DialogResultFormHelper_CancelClick;
             helper.ButtonControlClick += DialogResultFormHelper_ButtonControlClick;
@@ -67,6 +68,19 @@ namespace DraveNix.Utilities.Windows.Forms
         protected virtual void OnButtonControlClick(ControlCancelEventArgs e)
         {
             ButtonControlClick?.Invoke(this, e);
+        }
+
+        /// <summary>
+        /// A closing that the helper holds back under Mono (see <see cref="DialogResultFormHelper.HoldClosing"/>)
+        /// does not raise FormClosing; it is raised once the click lets the form close.
+        /// </summary>
+        protected override void OnFormClosing(FormClosingEventArgs e)
+        {
+            if (helper.HoldClosing(e))
+            {
+                return;
+            }
+            base.OnFormClosing(e);
         }
 
         /// <see cref="DialogResultFormHelper.AcceptClick"/> イベントのハンドラ。

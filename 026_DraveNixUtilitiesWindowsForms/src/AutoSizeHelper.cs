@@ -5,7 +5,7 @@ using System.Windows.Forms;
 
 using DraveNix.Utilities.Runtime.InteropServices.Win32;
 
-using static DraveNix.Utilities.Runtime.InteropServices.Win32.WinUser;
+using WinUser = DraveNix.Utilities.Runtime.InteropServices.Win32.WinUser;
 
 
 namespace DraveNix.Utilities.Windows.Forms

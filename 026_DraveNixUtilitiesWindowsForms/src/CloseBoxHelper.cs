@@ -129,8 +129,15 @@ namespace DraveNix.Utilities.Windows.Forms
                 return;
             }
             // Greying the system menu item also greys the caption close button; it does not stop
-            // the command, which is why the subclass callback filters it too.
-            NativeMethods.EnableMenuItem(NativeMethods.GetSystemMenu(owner.Handle, false), NativeMethods.SC_CLOSE, NativeMethods.MF_BYCOMMAND | (enabled ? NativeMethods.MF_ENABLED : NativeMethods.MF_GRAYED));
+            // the command, which is why the subclass callback filters it too. Where user32 is
+            // missing (Mono) the menu stays as it is and only the callback applies.
+            try
+            {
+                NativeMethods.EnableMenuItem(NativeMethods.GetSystemMenu(owner.Handle, false), NativeMethods.SC_CLOSE, NativeMethods.MF_BYCOMMAND | (enabled ? NativeMethods.MF_ENABLED : NativeMethods.MF_GRAYED));
+            }
+            catch (Exception e) when (e is EntryPointNotFoundException || e is DllNotFoundException)
+            {
+            }
         }
 
         /// <summary>

@@ -176,6 +176,63 @@ namespace DraveNix.Utilities.Windows.Forms
 			{
 				this.ResetDialogResult();
 			}
+			this.ReleaseDialogResult(!e.Cancel);
+		}
+		#endregion
+
+		#region Mono
+
+		/// <summary>
+		/// Mono closes a modal form from the DialogResult setter, that is from inside a button's
+		/// OnClick, before the Click reaches the handlers here, so a cancel could no longer keep
+		/// the form open. The owner form passes such a closing to <see cref="HoldClosing"/>, which
+		/// holds it back until the click has been decided.
+		/// </summary>
+		private static readonly bool closesOnDialogResult = Type.GetType("Mono.Runtime") != null;
+		private DialogResult heldDialogResult = DialogResult.None;
+		private bool clicking;
+		private bool releasing;
+
+		/// <summary>
+		/// Cancels a closing that the DialogResult setter started under Mono and returns true; the
+		/// owner then skips the FormClosing event. The held result is set again when the click is
+		/// not cancelled, or after the current message when it came from code and not a button.
+		/// </summary>
+		internal bool HoldClosing(FormClosingEventArgs e)
+		{
+			if (!closesOnDialogResult || this.releasing || e.Cancel || !this.Owner.Modal || this.Owner.DialogResult == DialogResult.None)
+			{
+				return false;
+			}
+			this.heldDialogResult = this.Owner.DialogResult;
+			e.Cancel = true;
+			this.Owner.BeginInvoke(new Action(() =>
+			{
+				if (!this.clicking)
+				{
+					this.ReleaseDialogResult(true);
+				}
+			}));
+			return true;
+		}
+
+		private void ReleaseDialogResult(bool release)
+		{
+			var result = this.heldDialogResult;
+			this.heldDialogResult = DialogResult.None;
+			if (!release || result == DialogResult.None)
+			{
+				return;
+			}
+			this.releasing = true;
+			try
+			{
+				this.Owner.DialogResult = result;
+			}
+			finally
+			{
+				this.releasing = false;
+			}
 		}
 		#endregion
 
@@ -186,7 +243,15 @@ namespace DraveNix.Utilities.Windows.Forms
 			var control = sender as Control;
 			if (control is IButtonControl)
 			{
-				this.OnButtonControlClick(new ControlCancelEventArgs(control));
+				this.clicking = true;
+				try
+				{
+					this.OnButtonControlClick(new ControlCancelEventArgs(control));
+				}
+				finally
+				{
+					this.clicking = false;
+				}
 			}
 		}
 		#endregion

@@ -5,6 +5,7 @@ using SWF = System.Windows.Forms;
 using DraveNix.Utilities.Drawing;
 using DraveNix.Utilities.Runtime.InteropServices;
 using DraveNix.Utilities.Runtime.InteropServices.Win32;
+using WinUser = DraveNix.Utilities.Runtime.InteropServices.Win32.WinUser;
 
 namespace DraveNix.Utilities.Windows.Forms
 {

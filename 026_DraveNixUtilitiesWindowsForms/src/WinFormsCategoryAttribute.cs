@@ -1,6 +1,15 @@
 namespace DraveNix.Utilities.Windows.Forms
 {
     /// <summary>
+    /// Category named by a System.Windows.Forms resource key ("CatAction", "CatAppearance", ...), so
+    /// the properties appear under the same localized categories as the framework's own.
+    /// </summary>
+    public class WinFormsCategoryAttribute : DraveNix.Utilities.ComponentModel.LocalizedCategoryAttribute
+    {
+        public WinFormsCategoryAttribute(string key) : base(key, "System.Windows.Forms", typeof(System.Windows.Forms.Control)) { }
+    }
+
+    /// <summary>
     /// Each key is a resource name that the base attribute resolves to a localized category title;
     /// an unknown key would show the raw key in the property grid.
     /// </summary>

@@ -3,6 +3,9 @@ using System.Runtime.InteropServices.ComTypes;
 using System.Threading;
 using DraveNix.Utilities.Runtime.InteropServices.ComTypes.OleIdl;
 using DraveNix.Utilities.Runtime.InteropServices.Win32.Ole2;
+using DISPPARAMS = System.Runtime.InteropServices.ComTypes.DISPPARAMS;
+using EXCEPINFO = System.Runtime.InteropServices.ComTypes.EXCEPINFO;
+using INVOKEKIND = System.Runtime.InteropServices.ComTypes.INVOKEKIND;
 
 namespace DraveNix.Utilities.Runtime.InteropServices.ComTypes.OAIdl
 {

@@ -7,6 +7,7 @@ using DraveNix.Utilities.Runtime.InteropServices.Win32;
 using DraveNix.Utilities.Runtime.InteropServices.Win32.Ole2;
 using DraveNix.Utilities.Runtime.InteropServices.Win32.WinGDI;
 using DraveNix.Utilities.Runtime.InteropServices.Win32.WinUser;
+using WinUser = DraveNix.Utilities.Runtime.InteropServices.Win32.WinUser;
 
 namespace DraveNix.Utilities.Runtime.InteropServices.ComTypes.OleIdl
 {

@@ -34,14 +34,15 @@ namespace DraveNix.Utilities.Runtime.InteropServices.Win32.CommCtrl
 
         private void SetSubclass()
         {
-            // The id starts at zero, so after this it is one; Release treats zero as "not
-            // installed".
-            this.uIdSubclass += 1;
+            // The id starts at zero and becomes one only once the subclass is installed; Release
+            // treats zero as "not installed", so a failed install (no comctl32) is never removed.
+            var uIdSubclass = this.uIdSubclass + 1;
 
-            if (!ComCtl32Methods.SetWindowSubclass(this.hWnd, this.subclassProcDelegate, this.uIdSubclass, IntPtr.Zero))
+            if (!ComCtl32Methods.SetWindowSubclass(this.hWnd, this.subclassProcDelegate, uIdSubclass, IntPtr.Zero))
             {
                 throw new InvalidOperationException("Cannot subclass: " + this.hWnd);
             }
+            this.uIdSubclass = uIdSubclass;
         }
 
         protected override void Release(bool disposing)

@@ -1,0 +1,10 @@
+namespace DraveNix.Utilities.Runtime.InteropServices.Win32.WinUser
+{
+    /// <summary>
+    /// ウィンドウメッセージです。
+    /// </summary>
+    public static class WM
+    {
+        public const uint GETMINMAXINFO = 0x0024;
+    }
+}
