@@ -320,5 +320,30 @@ namespace SVFCloud.Excel
         internal Microsoft.Office.Tools.Ribbon.RibbonSeparator separator4;
         internal Microsoft.Office.Tools.Ribbon.RibbonSeparator separator5;
         internal Microsoft.Office.Tools.Ribbon.RibbonSeparator separator2;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton loginButton;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton logoutButton;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton selectObjectButton;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton selectFieldButton;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton addFixedListButton;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton addExpandListButton;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton addTextButton;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton addNumberButton;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton addDateButton;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton addBooleanButton;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton addImageButton;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton addBarcodeEan8Button;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton addBarcodeEan13Button;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton addBarcodeCodabarButton;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton addBarcodeCode39Button;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton addBarcodeItfButton;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton addBarcodQrButton;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton addFormButton;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton editItemButton;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton errorCheckButton;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton optionsButton;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton helpButton;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton versionButton;
+        internal Microsoft.Office.Tools.Ribbon.RibbonMenu addListMenu;
+        internal Microsoft.Office.Tools.Ribbon.RibbonMenu addBarcodeMenu;
     }
 }

@@ -53,18 +53,18 @@ namespace SVFCloud.Excel
         /// </summary>
         public void OnDocmentChange(Spreadsheet content)
         {
-            // アップデート完了済みかどうか
-            bool updated = (Globals.ThisAddIn.Updater != null && Globals.ThisAddIn.Updater.Updated);
+            // アップデート未適用かどうか (true until an update has been installed)
+            bool updated = Globals.ThisAddIn.Updater == null || !Globals.ThisAddIn.Updater.Updated;
             // セールスフォース使用可能であることの判定
             bool useSalesforce = updated && Settings.Default.UseSalesforce();
 
             // 認証ボタンの使用可能状態の設定
             loginButton.Enabled = useSalesforce && !Globals.ThisAddIn.MainController.Connected;
             // Exactly one of login and logout is enabled while Salesforce is usable. Both are off
-            // until the update has completed.
+            // once an update has been installed.
             logoutButton.Enabled = useSalesforce && Globals.ThisAddIn.MainController.Connected;
 
-            // A null sheet or an incomplete update disables every sheet-related button.
+            // A null sheet or an installed update disables every sheet-related button.
             if (content != null && updated)
             {
                 selectObjectButton.Enabled = useSalesforce;
@@ -73,7 +73,7 @@ namespace SVFCloud.Excel
                 selectFieldButton.Enabled = useSalesforce && !string.IsNullOrEmpty(content.GetSobjectName());
 
                 // Item buttons do not depend on Salesforce or the connection. They only need an
-                // open sheet and a completed update.
+                // open sheet and no installed update.
                 addListMenu.Enabled = true;
                 addTextButton.Enabled = true;
                 addNumberButton.Enabled = true;

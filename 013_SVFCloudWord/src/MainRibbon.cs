@@ -288,7 +288,7 @@ namespace SVFCloud.Word
             // loginButton
             //
             loginButton.ControlSize = Microsoft.Office.Core.RibbonControlSize.RibbonControlSizeLarge;
-            loginButton.Image = Resources.ICON_MAINMENU_CONNECT;
+            loginButton.Image = Properties.Resources.ICON_MAINMENU_CONNECT;
             resources.ApplyResources(loginButton, "loginButton");
             loginButton.Name = "loginButton";
             loginButton.ShowImage = true;
@@ -297,7 +297,7 @@ namespace SVFCloud.Word
             // logoutButton
             //
             logoutButton.ControlSize = Microsoft.Office.Core.RibbonControlSize.RibbonControlSizeLarge;
-            logoutButton.Image = Resources.ICON_MAINMENU_DISCONNECT;
+            logoutButton.Image = Properties.Resources.ICON_MAINMENU_DISCONNECT;
             resources.ApplyResources(logoutButton, "logoutButton");
             logoutButton.Name = "logoutButton";
             logoutButton.ShowImage = true;
@@ -310,7 +310,7 @@ namespace SVFCloud.Word
             // selectObjectButton
             //
             selectObjectButton.ControlSize = Microsoft.Office.Core.RibbonControlSize.RibbonControlSizeLarge;
-            selectObjectButton.Image = Resources.RIBBON_SET_SOBJECT;
+            selectObjectButton.Image = Properties.Resources.RIBBON_SET_SOBJECT;
             resources.ApplyResources(selectObjectButton, "selectObjectButton");
             selectObjectButton.Name = "selectObjectButton";
             selectObjectButton.ShowImage = true;
@@ -319,7 +319,7 @@ namespace SVFCloud.Word
             // selectFieldButton
             //
             selectFieldButton.ControlSize = Microsoft.Office.Core.RibbonControlSize.RibbonControlSizeLarge;
-            selectFieldButton.Image = Resources.ICON_MAINMENU_DL;
+            selectFieldButton.Image = Properties.Resources.ICON_MAINMENU_DL;
             resources.ApplyResources(selectFieldButton, "selectFieldButton");
             selectFieldButton.Name = "selectFieldButton";
             selectFieldButton.ShowImage = true;
@@ -345,7 +345,7 @@ namespace SVFCloud.Word
             // addListButton
             //
             addListButton.ControlSize = Microsoft.Office.Core.RibbonControlSize.RibbonControlSizeLarge;
-            addListButton.Image = Resources.RIBBON_ITEM_LIST;
+            addListButton.Image = Properties.Resources.RIBBON_ITEM_LIST;
             resources.ApplyResources(addListButton, "addListButton");
             addListButton.Name = "addListButton";
             addListButton.ShowImage = true;
@@ -358,7 +358,7 @@ namespace SVFCloud.Word
             // addTextButton
             //
             addTextButton.ControlSize = Microsoft.Office.Core.RibbonControlSize.RibbonControlSizeLarge;
-            addTextButton.Image = Resources.RIBBON_ITEM_TEXT;
+            addTextButton.Image = Properties.Resources.RIBBON_ITEM_TEXT;
             resources.ApplyResources(addTextButton, "addTextButton");
             addTextButton.Name = "addTextButton";
             addTextButton.ShowImage = true;
@@ -367,7 +367,7 @@ namespace SVFCloud.Word
             // addNumberButton
             //
             addNumberButton.ControlSize = Microsoft.Office.Core.RibbonControlSize.RibbonControlSizeLarge;
-            addNumberButton.Image = Resources.RIBBON_ITEM_NUMBER;
+            addNumberButton.Image = Properties.Resources.RIBBON_ITEM_NUMBER;
             resources.ApplyResources(addNumberButton, "addNumberButton");
             addNumberButton.Name = "addNumberButton";
             addNumberButton.ShowImage = true;
@@ -376,7 +376,7 @@ namespace SVFCloud.Word
             // addDateButton
             //
             addDateButton.ControlSize = Microsoft.Office.Core.RibbonControlSize.RibbonControlSizeLarge;
-            addDateButton.Image = Resources.RIBBON_ITEM_DATE;
+            addDateButton.Image = Properties.Resources.RIBBON_ITEM_DATE;
             resources.ApplyResources(addDateButton, "addDateButton");
             addDateButton.Name = "addDateButton";
             addDateButton.ShowImage = true;
@@ -385,7 +385,7 @@ namespace SVFCloud.Word
             // addBooleanButton
             //
             addBooleanButton.ControlSize = Microsoft.Office.Core.RibbonControlSize.RibbonControlSizeLarge;
-            addBooleanButton.Image = Resources.RIBBON_ITEM_BOOLEAN_2;
+            addBooleanButton.Image = Properties.Resources.RIBBON_ITEM_BOOLEAN_2;
             resources.ApplyResources(addBooleanButton, "addBooleanButton");
             addBooleanButton.Name = "addBooleanButton";
             addBooleanButton.ShowImage = true;
@@ -394,7 +394,7 @@ namespace SVFCloud.Word
             // addImageButton
             //
             addImageButton.ControlSize = Microsoft.Office.Core.RibbonControlSize.RibbonControlSizeLarge;
-            addImageButton.Image = Resources.RIBBON_ITEM_IMAGE;
+            addImageButton.Image = Properties.Resources.RIBBON_ITEM_IMAGE;
             resources.ApplyResources(addImageButton, "addImageButton");
             addImageButton.Name = "addImageButton";
             addImageButton.ShowImage = true;
@@ -403,7 +403,7 @@ namespace SVFCloud.Word
             // addBarcodeMenu
             //
             addBarcodeMenu.ControlSize = Microsoft.Office.Core.RibbonControlSize.RibbonControlSizeLarge;
-            addBarcodeMenu.Image = Resources.RIBBON_ITEM_BARCODE;
+            addBarcodeMenu.Image = Properties.Resources.RIBBON_ITEM_BARCODE;
             addBarcodeMenu.Items.Add(addBarcodeEan8Button);
             addBarcodeMenu.Items.Add(addBarcodeEan13Button);
             addBarcodeMenu.Items.Add(addBarcodeCodabarButton);
@@ -418,7 +418,7 @@ namespace SVFCloud.Word
             // addBarcodeEan8Button
             //
             addBarcodeEan8Button.ControlSize = Microsoft.Office.Core.RibbonControlSize.RibbonControlSizeLarge;
-            addBarcodeEan8Button.Image = Resources.RIBBON_ITEM_BARCODE;
+            addBarcodeEan8Button.Image = Properties.Resources.RIBBON_ITEM_BARCODE;
             resources.ApplyResources(addBarcodeEan8Button, "addBarcodeEan8Button");
             addBarcodeEan8Button.Name = "addBarcodeEan8Button";
             addBarcodeEan8Button.ShowImage = true;
@@ -427,7 +427,7 @@ namespace SVFCloud.Word
             // addBarcodeEan13Button
             //
             addBarcodeEan13Button.ControlSize = Microsoft.Office.Core.RibbonControlSize.RibbonControlSizeLarge;
-            addBarcodeEan13Button.Image = Resources.RIBBON_ITEM_BARCODE;
+            addBarcodeEan13Button.Image = Properties.Resources.RIBBON_ITEM_BARCODE;
             resources.ApplyResources(addBarcodeEan13Button, "addBarcodeEan13Button");
             addBarcodeEan13Button.Name = "addBarcodeEan13Button";
             addBarcodeEan13Button.ShowImage = true;
@@ -436,7 +436,7 @@ namespace SVFCloud.Word
             // addBarcodeCodabarButton
             //
             addBarcodeCodabarButton.ControlSize = Microsoft.Office.Core.RibbonControlSize.RibbonControlSizeLarge;
-            addBarcodeCodabarButton.Image = Resources.RIBBON_ITEM_BARCODE;
+            addBarcodeCodabarButton.Image = Properties.Resources.RIBBON_ITEM_BARCODE;
             resources.ApplyResources(addBarcodeCodabarButton, "addBarcodeCodabarButton");
             addBarcodeCodabarButton.Name = "addBarcodeCodabarButton";
             addBarcodeCodabarButton.ShowImage = true;
@@ -445,7 +445,7 @@ namespace SVFCloud.Word
             // addBarcodeCode39Button
             //
             addBarcodeCode39Button.ControlSize = Microsoft.Office.Core.RibbonControlSize.RibbonControlSizeLarge;
-            addBarcodeCode39Button.Image = Resources.RIBBON_ITEM_BARCODE;
+            addBarcodeCode39Button.Image = Properties.Resources.RIBBON_ITEM_BARCODE;
             resources.ApplyResources(addBarcodeCode39Button, "addBarcodeCode39Button");
             addBarcodeCode39Button.Name = "addBarcodeCode39Button";
             addBarcodeCode39Button.ShowImage = true;
@@ -454,7 +454,7 @@ namespace SVFCloud.Word
             // addBarcodeItfButton
             //
             addBarcodeItfButton.ControlSize = Microsoft.Office.Core.RibbonControlSize.RibbonControlSizeLarge;
-            addBarcodeItfButton.Image = Resources.RIBBON_ITEM_BARCODE;
+            addBarcodeItfButton.Image = Properties.Resources.RIBBON_ITEM_BARCODE;
             resources.ApplyResources(addBarcodeItfButton, "addBarcodeItfButton");
             addBarcodeItfButton.Name = "addBarcodeItfButton";
             addBarcodeItfButton.ShowImage = true;
@@ -463,7 +463,7 @@ namespace SVFCloud.Word
             // addBarcodQrButton
             //
             addBarcodQrButton.ControlSize = Microsoft.Office.Core.RibbonControlSize.RibbonControlSizeLarge;
-            addBarcodQrButton.Image = Resources.RIBBON_ITEM_QR;
+            addBarcodQrButton.Image = Properties.Resources.RIBBON_ITEM_QR;
             resources.ApplyResources(addBarcodQrButton, "addBarcodQrButton");
             addBarcodQrButton.Name = "addBarcodQrButton";
             addBarcodQrButton.ShowImage = true;
@@ -476,7 +476,7 @@ namespace SVFCloud.Word
             // editItemButton
             //
             editItemButton.ControlSize = Microsoft.Office.Core.RibbonControlSize.RibbonControlSizeLarge;
-            editItemButton.Image = Resources.RIBBON_ITEM_EDIT;
+            editItemButton.Image = Properties.Resources.RIBBON_ITEM_EDIT;
             resources.ApplyResources(editItemButton, "editItemButton");
             editItemButton.Name = "editItemButton";
             editItemButton.ShowImage = true;
@@ -489,7 +489,7 @@ namespace SVFCloud.Word
             // errorCheckButton
             //
             errorCheckButton.ControlSize = Microsoft.Office.Core.RibbonControlSize.RibbonControlSizeLarge;
-            errorCheckButton.Image = Resources.RIBBON_ITEM_CHECK;
+            errorCheckButton.Image = Properties.Resources.RIBBON_ITEM_CHECK;
             resources.ApplyResources(errorCheckButton, "errorCheckButton");
             errorCheckButton.Name = "errorCheckButton";
             errorCheckButton.ShowImage = true;
@@ -505,7 +505,7 @@ namespace SVFCloud.Word
             //
             // optionsButton
             //
-            optionsButton.Image = Resources.ICON_MAINMENU_SETTINGS_SMALL;
+            optionsButton.Image = Properties.Resources.ICON_MAINMENU_SETTINGS_SMALL;
             resources.ApplyResources(optionsButton, "optionsButton");
             optionsButton.Name = "optionsButton";
             optionsButton.ShowImage = true;
@@ -513,7 +513,7 @@ namespace SVFCloud.Word
             //
             // helpButton
             //
-            helpButton.Image = Resources.RIBBON_HELP;
+            helpButton.Image = Properties.Resources.RIBBON_HELP;
             resources.ApplyResources(helpButton, "helpButton");
             helpButton.Name = "helpButton";
             helpButton.ShowImage = true;
@@ -521,7 +521,7 @@ namespace SVFCloud.Word
             //
             // versionButton
             //
-            versionButton.Image = Resources.RIBBON_ITEM_VERSION;
+            versionButton.Image = Properties.Resources.RIBBON_ITEM_VERSION;
             resources.ApplyResources(versionButton, "versionButton");
             versionButton.Name = "versionButton";
             versionButton.ShowImage = true;

@@ -53,7 +53,7 @@ namespace DraveNix.Utilities.Office.Interop.Excel
         /// </summary>
         public static Microsoft.Office.Interop.Excel.Worksheet GetActiveWorksheet(this Excel.Application application)
         {
-            return application.GetActiveSheet().ToWorksheet();
+            return WorksheetExtensions.ToWorksheet(application.GetActiveSheet());
         }
 
         /// <summary>

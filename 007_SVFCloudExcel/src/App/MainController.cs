@@ -30,7 +30,7 @@ namespace SVFCloud.Excel.App
     /// </summary>
     public class MainController : EventDisposable, IRetrievable, ISupportInitialize
     {
-        private static NLog.Logger logger = NLog.LogManager.GetCurrentClassLogger();
+        private static global::NLog.Logger logger = global::NLog.LogManager.GetCurrentClassLogger();
 
         public UI.IMessageBoxService MessageBoxService { get; set; }
 

@@ -538,7 +538,7 @@ namespace SVFCloud.Web.Update
         /// <returns>バージョン</returns>
         private Version GetVersion()
         {
-            return Version ?? Assembly.GetExecutingAssembly().GetVersion();
+            return Version ?? GetType().Assembly.GetVersion();
         }
 
         /// <summary>

@@ -22,7 +22,7 @@ namespace SVFCloud.Web.Update
         /// <returns>アプリケーション自動更新設定</returns>
         public static ApplicationUpdaterConfig Get(ApplicationConfig config)
         {
-            return new ApplicationUpdaterConfig(config.Get<DynamicJson>("autoUpdate", null));
+            return new ApplicationUpdaterConfig(config.Get<DynamicJson>("autoUpdate", (DynamicJson)null));
         }
 
         /// <summary>

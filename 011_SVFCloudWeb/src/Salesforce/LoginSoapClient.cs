@@ -65,12 +65,12 @@ namespace SVFCloud.Web.Salesforce
         }
 
         /// <summary>
-        /// Keeps only the scheme and host of serverUrl; the path and port are dropped.
+        /// Keeps only the scheme, host and port of serverUrl; the path is dropped.
         /// </summary>
         public Uri GetBaseUrl(LoginResult login)
         {
             var uri = new Uri(login.serverUrl);
-            var builder = new UriBuilder(uri.Scheme, uri.Host);
+            var builder = new UriBuilder(uri.Scheme, uri.Host, uri.Port);
             return builder.Uri;
         }
 
@@ -413,7 +413,7 @@ namespace SVFCloud.Web.Salesforce
                 {
                     throw new SVFCloudWebException(faultDetail.exceptionCode.ToString(), faultDetail.exceptionMessage, e);
                 }
-                throw new SVFCloudWebException(fault.Code.ToString(), fault.Message, fault);
+                throw new SVFCloudWebException(fault.Code.Name, fault.Message, fault);
             }
             if (e is CommunicationException)
             {

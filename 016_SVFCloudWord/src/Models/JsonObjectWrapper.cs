@@ -11,7 +11,7 @@ namespace SVFCloud.Word.Models
 	{
 		private object _jsonObject;
 		public SObject SObject { get; set; }
-		public object JsonObject { get => _jsonObject; set { _jsonObject = value; Invalidate(); } }
+		public dynamic JsonObject { get => _jsonObject; set { _jsonObject = value; Invalidate(); } }
 
 		internal JsonObjectWrapper(SObject sobject, dynamic json, bool deepCopy = false)
 		{

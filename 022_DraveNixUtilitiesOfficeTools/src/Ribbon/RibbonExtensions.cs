@@ -75,7 +75,7 @@ namespace DraveNix.Utilities.Office.Tools.Ribbon
 		/// </summary>
 		/// <param name="text">置換対象のテキスト</param>
 		/// <returns>エスケープシーケンスを置き換えたテキスト</returns>
-		public static string ReplaceEscape(string text)
+		public static string ReplaceEscape(this string text)
 		{
 			// Null and empty strings are returned unchanged, so unset tip properties stay unset.
 			if (string.IsNullOrEmpty(text))

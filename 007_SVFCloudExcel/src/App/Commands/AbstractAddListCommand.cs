@@ -13,7 +13,6 @@ using NLog;
 
 using DraveNix.Utilities.Office.Interop.Excel;
 using DraveNix.Utilities.Windows.Forms;
-using SVFCloud.Core.Utilities;
 using SVFCloud.UI;
 using SVFCloud.Excel.Models;
 using SVFCloud.Excel.Models.Tag;
@@ -28,6 +27,13 @@ namespace SVFCloud.Excel.App.Commands
 	/// </summary>
 	public abstract class AbstractAddListCommand : AbstractChangeItemCommand
 	{
+		/// <summary>
+		/// Prefix of the sheet-local names this add-in makes; the element name of the tag follows
+		/// it up to the next underscore.
+		/// </summary>
+		protected const string NAME_PREFIX = "SVF_";
+		protected const string LIST_NAME_PREFIX = NAME_PREFIX + "List_";
+
 		#region Protected method
 
 		/// <summary>
@@ -128,9 +134,9 @@ namespace SVFCloud.Excel.App.Commands
 			if (listRange != null)
 			{
 				string s = listRange.GetItem(1).Formula;
-				if (Tag.ValidationUtil.IsEffectiveTag(s))
+				if (ValidationUtil.IsEffectiveTag(s))
 				{
-					s = Tag.ValidationUtil.RemoveTag("List", s);
+					s = ValidationUtil.RemoveTag("List", s);
 					listRange.GetItem(1).Value = s;
 				}
 			}
@@ -247,6 +253,42 @@ namespace SVFCloud.Excel.App.Commands
 			var currentSelection = activeWindow.RangeSelection;
 			var r = RangeInputBox(Resources.Messages.RANGE_INPUTBOX_LABEL, Resources.Messages.RANGE_INPUTBOX_MESSAGE, currentSelection);
 			return r;
+		}
+
+		/// <summary>
+		/// Asks for one rectangular range on the sheet of the default range and asks again after a
+		/// wrong one; cancelling throws OperationCanceledException.
+		/// </summary>
+		private Range RangeInputBox(string prompt, string title, Range @default)
+		{
+			while (true)
+			{
+				var range = @default.Application.InputBoxEx(prompt, title, @default, Type: XlInputType.xlRange) as Range;
+				if (range == null)
+				{
+					throw new OperationCanceledException();
+				}
+				if (range.Areas.Count > 1)
+				{
+					MessageBoxService.Alert(Owner, Resources.Messages.DIALOG_TEXT_ERR_MULTIPLE_RANGES, null, MessageBoxIconType.Error);
+				}
+				else if (!ReferenceEquals(range.Worksheet, @default.Worksheet))
+				{
+					MessageBoxService.Alert(Owner, Resources.Messages.DIALOG_TEXT_ERR_DEFERENT_SHEET, null, MessageBoxIconType.Error);
+				}
+				else
+				{
+					return range;
+				}
+			}
+		}
+
+		/// <summary>
+		/// Returns the table on the sheet that overlaps the range, or null.
+		/// </summary>
+		private ListObject GetDuplicatedRangeTable(Worksheet sheet, Range range)
+		{
+			return GetSheetListObjects(sheet).FirstOrDefault(t => sheet.Application.Intersect(t.Range, range) != null);
 		}
 
 		/// <summary>

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
-using SVFCloud.Core.Utilities;
 using SVFCloud.UI;
 using System.Xml;
 using System.Xml.Linq;
@@ -63,7 +62,7 @@ namespace SVFCloud.Excel.App.Commands
 			Range currentCell = sheet.ActiveCell;
 			if (currentCell == null)
 			{
-				MessageBoxService.Alert(Owner, Resources.Messages.DIALOG_TEXT_ERR_NO_RANGE, null, MessageBoxIconType.Warn);
+				MessageBoxService.Alert(Owner, Resources.Messages.DIALOG_TEXT_ERR_NO_RANGE, null, MessageBoxIconType.Warning);
 				return;
 			}
 			var node = new StringBuilder();

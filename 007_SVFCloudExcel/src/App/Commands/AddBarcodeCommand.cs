@@ -1,4 +1,3 @@
-using SVFCloud.Core.Utilities;
 using SVFCloud.UI;
 using NLog;
 
@@ -12,6 +11,11 @@ namespace SVFCloud.Excel.App.Commands
 	/// </summary>
 	public class AddBarcodeCommand : AbstractChangeItemCommand
 	{
+		/// <summary>
+		/// The barcode symbol written to the tag, e.g. "ean13" or "qr_model2".
+		/// </summary>
+		public string Symbol { get; set; }
+
 		#region Protected method
 
 		protected override void DoExecute(Spreadsheet param)

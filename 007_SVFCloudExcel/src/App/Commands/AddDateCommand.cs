@@ -1,4 +1,3 @@
-using SVFCloud.Core.Utilities;
 using SVFCloud.UI;
 using NLog;
 

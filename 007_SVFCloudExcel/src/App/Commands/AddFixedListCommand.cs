@@ -1,6 +1,5 @@
 using Microsoft.CSharp.RuntimeBinder;
 using Microsoft.Office.Interop.Excel;
-using SVFCloud.Core.Utilities;
 using SVFCloud.UI;
 using NLog;
 

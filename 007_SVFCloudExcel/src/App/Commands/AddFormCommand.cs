@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using SVFCloud.Core.Utilities;
 using SVFCloud.UI;
 using NLog;
 
@@ -21,7 +20,7 @@ namespace SVFCloud.Excel.App.Commands
 		{
 			if (param.ActiveCell == null)
 			{
-				MessageBoxService.Alert(Owner, Resources.Messages.DIALOG_TEXT_ERR_NO_RANGE, null, MessageBoxIconType.Warn);
+				MessageBoxService.Alert(Owner, Resources.Messages.DIALOG_TEXT_ERR_NO_RANGE, null, MessageBoxIconType.Warning);
 				return;
 			}
 			string text = param.GetActiveCellValue();

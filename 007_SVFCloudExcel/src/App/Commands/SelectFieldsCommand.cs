@@ -213,7 +213,7 @@ namespace SVFCloud.Excel.App.Commands
                     // Sizes and cell reads are done through Invoke on the dialog's thread, because
                     // the Excel objects are used from the UI thread, not from the worker.
                     int lastCol = 0, lastRow = 0;
-                    Range usedRange = null;
+                    Microsoft.Office.Interop.Excel.Range usedRange = null;
                     ((System.Windows.Forms.Control)sender).Invoke(new System.Windows.Forms.MethodInvoker(() =>
                     {
                         usedRange = sheet.Worksheet.UsedRange;

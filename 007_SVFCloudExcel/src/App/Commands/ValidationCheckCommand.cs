@@ -11,6 +11,8 @@ namespace SVFCloud.Excel.App.Commands
     /// </summary>
     public class ValidationCheckCommand : ProductActivateCommand<Spreadsheet>
     {
+        private readonly IWin32Window parent;
+
         public ValidationCheckCommand(IWin32Window parent)
         {
             this.parent = parent;

@@ -28,13 +28,13 @@ namespace SVFCloud.Excel.WebAPI.Login
             {
                 // Unknown login types fall back to SOAP login.
                 default:
-                case SalesforceLoginType.Soap:
+                case SalesforceLoginType.SOAP:
                     return new SalesforceSoapLoginService();
 
-                case SalesforceLoginType.OAuth:
+                case SalesforceLoginType.WebBrowser:
                     return new SalesforceWebBrowserOAuthLoginService();
 
-                case SalesforceLoginType.OAuthExternal:
+                case SalesforceLoginType.ExternalBrowser:
                     return new SalesforceExternalBrowserOAuthLoginService();
             }
         }

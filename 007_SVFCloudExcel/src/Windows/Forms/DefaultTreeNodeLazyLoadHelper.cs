@@ -23,7 +23,7 @@ namespace SVFCloud.Excel.Windows.Forms
             LoadFailed += this_LoadFailed;
         }
 
-        private static NLog.Logger logger = NLog.LogManager.GetCurrentClassLogger();
+        private static global::NLog.Logger logger = global::NLog.LogManager.GetCurrentClassLogger();
 
         private Font GetFont(TreeNode node)
         {

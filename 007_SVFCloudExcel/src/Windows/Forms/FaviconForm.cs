@@ -10,7 +10,7 @@ namespace SVFCloud.Excel.Windows.Forms
         public FaviconForm()
         {
             // Set in the constructor so every derived form shares the application icon.
-            Icon = Resources.FAVICON;
+            Icon = Properties.Resources.FAVICON;
         }
     }
 }

@@ -33,7 +33,7 @@ namespace SVFCloud.Excel.Windows.Forms
         private const string ICON_ITEM_CHILD = "ICON_ITEM_CHILD";
         private const string ICON_ITEM_LOADING = "ICON_ITEM_LOADING";
 
-        private static NLog.Logger logger = NLog.LogManager.GetCurrentClassLogger();
+        private static global::NLog.Logger logger = global::NLog.LogManager.GetCurrentClassLogger();
 
         /// <summary>
         /// Supplies loading placeholders and runs AsyncCallback when a node with a placeholder is

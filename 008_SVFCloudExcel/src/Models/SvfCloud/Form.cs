@@ -34,7 +34,7 @@ namespace SVFCloud.Excel.Models.SvfCloud
 				// Each call builds new wrappers over the sobject's field entries.
 				List<object> fields = JsonObject.formFields.sobject.fields;
 				var formFields = new List<FormField>();
-				fields.ForEach(x => formFields.Add(new FormField(SObject, x)));
+				fields.ForEach(x => formFields.Add(new FormField(SObject, (DynamicJson)x)));
 
 				return formFields;
 			}

@@ -13,7 +13,7 @@ namespace SVFCloud.Excel.Models.SvfCloud
             set;
         }
 
-        public object JsonObject
+        public dynamic JsonObject
         {
             get
             {

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Xml.Linq;
 using SVFCloud.Excel.Models.Tag.Attribute; 
-using DraveNix.Excel;
 
 using System.Linq;
 

@@ -5,9 +5,9 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using System.Xml;
 using System.Xml.Linq;
-using DraveNix.Excel;
 using SVFCloud.Excel.Resources;
 using SVFCloud.Excel.Models.Tag.Attribute;
+using DraveNix.Utilities.Office.Interop.Excel;
 
 namespace SVFCloud.Excel.Models.Tag
 {
@@ -527,6 +527,38 @@ namespace SVFCloud.Excel.Models.Tag
         public static bool IsFormTag(XElement element)
         {
             return "Form" == element.Name.LocalName;
+        }
+
+        /// <summary>
+        /// Formタグを含むセルを取得します
+        /// </summary>
+        /// <param name="sheet">対象シート</param>
+        /// <returns>Formタグを含むセルのIList</returns>
+        public static IList<Microsoft.Office.Interop.Excel.Range> FindFormTags(Spreadsheet sheet)
+        {
+            var cells = new List<Microsoft.Office.Interop.Excel.Range>();
+            var usedRange = sheet.Worksheet.UsedRange;
+            var data = usedRange.GetFormulaArray();
+            for (int i = 1; i <= data.GetLength(0); i++)
+            {
+                for (int j = 1; j <= data.GetLength(1); j++)
+                {
+                    var value = data[i, j] as string;
+                    if (string.IsNullOrEmpty(value) || !IsValidTag(value))
+                    {
+                        continue;
+                    }
+                    try
+                    {
+                        if (CellTag.CreateCell(value).Elements().Any(IsFormTag))
+                        {
+                            cells.Add(usedRange.GetCell(i, j));
+                        }
+                    }
+                    catch (XmlException) { }
+                }
+            }
+            return cells;
         }
 
         /// <summary>

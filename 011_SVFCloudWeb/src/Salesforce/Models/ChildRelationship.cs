@@ -48,8 +48,8 @@ namespace SVFCloud.Web.Salesforce.Models
         [DataMember(Name = "field")]
         public string Field
         {
-            get { return field; }
-            set { notifier.Set(ref field, value); }
+            get { return this.field; }
+            set { notifier.Set(ref this.field, value); }
         }
 
         /// <summary>

@@ -64,7 +64,7 @@ namespace SVFCloud.Web.WebAPI.Login
             using (var client = new OAuth2Client())
             {
                 // 前提条件として、ログイン時のURLは、SessionEndpoint(InstanceUrl)と同じドメインであること
-                client.Host = new Uri(SessionContext.LoginUrl).Host;
+                client.Host = new Uri(SessionContext.LoginUrl).Authority;
 
                 // アクセストークンをrevoke
                 logger.Debug("Revoke Access Token.");

@@ -12,7 +12,7 @@ namespace SVFCloud.Windows.Forms
         /// <param name="owner">The value of the owner object to convert (object reference or HWND).</param>
         /// <returns><see cref="System.Windows.Forms.IWin32Window"/> object if succeeded to convert, <c>null</c> if <paramref name="owner"/> is <c>null</c>.</returns>
         /// <exception cref="System.ArgumentException"><paramref name="owner"/> is neither a window object nor a window handle.</exception>
-        public static System.Windows.Forms.IWin32Window ToWindow(object owner)
+        public static System.Windows.Forms.IWin32Window ToWindow(this object owner)
         {
             switch (owner)
             {

@@ -3,7 +3,6 @@ using SVFCloud.UI;
 using SVFCloud.Word.Model.Fields;
 using SVFCloud.Word.Models;
 using SVFCloud.Word.Models.Salesforce;
-using SVFCloud.Word.Models.Salesforce.Enum;
 using SVFCloud.Word.Resources;
 using System;
 using System.Windows.Forms;

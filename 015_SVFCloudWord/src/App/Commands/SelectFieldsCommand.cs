@@ -1,17 +1,14 @@
 using SVFCloud.UI;
-using SVFCloud.Web.AdminConsole.Salesforce;
 using SVFCloud.Word.Model.Fields;
 using SVFCloud.Word.Models;
 using SVFCloud.Word.Models.Salesforce;
 using SVFCloud.Word.Windows.Forms;
-using SVFCloud.Word.Windows.Resources;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using DraveNix.Utilities.Linq;
 using DraveNix.Utilities.Office.Interop.Word;
-using DraveNix.Utilities.Windows.Forms.Extensions;
 using WordApp = Microsoft.Office.Interop.Word.Application;
 using Message = SVFCloud.Word.Resources.Messages;
 

@@ -1,7 +1,6 @@
 using SVFCloud.UI;
 using SVFCloud.Word.Models;
 using SVFCloud.Word.Windows.Forms;
-using SVFCloud.Word.Windows.Resources;
 using System;
 using System.Windows.Forms;
 using Message = SVFCloud.Word.Resources.Messages;

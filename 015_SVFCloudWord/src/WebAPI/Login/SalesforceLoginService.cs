@@ -37,9 +37,9 @@ namespace SVFCloud.Word.WebAPI.Login
         {
             switch (loginType)
             {
-                case SalesforceLoginType.Soap: return new SalesforceSoapLoginService();
-                case SalesforceLoginType.OAuthWindow: return new SalesforceWebBrowserOAuthLoginService();
-                case SalesforceLoginType.OAuthBrowser: return new SalesforceExternalBrowserOAuthLoginService();
+                case SalesforceLoginType.SOAP: return new SalesforceSoapLoginService();
+                case SalesforceLoginType.WebBrowser: return new SalesforceWebBrowserOAuthLoginService();
+                case SalesforceLoginType.ExternalBrowser: return new SalesforceExternalBrowserOAuthLoginService();
                 // Unknown login types fall back to SOAP login.
                 default: return new SalesforceSoapLoginService();
             }

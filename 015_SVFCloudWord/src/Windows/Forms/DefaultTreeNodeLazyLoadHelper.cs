@@ -62,6 +62,6 @@ namespace SVFCloud.Word.Windows.Forms
             logger.Warn(e.Exception, e.Exception.Message);
         }
 
-        private static NLog.Logger logger = NLog.LogManager.GetCurrentClassLogger();
+        private static global::NLog.Logger logger = global::NLog.LogManager.GetCurrentClassLogger();
     }
 }

@@ -143,7 +143,7 @@ namespace SVFCloud.Word.Windows.Forms
 		{
 			var proxySettings = Settings.PROXY_SETTING;
 
-			useDefaultProxyCheck.Checked = proxySettings.Type == WebProxyType.WebProxy;
+			useDefaultProxyCheck.Checked = proxySettings.Type == WebProxyType.System;
 			proxyAuthCheck.Checked = proxySettings.UseCredential;
 			proxyUserText.Text = proxySettings.Credential.UserName;
 			proxyPasswordText.Text = proxySettings.Credential.Password;
@@ -155,9 +155,8 @@ namespace SVFCloud.Word.Windows.Forms
 		private void SaveProxySettings()
 		{
 			var proxySettings = Settings.PROXY_SETTING;
-			// Checked maps to WebProxy and unchecked to DefaultWebProxy, the reverse of the load
-			// mapping.
-			proxySettings.Type = useDefaultProxyCheck.Checked ? WebProxyType.WebProxy : WebProxyType.DefaultWebProxy;
+			// Checked maps to System and unchecked to None, the same mapping as the load.
+			proxySettings.Type = useDefaultProxyCheck.Checked ? WebProxyType.System : WebProxyType.None;
 			proxySettings.UseCredential = proxyAuthCheck.Checked;
 			proxySettings.Credential.UserName = proxyUserText.Text.Trim();// 認証情報の一つなので、前後の空白を削除する
 			proxySettings.Credential.Password = proxyPasswordText.Text.Trim();// 認証情報の一つなので、前後の空白を削除する

@@ -92,7 +92,7 @@ namespace SVFCloud.Word.Model.Fields {
         /// </summary>
         public static readonly EnumAttribute SYMBOL_ATTRIBUTE = new EnumAttribute(
             name: "symbol",
-            defaultEnum: SymbolType.qr_model2
+            defaultValue: SymbolType.qr_model2
             );
 
         /// <summary>
@@ -116,7 +116,7 @@ namespace SVFCloud.Word.Model.Fields {
         /// </summary>
         public static readonly EnumAttribute QR_ERROR_CORRECTION_LEVEL_ATTRIBUTE = new EnumAttribute(
             name: "qrErrorCorrectionLevel",
-            defaultEnum: QrErrorCorrectionLevelType.h
+            defaultValue: QrErrorCorrectionLevelType.h
         );
 
         /// <summary>

@@ -65,7 +65,7 @@ namespace SVFCloud.Word.Model.Fields {
         /// <summary>
         /// サロゲートペアを表す正規表現です。
         /// </summary>
-        private static readonly Regex SURROGATE_PAIR = new Regex(@"[\uD800-\uDBFF][\uDC00-\uDFFF]|[^\uD800-\uDFFF]");
+        private static readonly Regex SURROGATE_PAIR = new Regex(@"[\uD800-\uDBFF][\uDC00-\uDFFF]");
 
         /// <summary>
         /// それぞれが単一の文字に対応する部分を表す正規表現です。

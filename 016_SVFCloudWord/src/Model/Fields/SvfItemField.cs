@@ -130,7 +130,7 @@ namespace SVFCloud.Word.Model.Fields {
                 return;
             }
 
-            var set = names.ToHashSet();
+            var set = System.Linq.Enumerable.ToHashSet(names);
 
             var props = this.Field.Props;
             if (names.Length == 0) {

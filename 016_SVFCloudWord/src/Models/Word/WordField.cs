@@ -4,6 +4,7 @@ using System.Runtime.InteropServices;
 using System.Text;
 
 using Microsoft.Office.Interop.Word;
+using DraveNix.Utilities.Office.Interop.Word;
 
 namespace SVFCloud.Word.Models.Word
 {

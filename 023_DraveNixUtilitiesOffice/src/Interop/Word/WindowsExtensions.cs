@@ -11,7 +11,7 @@ namespace DraveNix.Utilities.Office.Interop.Word
         /// </summary>
         /// <param name="windows">ウィンドウコレクション</param>
         /// <returns>IEnumerable</returns>
-        public static IEnumerable<Window> ToEnumerable(this Windows windows)
+        public static IEnumerable<Window> ToEnumerable(this Microsoft.Office.Interop.Word.Windows windows)
         {
             // Lazy cast over the COM Windows collection.
             return windows.Cast<Window>();

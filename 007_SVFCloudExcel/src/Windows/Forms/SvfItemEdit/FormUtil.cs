@@ -180,6 +180,8 @@ namespace SVFCloud.Excel.Windows.Forms.SvfItemEdit
         {
             public Func<XElement, List<string>> DoValidation { get; set; }
 
+            public Func<XElement, Spreadsheet, List<string>> DoValidationWithSpreadsheet { get; set; }
+
             public string Name { get; set; }
 
             public string DefaultValue { get; set; }

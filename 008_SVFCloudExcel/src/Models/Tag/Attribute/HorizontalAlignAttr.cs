@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Xml.Linq;
-using DraveNix.Excel;
 
 namespace SVFCloud.Excel.Models.Tag.Attribute
 { 

@@ -2,7 +2,6 @@ using System.Text;
 using System.Collections.Generic;
 using System.Xml.Linq;
 using System.Text.RegularExpressions;
-using DraveNix.Excel;
 using System.Linq;
 
 namespace SVFCloud.Excel.Models.Tag.Attribute

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Runtime.InteropServices;
 using System.Xml.Linq;
-using DraveNix.Excel;
 
 namespace SVFCloud.Excel.Models.Tag.Attribute
 {

@@ -15,5 +15,10 @@ namespace SVFCloud.Web.Salesforce.Filters.Json {
 
             return FilterResult.None;
         }
+
+        // Or is decided by CompositeFilter, so the boolean match path is never used.
+        protected override bool MatchFilter (DynamicJson json) {
+            throw new System.NotSupportedException ();
+        }
     }
 }

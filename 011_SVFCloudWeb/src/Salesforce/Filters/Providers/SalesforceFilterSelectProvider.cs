@@ -1,5 +1,5 @@
 namespace SVFCloud.Web.Salesforce.Filters.Providers {
-    using NLog;
+    using global::NLog;
     using System;
     using System.Collections.Generic;
 

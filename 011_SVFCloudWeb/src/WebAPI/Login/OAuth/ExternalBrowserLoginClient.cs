@@ -10,7 +10,6 @@ using SVFCloud.Web.WebAPI.OAuth2;
 using SVFCloud.Web.WebAPI.OAuth2.PKCE;
 using DraveNix.Utilities.IO;
 using DraveNix.Utilities.Net;
-using DraveNix.Utilities.Net.OAuth2;
 using DraveNix.Utilities.Web;
 
 namespace SVFCloud.Web.WebAPI.Login.OAuth
@@ -45,7 +44,7 @@ namespace SVFCloud.Web.WebAPI.Login.OAuth
             {
                 // The same PKCE object supplies the challenge in the browser URL and the verifier
                 // in the token request, so it must be kept until both steps are done.
-                var pkceCode = PKCEFactory.GenerateRandamCode(43, PKCECodeChallengeMethod.S256);
+                var pkceCode = PKCEFactory.GenerateRandamCode(43, PKCECodeChallengeMethod.SHA256);
                 string authorizationCode = await LoginBrowserAsync<string>("code", pkceCode, GetAuthorizationCode, cancelToken)
                     .ConfigureAwait(false);
                 AccessTokenInformation accessToken = await RequestAccessTokenAsync(authorizationCode, pkceCode, cancelToken)
@@ -158,7 +157,7 @@ namespace SVFCloud.Web.WebAPI.Login.OAuth
                     // Not awaited, so the exception below is thrown while the error page is still
                     // being written; that write stops the server when it finishes.
                     WriteFailAsync(server, context.Response, error, errorDescription, cancelToken);
-                    throw new OAuth2ErrorException(error, errorDescription);
+                    throw new OAuth2ErrorException(error, errorDescription, null);
                 }
 
                 string stateResponse = query.Get("state");
@@ -168,7 +167,7 @@ namespace SVFCloud.Web.WebAPI.Login.OAuth
                     string errorDescription = $"Not Found '{"state"}' parameter: Url={query}";
                     logger.Warn("'{0}' が取得できませんでした: query={1}", "state", query);
                     WriteFailAsync(server, context.Response, errorName, errorDescription, cancelToken);
-                    throw new OAuth2ErrorException(errorName, errorDescription);
+                    throw new OAuth2ErrorException(errorName, errorDescription, null);
                 }
                 // The state must match exactly; a missing or different value is sent back to the
                 // browser as an error page and thrown.
@@ -178,7 +177,7 @@ namespace SVFCloud.Web.WebAPI.Login.OAuth
                     string errorDescription = "Received request with invalid state: " + stateResponse;
                     logger.Warn("送った '{0}' が異なっています: {1} -> {2}", "state", state, stateResponse);
                     WriteFailAsync(server, context.Response, errorName, errorDescription, cancelToken);
-                    throw new OAuth2ErrorException(errorName, errorDescription);
+                    throw new OAuth2ErrorException(errorName, errorDescription, null);
                 }
                 try
                 {

@@ -91,7 +91,7 @@ namespace SVFCloud.Word.Windows.Forms.SvfFields
 			string message = this.ValidateName( value );
 			if ( message != null )
 			{
-				MessageBoxService.Show( this, message, null, MessageBoxButtonsType.Ok, MessageBoxIconType.Error, MessageBoxButtonType.Button1 );
+				MessageBoxService.Show( this, message, null, MessageBoxButtonsType.OK, MessageBoxIconType.Error, MessageBoxButtonType.OK );
 				// Validation failure is reported by throwing OperationCanceledException after the
 				// message box, so Field.Name is left unchanged and callers must catch it to keep
 				// the form open.

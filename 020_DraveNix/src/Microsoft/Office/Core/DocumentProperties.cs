@@ -2,14 +2,12 @@ using System;
 using System.Collections;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
-using DraveNix.Utilities.Office.Core.Internal;
 
 namespace Microsoft.Office.Core
 {
   /// <summary>Provides methods for adding, locating, and managing a collection of DocumentProperty objects.</summary>
   [ComImport]
   [Guid("2DF8D04D-5BFA-101B-BDE5-00AA0044DE52")]
-  [TypeIdentifier]
   public interface DocumentProperties: IEnumerable
   {
     /// <summary>

@@ -11,10 +11,9 @@ using Microsoft.Office.Core;
 #pragma warning disable 1591
 namespace Microsoft.Office.Interop.Excel {
 	/// <summary>
-	/// These are local COM type declarations matched to Excel by GUID. Each DispId and GUID must
-	/// equal the library's values, or late-bound calls reach the wrong member.
+	/// These are local COM type declarations, compiled into the Office stand-in, whose classes
+	/// implement them. Each DispId and GUID equals the library's values.
 	/// </summary>
-	[TypeIdentifier()]
 	[InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
 	[ComImport()]
 	[Guid("00024470-0000-0000-C000-000000000046")]
@@ -46,7 +45,6 @@ namespace Microsoft.Office.Interop.Excel {
 	[ComImport()]
 	[Guid("00024471-0000-0000-C000-000000000046")]
 	[InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
-	[TypeIdentifier()]
 	[DefaultMember("_Default")]
 	public interface ListObject {
 		/// <summary>
@@ -79,7 +77,6 @@ namespace Microsoft.Office.Interop.Excel {
 
 
 	[ComImport()]
-	[TypeIdentifier()]
 	[Guid("00020860-0000-0000-C000-000000000046")]
 	[InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
 	[DefaultMember("_Default")]
@@ -99,7 +96,6 @@ namespace Microsoft.Office.Core {
 	/// Only FindControl is declared. Its optional parameters allow a call such as FindControl(Id:
 	/// n) to search by id alone.
 	/// </summary>
-	[TypeIdentifier()]
 	[ComImport()]
 	[Guid("000C0302-0000-0000-C000-000000000046")]
 	[DefaultMember("Item")]
@@ -110,11 +106,6 @@ namespace Microsoft.Office.Core {
 		CommandBarControl FindControl([Optional][In][MarshalAs(UnmanagedType.Struct)] object Type, [Optional][In][MarshalAs(UnmanagedType.Struct)] object Id, [Optional][In][MarshalAs(UnmanagedType.Struct)] object Tag, [Optional][In][MarshalAs(UnmanagedType.Struct)] object Visible);
 	}
 
-	/// <summary>
-	/// The identifier pairs this enum with the Office type so it can be used in place of the
-	/// library's enum.
-	/// </summary>
-	[TypeIdentifier("2df8d04c-5bfa-101b-bde5-00aa0044de52", "Microsoft.Office.Core.MsoButtonState")]
 	public enum MsoButtonState {
 		msoButtonUp,
 		/// <summary>

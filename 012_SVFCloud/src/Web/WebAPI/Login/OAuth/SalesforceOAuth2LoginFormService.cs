@@ -31,7 +31,7 @@ namespace SVFCloud.Web.WebAPI.Login.OAuth
         {
             // When there is no "oauth" section, null is passed in, and GetRedirectUrl then returns
             // null.
-            return new SalesforceOAuth2Config(config.Get<DynamicJson>("oauth", null));
+            return new SalesforceOAuth2Config(config.Get<DynamicJson>("oauth", (DynamicJson)null));
         }
 
         protected SalesforceOAuth2Config(DynamicJson json)

@@ -7,12 +7,12 @@ namespace Microsoft.Office.Interop.Word
     using System.Runtime.InteropServices;
 
     /// <summary>
-    /// Embedded COM type declarations. Each GUID and DispId has to match the Word type library
-    /// exactly, or calls bind to the wrong member at run time.
+    /// COM type declarations, compiled into the Office stand-in, whose classes implement them. Each
+    /// GUID and DispId matches the Word type library.
     /// </summary>
-    [Guid("0002092F-0000-0000-C000-000000000046"), DefaultMember("Code"), TypeIdentifier]
+    [Guid("0002092F-0000-0000-C000-000000000046"), DefaultMember("Code")]
     [ComImport]
-    public interface Field
+    public partial interface Field
     {
         /// <summary>
         /// DispId 0 makes Code the default member, matching DefaultMember above.
@@ -21,7 +21,7 @@ namespace Microsoft.Office.Interop.Word
         Range Code { [return: MarshalAs(UnmanagedType.Interface)] [MethodImpl(MethodImplOptions.InternalCall)] get; [param: In, MarshalAs(UnmanagedType.Interface)] [MethodImpl(MethodImplOptions.InternalCall)] set; }
     }
 
-    [Guid("000209B0-0000-0000-C000-000000000046"), TypeIdentifier]
+    [Guid("000209B0-0000-0000-C000-000000000046")]
     [ComImport]
     public interface Find
     {
@@ -35,9 +35,9 @@ namespace Microsoft.Office.Interop.Word
         bool ClearHitHighlight();
     }
 
-    [Guid("0002095E-0000-0000-C000-000000000046"), TypeIdentifier, DefaultMember("Text")]
+    [Guid("0002095E-0000-0000-C000-000000000046"), DefaultMember("Text")]
     [ComImport]
-    public interface Range
+    public partial interface Range
     {
         /// <summary>
         /// Text is the default member of Range, so its DispId is 0.
@@ -55,9 +55,9 @@ namespace Microsoft.Office.Interop.Word
         bool InRange([In, MarshalAs(UnmanagedType.Interface)] Microsoft.Office.Interop.Word.Range Range);
     }
 
-    [Guid("00020975-0000-0000-C000-000000000046"), DefaultMember("Text"), TypeIdentifier]
+    [Guid("00020975-0000-0000-C000-000000000046"), DefaultMember("Text")]
     [ComImport]
-    public interface Selection
+    public partial interface Selection
     {
         [DispId(0)]
         string Text { [return: MarshalAs(UnmanagedType.BStr)] [MethodImpl(MethodImplOptions.InternalCall)] get; [param: In, MarshalAs(UnmanagedType.BStr)] [MethodImpl(MethodImplOptions.InternalCall)] set; }
@@ -72,9 +72,9 @@ namespace Microsoft.Office.Interop.Word
         void TypeText([In, MarshalAs(UnmanagedType.BStr)] string Text);
     }
 
-    [Guid("0002098C-0000-0000-C000-000000000046"), TypeIdentifier, DefaultMember("Item")]
+    [Guid("0002098C-0000-0000-C000-000000000046")]
     [ComImport]
-    public interface StoryRanges : IEnumerable
+    public partial interface StoryRanges : IEnumerable
     {
         /// <summary>
         /// The custom marshaler turns the COM enumerator into a .NET IEnumerator, so foreach works
@@ -85,7 +85,7 @@ namespace Microsoft.Office.Interop.Word
         new IEnumerator GetEnumerator();
     }
 
-    [Guid("E598E358-2852-42D4-8775-160BD91B7244"), TypeIdentifier]
+    [Guid("E598E358-2852-42D4-8775-160BD91B7244")]
     [ComImport]
     public interface UndoRecord
     {

@@ -4,21 +4,14 @@ using System.Runtime.InteropServices;
 
 namespace Microsoft.Office.Tools.Ribbon
 {
-    /// <summary>
-    /// The two identifier strings make this delegate type-equivalent to the host's delegate of the
-    /// same name. Changing either one makes handlers fail to match the host's event.
-    /// </summary>
-    [TypeIdentifier("E7BFE8E2-64C8-468F-8C69-6DF607A67FE5", "Microsoft.Office.Tools.Ribbon.RibbonControlEventHandler")]
     public delegate void RibbonControlEventHandler(object sender, RibbonControlEventArgs e);
 
     /// <summary>
-    /// ComImport with TypeIdentifier makes this interface equivalent to the host's interface that
-    /// has the same GUID. The GUID must stay exactly as written, or casts from host objects fail at
-    /// run time.
+    /// Compiled into the Office stand-in, whose ribbon classes implement these interfaces. The GUIDs
+    /// are the host's.
     /// </summary>
     [ComImport]
     [Guid("dbee9dd2-d9b1-4d37-bb31-099fd6d64a68")]
-    [TypeIdentifier]
     public interface RibbonDropDown : RibbonControl
     {
         /// <summary>
@@ -34,7 +27,6 @@ namespace Microsoft.Office.Tools.Ribbon
 
     [ComImport]
     [Guid("e715f92b-e5a0-434e-b8d2-9c43f4a6c0c2")]
-    [TypeIdentifier]
     public interface RibbonDropDownItem
     {
         string Label { get; set; }
@@ -44,7 +36,6 @@ namespace Microsoft.Office.Tools.Ribbon
 
     [ComImport]
     [Guid("14396b39-63c4-4fc2-92fe-cbccdbe5f306")]
-    [TypeIdentifier]
     public interface RibbonEditBox : RibbonControl
     {
         string Label { get; set; }
@@ -54,7 +45,6 @@ namespace Microsoft.Office.Tools.Ribbon
 
     [ComImport]
     [Guid("c1cff037-81e7-44a0-8f9d-150237dfd312")]
-    [TypeIdentifier]
     public interface RibbonGallery : RibbonControl
     {
         IList<RibbonButton> Buttons { get; }
@@ -71,7 +61,6 @@ namespace Microsoft.Office.Tools.Ribbon
     /// </summary>
     [ComImport]
     [Guid("5d8ffee9-0105-497d-af15-6dcc5cc78310")]
-    [TypeIdentifier]
     public interface RibbonGroup : RibbonComponent
     {
         IList<RibbonControl> Items { get; }
@@ -80,7 +69,6 @@ namespace Microsoft.Office.Tools.Ribbon
 
     [ComImport]
     [Guid("7182361b-5a62-424e-9ab4-6d9a78432fb7")]
-    [TypeIdentifier]
     public interface RibbonLabel : RibbonControl
     {
         string Label { get; set; }
@@ -90,8 +78,7 @@ namespace Microsoft.Office.Tools.Ribbon
 
     [ComImport]
     [Guid("59dc7f42-aca2-484a-9622-1ee34a6cfd7d")]
-    [TypeIdentifier]
-    public interface RibbonMenu : RibbonControl
+    public partial interface RibbonMenu : RibbonControl
     {
         IList<RibbonControl> Items { get; }
         string Description { get; set; }
@@ -105,7 +92,6 @@ namespace Microsoft.Office.Tools.Ribbon
     /// </summary>
     [ComImport]
     [Guid("49cea6a9-3670-4ae0-9a36-9305e27f302b")]
-    [TypeIdentifier]
     public interface RibbonOfficeMenu : RibbonComponent
     {
         IList<RibbonControl> Items { get; }
@@ -113,7 +99,6 @@ namespace Microsoft.Office.Tools.Ribbon
 
     [ComImport]
     [Guid("79cda0e6-be5b-4889-a068-08a6ed0c54cc")]
-    [TypeIdentifier]
     public interface RibbonSeparator : RibbonControl
     {
         string Title { get; set; }
@@ -121,7 +106,6 @@ namespace Microsoft.Office.Tools.Ribbon
 
     [ComImport]
     [Guid("9d4c5611-01e0-4ad2-9614-8b9edaf6fe2c")]
-    [TypeIdentifier]
     public interface RibbonSplitButton : RibbonControl
     {
         /// <summary>
@@ -139,7 +123,6 @@ namespace Microsoft.Office.Tools.Ribbon
 
     [ComImport]
     [Guid("b2c81178-b119-41af-b358-46460ae005d9")]
-    [TypeIdentifier]
     public interface RibbonTab : RibbonComponent
     {
         /// <summary>
@@ -151,7 +134,6 @@ namespace Microsoft.Office.Tools.Ribbon
 
     [ComImport]
     [Guid("fc50977f-187c-4082-ab53-087e81f4ded1")]
-    [TypeIdentifier]
     public interface RibbonToggleButton : RibbonControl
     {
         string Description { get; set; }

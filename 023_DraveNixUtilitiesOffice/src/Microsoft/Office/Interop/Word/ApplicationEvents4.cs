@@ -11,7 +11,6 @@ namespace Microsoft.Office.Interop.Word
     [ComImport]
     [Guid("00020A01-0000-0000-C000-000000000046")]
     [InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
-    [TypeIdentifier]
     public interface ApplicationEvents4
     {
         /// <summary>
@@ -61,10 +60,5 @@ namespace Microsoft.Office.Interop.Word
 
 namespace Microsoft.Office.Interop.Word
 {
-    /// <summary>
-    /// TypeIdentifier ties this delegate to the Word interop type name, so it is treated as
-    /// type-equivalent with the embedded interop delegate.
-    /// </summary>
-    [TypeIdentifier("00020905-0000-0000-c000-000000000046", "Microsoft.Office.Interop.Word.ApplicationEvents4_DocumentChangeEventHandler")]
     public delegate void ApplicationEvents4_DocumentChangeEventHandler();
 }

@@ -455,7 +455,7 @@ namespace DraveNix.Utilities.Office.Tools.Excel
 
             #region Properties override
 
-            public override WindowType Type { get { return WindowType.Workbook; } }
+            public override WindowType Type { get { return WindowType.Application; } }
 
             public override object Source
             {
@@ -532,7 +532,7 @@ namespace DraveNix.Utilities.Office.Tools.Excel
 
             #region Properties override
 
-            public override WindowType Type { get { return WindowType.ProtectedView; } }
+            public override WindowType Type { get { return WindowType.ProtectedViewWindow; } }
 
             public override IntPtr Hwnd { get { return this.hwnd; } }
 
@@ -611,7 +611,7 @@ namespace DraveNix.Utilities.Office.Tools.Excel
 
             #region Properties override
 
-            public override WindowType Type { get { return WindowType.WorkbookWindow; } }
+            public override WindowType Type { get { return WindowType.Window; } }
 
             public override object Source
             {

@@ -1,0 +1,34 @@
+using SVFCloud.Web.WebAPI.Login;
+
+namespace SCRG.Properties {
+
+    /// <summary>
+    /// The settings read through methods: the Salesforce use and login choices.
+    /// </summary>
+    public sealed partial class Settings {
+
+        /// <summary>
+        /// Whether the activated account may use Salesforce, as the last activation answered.
+        /// </summary>
+        public bool UseSalesforce() {
+            return USE_SFDC_LAST;
+        }
+
+        /// <summary>
+        /// SOAP when chosen in the options, else the external or the embedded browser.
+        /// </summary>
+        public SalesforceLoginType GetSalesforceLoginType() {
+            if (SFDC_USE_SOAP_LOGIN) {
+                return SalesforceLoginType.SOAP;
+            }
+            return SFDC_USE_EXTERNAL_BROWSER ? SalesforceLoginType.ExternalBrowser : SalesforceLoginType.WebBrowser;
+        }
+
+        /// <summary>
+        /// The custom domain when one is set and turned on, else null.
+        /// </summary>
+        public string GetSalesforceCustomDomain() {
+            return SFDC_USE_CUSTOM_DOMAIN && !string.IsNullOrEmpty(SFDC_CUSTOM_DOMAIN) ? SFDC_CUSTOM_DOMAIN : null;
+        }
+    }
+}

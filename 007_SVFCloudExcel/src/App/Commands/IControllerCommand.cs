@@ -1,0 +1,17 @@
+using SVFCloud.UI;
+
+namespace SVFCloud.Excel.App.Commands
+{
+    /// <summary>
+    /// コントローラコマンドインターフェース
+    /// </summary>
+    public interface IControllerCommand
+	{
+		#region プロパティ
+		/// <summary>
+		/// コントローラ
+		/// </summary>
+		MainController Controller { get; set; }
+		#endregion
+	}
+}

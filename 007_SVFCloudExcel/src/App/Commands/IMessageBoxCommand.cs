@@ -1,0 +1,17 @@
+using SVFCloud.UI;
+
+namespace SVFCloud.Excel.App.Commands
+{
+    /// <summary>
+    /// メッセージボックスコマンドインターフェース
+    /// </summary>
+    public interface IMessageBoxCommand
+	{
+		#region プロパティ
+		/// <summary>
+		/// メッセージボックスサービス
+		/// </summary>
+		IMessageBoxService MessageBoxService { get; set; }
+		#endregion
+	}
+}

@@ -1,0 +1,10 @@
+namespace SVFCloud.Excel.Windows.Forms.SvfItemEdit
+{
+    public class SvfBooleanFieldEditForm : SvfFieldEditForm
+    {
+        public SvfBooleanFieldEditForm()
+        {
+            Text = "Boolean field";
+        }
+    }
+}

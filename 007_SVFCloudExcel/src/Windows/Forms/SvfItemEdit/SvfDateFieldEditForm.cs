@@ -1,0 +1,10 @@
+namespace SVFCloud.Excel.Windows.Forms.SvfItemEdit
+{
+    public class SvfDateFieldEditForm : SvfFieldEditForm
+    {
+        public SvfDateFieldEditForm()
+        {
+            Text = "Date field";
+        }
+    }
+}

@@ -1,0 +1,10 @@
+namespace SVFCloud.Excel.Windows.Forms.SvfItemEdit
+{
+    public class SvfTextFieldEditForm : SvfFieldEditForm
+    {
+        public SvfTextFieldEditForm()
+        {
+            Text = "Text field";
+        }
+    }
+}

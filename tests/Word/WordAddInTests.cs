@@ -1,0 +1,324 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel.Design;
+using System.Globalization;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Codeplex.Data;
+using Microsoft.Office.Interop.Word;
+using Microsoft.Office.Tools.Ribbon;
+using SVFCloud.UI;
+using SVFCloud.Word;
+using SVFCloud.Word.App.Commands;
+using SVFCloud.Word.Model.Fields;
+using SVFCloud.Word.Models;
+using SVFCloud.Word.Models.Salesforce;
+using SVFCloud.Word.Models.Word;
+using SVFCloud.Word.Windows.Forms;
+using Tests.WinForms;
+using Xunit;
+using Messages = SVFCloud.Word.Resources.Messages;
+using WordApplication = Microsoft.Office.Interop.Word.Application;
+
+namespace Tests.Word
+{
+    /// <summary>
+    /// The Word add-in started as Word starts it, on a stand-in document. The commands are made as
+    /// the ribbon makes them and run from the step after the licence check (DoExecute,
+    /// AfterExecute); the check itself is never passed over.
+    /// </summary>
+    [Collection(WinFormsCollection.Name)]
+    public class WordAddInTests : IDisposable
+    {
+        private readonly WordApplication app = new WordApplication();
+        private readonly ThisAddIn addIn;
+        private readonly MainRibbon ribbon;
+        private readonly List<string> shown = new List<string>();
+
+        private class RecordingMessageBox : IMessageBoxService
+        {
+            private readonly List<string> shown;
+
+            public RecordingMessageBox(List<string> shown) => this.shown = shown;
+
+            public MessageBoxButtonType Show(object owner, string message, string title = null, MessageBoxButtonsType buttons = MessageBoxButtonsType.OK, MessageBoxIconType icon = MessageBoxIconType.Information, MessageBoxButtonType defaultButton = MessageBoxButtonType.None)
+            {
+                shown.Add(message);
+                return MessageBoxButtonType.OK;
+            }
+        }
+
+        public WordAddInTests()
+        {
+            app.Documents.Add();
+            var services = new ServiceContainer();
+            services.AddService(typeof(WordApplication), app);
+            services.AddService(typeof(IWin32Window), new NativeWindow());
+            addIn = new ThisAddIn(new Microsoft.Office.Tools.Word.ApplicationFactory(), services);
+            addIn.Initialize();
+            ribbon = (MainRibbon)addIn.CreateRibbonObjects().Single();
+            addIn.FinishInitialization();
+            addIn.MessageBoxService = new RecordingMessageBox(shown);
+        }
+
+        public void Dispose()
+        {
+            addIn.OnShutdown();
+            addIn.Dispose();
+        }
+
+        private DocumentContent Content => addIn.ActiveDocumentContent;
+
+        private RibbonControl Control(string name)
+        {
+            var controls = ribbon.Tabs.SelectMany(t => t.Groups).SelectMany(g => g.Items).ToList();
+            controls.AddRange(controls.OfType<RibbonMenu>().SelectMany(m => m.Items).ToList());
+            return controls.Single(c => c.Name == name);
+        }
+
+        /// <summary>
+        /// Injects the services as MainRibbon.Execute does, then runs what follows the licence
+        /// check. A cancel ends the command as AbstractCommand.Execute ends it.
+        /// </summary>
+        private bool RunBehindLicenceCheck(AbstractCommand<DocumentContent> command)
+        {
+            if (command is IMessageBoxCommand mbcommand) mbcommand.MessageBoxService = addIn.MessageBoxService;
+            if (command is IControllerCommand ccommand) ccommand.Controller = addIn.MainController;
+            if (command is IProductActivationServiceCommand pacommand) pacommand.ProductActivator = addIn.ProductActivator;
+            if (command is IApplicationUpdaterCommand aucommand) aucommand.Updater = addIn.Updater;
+            if (command is IOwnerCommand ocommand) ocommand.Owner = addIn.ActiveWindow;
+            var content = Content;
+            try
+            {
+                foreach (var step in new[] { "DoExecute", "AfterExecute" })
+                    command.GetType().GetMethod(step, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(command, new object[] { content });
+                return true;
+            }
+            catch (TargetInvocationException e) when (e.InnerException is OperationCanceledException)
+            {
+                return false;
+            }
+        }
+
+        private List<string> Codes() =>
+            app.ActiveDocument.StoryRanges[WdStoryType.wdMainTextStory].Fields.Cast<Field>().Select(f => f.Code.Text.Trim()).ToList();
+
+        private Field AddField(string code)
+        {
+            var selection = Content.Selection;
+            var field = selection.Fields.Add(selection.Range, WdFieldType.wdFieldMergeField, code, false);
+            var end = field.Result.End + 1;
+            selection.SetRange(end, end);
+            return field;
+        }
+
+        private void CaretInto(Field field) => Content.Selection.SetRange(field.Code.Start + 1, field.Code.Start + 1);
+
+        private SvfItemField Parse(Field field) => new SvfItemFieldParser().Parse(field);
+
+        [Fact]
+        public void W1_StartCreatesRibbonAndEnablesItemButtonsOnlyWithADocument()
+        {
+            Assert.Equal("Microsoft.Word.Document", ribbon.RibbonType);
+            Assert.True(Control("addTextButton").Enabled);
+            Assert.True(Control("addBarcodeMenu").Enabled);
+            Assert.True(Control("errorCheckButton").Enabled);
+            // Salesforce stays off until an activation allows it.
+            Assert.False(Control("loginButton").Enabled);
+            Assert.False(Control("selectFieldButton").Enabled);
+
+            app.ActiveDocument.Close();
+            Assert.Null(addIn.ActiveDocumentContent);
+            Assert.False(Control("addTextButton").Enabled);
+            Assert.False(Control("editItemButton").Enabled);
+
+            app.Documents.Add();
+            Assert.True(Control("addListButton").Enabled);
+        }
+
+        [Fact]
+        public void W7_AddTextAtCaretThenConvertKeepsNameAndRefusesListField()
+        {
+            Assert.True(RunBehindLicenceCheck(new AddTextCommand()));
+            Assert.Equal(new[] { "MERGEFIELD \"SVF:TEXT:Text value=''\"" }, Codes());
+
+            var field = app.ActiveDocument.StoryRanges[WdStoryType.wdMainTextStory].Fields.Cast<Field>().Single();
+            CaretInto(field);
+            Assert.True(RunBehindLicenceCheck(new AddNumberCommand()));
+            var number = Assert.IsType<SvfNumberField>(Parse(field));
+            Assert.Equal("Text", number.Name);
+            Assert.Equal("0", number.Format);
+
+            // A second text field gets a unique name.
+            Content.Selection.SetRange(0, 0);
+            Assert.True(RunBehindLicenceCheck(new AddTextCommand()));
+            Assert.Contains("MERGEFIELD \"SVF:TEXT:Text_001 value=''\"", Codes());
+
+            var list = AddField("\"SVF:LIST_START:List\"");
+            CaretInto(list);
+            Assert.False(RunBehindLicenceCheck(new AddTextCommand()));
+            Assert.Equal(new[] { Messages.DIALOG_TEXT_EDIT_ITEM_NOT_CONVERT }, shown);
+            Assert.IsType<SvfListStartField>(Parse(list));
+        }
+
+        [Fact]
+        public void W6_AddListInsertsListStart()
+        {
+            Assert.True(RunBehindLicenceCheck(new AddListCommand()));
+            Assert.Equal(new[] { "MERGEFIELD SVF:LIST_START:List" }, Codes());
+        }
+
+        [Fact]
+        public void W8_BarcodeButtonTagGivesSymbol()
+        {
+            var button = (RibbonButton)Control("addBarcodeEan13Button");
+            Assert.Equal("ean13", button.Tag);
+            Assert.Equal("qr_model2", Control("addBarcodQrButton").Tag);
+            Assert.True(RunBehindLicenceCheck(new AddBarcodeCommand { Symbol = (string)button.Tag }));
+            var barcode = Assert.IsType<SvfBarcodeField>(Parse(app.ActiveDocument.StoryRanges[WdStoryType.wdMainTextStory].Fields.Cast<Field>().Single()));
+            Assert.Equal("ean13", barcode.Symbol);
+            Assert.Equal("50mm", barcode.Width);
+        }
+
+        [Fact]
+        public void FieldParsersReadGoodCodesAndRefuseBadOnes()
+        {
+            var good = AddField("\"SVF:DATE:Due format='yyyy-MM-dd' value='Account.Due__c'\"");
+            var svf = new SvfFieldParser().Parse(good);
+            Assert.Equal("DATE", svf.Type);
+            Assert.Equal("Due", svf.Name);
+            Assert.Equal("Account.Due__c", svf.Props["value"]);
+            var date = Assert.IsType<SvfDateField>(Parse(good));
+            Assert.Equal("yyyy-MM-dd", date.Format);
+            // Quotes inside a value are doubled.
+            Assert.Equal("it's", new SvfFieldParser().Parse(AddField("\"SVF:TEXT:T value='it''s'\"")).Props["value"]);
+
+            Assert.Null(new SvfFieldParser().Parse(AddField("\"OTHER:TEXT:Name\"")));
+            Assert.Null(new SvfFieldParser().Parse(AddField("\"SVF:NoSeparator\"")));
+            Assert.Null(Parse(AddField("\"SVF:UNKNOWN:Name\"")));
+            // An unknown format falls back to the default.
+            Assert.Equal("0", Assert.IsType<SvfNumberField>(Parse(AddField("\"SVF:NUMBER:N format='x'\""))).Format);
+
+            var outer = AddField("\"SVF:TEXT:Outer\"");
+            var selection = Content.Selection;
+            selection.SetRange(outer.Code.End, outer.Code.End);
+            selection.Fields.Add(selection.Range, WdFieldType.wdFieldMergeField, "Inner", false);
+            Assert.Throws<WordFieldParseException>(() => Parse(outer));
+        }
+
+        [Fact]
+        public void FieldNamesAreConvertedClippedAndUnique()
+        {
+            Assert.Equal("Account_Name", SvfFieldNameConverter.Convert("Account Name"));
+            Assert.Equal("fst", SvfFieldNameConverter.Convert("1st"));
+            Assert.Equal(30, SvfFieldNameConverter.Clip(new string('a', 40), 30).Length);
+            Assert.Equal(10, SvfFieldNameConverter.Clip(new string('あ', 20), 30).Length);
+
+            var names = new SvfItemFieldNameCollector();
+            names.Add(SvfTextField.Create());
+            Assert.Equal("Text_001", names.GetUniqueName("Text"));
+            names.Add(new SvfTextField { Name = new string('b', 30) });
+            Assert.Equal(new string('b', 26) + "_001", names.GetUniqueName(new string('b', 40)));
+        }
+
+        [Fact]
+        public void DocumentContentKeepsOneSobjectName()
+        {
+            Assert.Null(Content.GetSobjectName());
+            Content.SetSobjectName("Account");
+            Content.SetSobjectName("Opportunity");
+            Assert.Equal("Opportunity", addIn.ActiveDocumentContent.GetSobjectName());
+            Assert.True(Content.IsSelectionCollapse());
+            Assert.False(Content.IsDocumentProtected());
+        }
+
+        [Fact]
+        public void W5_ChosenFieldsAreInsertedAsValueFieldsOfTheirTypes()
+        {
+            FieldListItem Item(string name, string label, string type) =>
+                new FieldListItem((DynamicJson)DynamicJson.Parse($"{{\"name\":\"{name}\",\"label\":\"{label}\",\"type\":\"{type}\"}}")) { Value = "Account." + name };
+            var command = new SelectFieldsCommand();
+            var items = new List<FieldListItem> { Item("Name", "Account Name", "string"), Item("AnnualRevenue", "Annual Revenue", "currency"), Item("CreatedDate", "Created Date", "datetime"), Item("Name2", "Account Name", "string") };
+            var added = command.GetType().GetMethod("AddFields", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(command, new object[] { Content, items });
+
+            Assert.Equal(true, added);
+            Assert.Equal(new[]
+            {
+                "MERGEFIELD \"SVF:TEXT:Account_Name value='Account.Name'\"",
+                "MERGEFIELD \"SVF:NUMBER:Annual_Revenue value='Account.AnnualRevenue' format='0'\"",
+                "MERGEFIELD \"SVF:DATE:Created_Date value='Account.CreatedDate' format='yyyy/MM/dd'\"",
+                "MERGEFIELD \"SVF:TEXT:Account_Name_001 value='Account.Name2'\"",
+            }, Codes());
+            Assert.Equal(4, app.ActiveDocument.StoryRanges[WdStoryType.wdMainTextStory].Text.Count(c => c == '\r'));
+            Assert.True(app.ScreenUpdating);
+        }
+
+        [Fact]
+        public void W9_EditFormChangesNameAndFormatAndRefusesATakenName()
+        {
+            var text = AddField("\"SVF:TEXT:Text value=''\"");
+            var number = AddField("\"SVF:NUMBER:Amount format='0' value='Account.Amount'\"");
+            UiThread.Run(() =>
+            {
+                System.Windows.Forms.Application.ThreadException += (s, e) => System.Console.WriteLine("THREADEX " + e.Exception);
+                CaretInto(text);
+                Drive<TextBox>("nameTextBox", box => box.Text = "Customer");
+                Assert.True(RunBehindLicenceCheck(new EditItemCommand()));
+
+                CaretInto(number);
+                Drive<ComboBox>("formatComboBox", box => box.SelectedIndex = 2);
+                Assert.True(RunBehindLicenceCheck(new EditItemCommand()));
+
+                // A taken name is refused and keeps the form open; Cancel then leaves the field.
+                CaretInto(number);
+                Drive<TextBox>("nameTextBox", box => box.Text = "Customer", thenCancel: true);
+                Assert.True(RunBehindLicenceCheck(new EditItemCommand()));
+            });
+            Assert.Equal(new[] { "MERGEFIELD \"SVF:TEXT:Customer value=''\"", "MERGEFIELD \"SVF:NUMBER:Amount format='#,##0' value='Account.Amount'\"" }, Codes());
+            Assert.Equal(new[] { string.Format(Messages.VALIDATION_ERROR_NOT_UNIQUE_ATTRIBUTE, Messages.LABEL_SUFFIX_NAME, "Customer") }, shown);
+        }
+
+        /// <summary>
+        /// Once the edit form opens: sets one of its controls, clicks OK, and with
+        /// <paramref name="thenCancel"/> clicks Cancel after that.
+        /// </summary>
+        private static void Drive<T>(string name, Action<T> edit, bool thenCancel = false) where T : Control
+        {
+            var timer = new Timer { Interval = 50 };
+            var n = 0;
+            timer.Tick += (s, e) =>
+            {
+                var form = System.Windows.Forms.Application.OpenForms.OfType<SVFCloud.Word.Windows.Forms.SvfFields.SvfItemFieldEditForm>().FirstOrDefault(f => f.Visible);
+                System.Console.WriteLine("tick " + n + " " + string.Join(",", System.Windows.Forms.Application.OpenForms.Cast<Form>().Select(f => f.Name + ":" + f.Visible)));
+                if (form == null)
+                    return;
+                Button Button(string b) => (Button)form.Controls.Find(b, true).Single();
+                if (n++ == 0)
+                {
+                    edit((T)form.Controls.Find(name, true).Single());
+                    Button("okButton").PerformClick();
+                    if (!thenCancel)
+                        timer.Stop();
+                }
+                else
+                {
+                    timer.Stop();
+                    Button("cancelButton").PerformClick();
+                }
+            };
+            timer.Start();
+        }
+
+        [Fact]
+        public void W10_ValidDocumentPassesAndABadAttributeIsListed()
+        {
+            AddField("\"SVF:TEXT:Name value='Account.Name'\"");
+            Assert.Empty(ValidationForm.Validate(Content, CultureInfo.InvariantCulture));
+
+            AddField("\"SVF:TEXT:Title value='Name' colour='red'\"");
+            var error = Assert.Single(ValidationForm.Validate(Content, CultureInfo.InvariantCulture));
+            Assert.Contains("colour", error);
+        }
+    }
+}
