@@ -291,10 +291,15 @@ namespace Microsoft.Office.Interop.Word
 
         /// <summary>
         /// Inserts a field in place of <paramref name="Range"/>: the code is <paramref name="Text"/>,
-        /// after the field keyword unless the type is wdFieldEmpty.
+        /// after the field keyword unless the type is wdFieldEmpty. A protected document rejects it
+        /// with COMException 0x800A11FD, as Word does.
         /// </summary>
         public Field Add(Range Range, object Type = null, object Text = null, object PreserveFormatting = null)
         {
+            if (document.ProtectionType != WdProtectionType.wdNoProtection)
+            {
+                throw new System.Runtime.InteropServices.COMException("This method or property is not available because the object refers to a protected area of the document.", unchecked((int)0x800A11FD));
+            }
             var type = Type is WdFieldType t ? t : WdFieldType.wdFieldEmpty;
             var text = Text as string;
             var code = type == WdFieldType.wdFieldEmpty ? text ?? "" : " " + WordField.Keyword(type) + " " + text + " ";
