@@ -17,6 +17,8 @@ using SVFCloud.Excel.Windows.Forms;
 using SVFCloud.Excel.Windows.Forms.Fields;
 using SVFCloud.Excel.Windows.Forms.SvfItemEdit;
 using SVFCloud.UI;
+using DraveNix.Utilities.ComponentModel;
+using SVFCloud.Web.Salesforce.Filters.Providers;
 using SVFCloud.Web.WebAPI;
 using SVFCloud.Web.WebAPI.Login;
 using Tests.Web;
@@ -113,6 +115,26 @@ namespace Tests.Excel
             AllControls(form).OfType<Button>().First(b => b.DialogResult == result);
 
         [Fact]
+        public void X6_ExtendListOptionNoKeepsAPlainRange()
+        {
+            ExcelApplication.InputBoxHandler = (prompt, title, address, type) => "$B$2:$C$3";
+            UiThread.Run(() =>
+            {
+                WhenShown<ExtendListOptionForm>((form, n) =>
+                {
+                    Assert.False(form.UseTopRowHeader);
+                    FindButton(form, DialogResult.No).PerformClick();
+                    return false;
+                });
+                RunBehindLicenceCheck(new AddExtendListCommand());
+            });
+
+            var list = Tag(Sheet.Cells[2, 2]);
+            Assert.Equal("true", (string)list.Attribute("extend"));
+            Assert.Equal(0, Sheet.ListObjects.Count);
+        }
+
+        [Fact]
         public void X10_EditFieldNameWritesTheTagAndRefusesAnEmptyName()
         {
             Sheet.Cells[2, 2].Value = "<Field name=\"Old\" type=\"text\" value=\"Account.Name\" sortKey=\"3\" sortOrder=\"descending\"/>";
@@ -144,6 +166,56 @@ namespace Tests.Excel
         }
 
         [Fact]
+        public void X10_EditListTagOffersOnOverflowOnlyForAFixedList()
+        {
+            ExcelApplication.InputBoxHandler = (prompt, title, address, type) => "$B$2:$D$4";
+            RunBehindLicenceCheck(new AddFixedListCommand());
+            Sheet.Cells[2, 2].Select();
+            UiThread.Run(() =>
+            {
+                WhenShown<SvfListTagEditForm>((form, n) =>
+                {
+                    var boxes = AllControls(form).OfType<ComboBox>().ToArray();
+                    Assert.True(boxes[1].Enabled);
+                    boxes[0].SelectedValue = "true";
+                    Assert.False(boxes[1].Enabled);
+                    AllControls(form).OfType<NumericUpDown>().Single().Value = 3;
+                    FindButton(form, DialogResult.OK).PerformClick();
+                    return false;
+                });
+                RunBehindLicenceCheck(new EditItemCommand());
+            });
+
+            var list = Tag(Sheet.Cells[2, 2]);
+            Assert.Equal("SVF_List_1", (string)list.Attribute("name"));
+            Assert.Equal("true", (string)list.Attribute("extend"));
+            Assert.Null(list.Attribute("onOverflow"));
+            Assert.Equal("3", (string)list.Attribute("recordRows"));
+        }
+
+        [Fact]
+        public void X10_EditFormTagDropsUnknownAttributes()
+        {
+            Sheet.Cells[1, 1].Value = "<Form linkSheet=\"\" color=\"red\"/>";
+            Sheet.Cells[1, 1].Select();
+            string[] sheets = null;
+            UiThread.Run(() =>
+            {
+                WhenShown<SvfFormTagEditForm>((form, n) =>
+                {
+                    var box = AllControls(form).OfType<ComboBox>().Single();
+                    sheets = box.Items.Cast<LabelItem<string>>().Select(item => item.Value).ToArray();
+                    FindButton(form, DialogResult.OK).PerformClick();
+                    return false;
+                });
+                RunBehindLicenceCheck(new EditItemCommand());
+            });
+
+            Assert.Equal("", sheets[0]);
+            Assert.Equal("<Form linkSheet=\"\" />", (string)Sheet.Cells[1, 1].Formula);
+        }
+
+        [Fact]
         public void X11_ValidationFormListsDuplicateNameAndFieldOutsideList()
         {
             ExcelApplication.InputBoxHandler = (prompt, title, address, type) => "$B$2:$D$4";
@@ -171,16 +243,54 @@ namespace Tests.Excel
             Assert.Empty(messages.Shown);
         }
 
+        /// <summary>
+        /// The controller reads the objects through a session on the local server, and its
+        /// blacklist from there, as after a login.
+        /// </summary>
+        private void UseSession(LocalHttpServer server)
+        {
+            var controller = typeof(SVFCloud.Excel.App.MainController);
+            controller.GetField("salesforceLoginService", BindingFlags.Instance | BindingFlags.NonPublic)
+                .SetValue(addIn.MainController, new SessionLogin(server.Url));
+            ((SalesforceDefaultFilterProvider)controller.GetField("salesforceFilterProvider", BindingFlags.Instance | BindingFlags.NonPublic)
+                .GetValue(addIn.MainController)).BlacklistUrl = server.Url + "list/blacklist.json";
+        }
+
+        [Fact]
+        public void X4_ObjectPickerStoresTheChosenObject()
+        {
+            string[] listed = null;
+            using (var server = new LocalHttpServer(Salesforce))
+            {
+                UseSession(server);
+                UiThread.Run(() =>
+                {
+                    WhenShown<SObjectPickerForm>((form, n) =>
+                    {
+                        var list = AllControls(form).OfType<ListView>().Single();
+                        if (list.Items.Count == 0 && n < 100)
+                        {
+                            return true;
+                        }
+                        listed = list.Items.Cast<ListViewItem>().Select(item => item.SubItems[1].Text).ToArray();
+                        list.Items[0].Selected = true;
+                        FindButton(form, DialogResult.OK).PerformClick();
+                        return false;
+                    });
+                    RunBehindLicenceCheck(new SelectObjectCommand());
+                });
+            }
+
+            Assert.Equal(new[] { "Account" }, listed);
+            Assert.Equal("Account", addIn.ActiveSheet.GetSobjectName());
+        }
+
         [Fact]
         public void X5_FieldImportWritesChosenFieldsWithUniqueNamesDownAndAcross()
         {
             using (var server = new LocalHttpServer(Salesforce))
             {
-                // The controller reads the objects through a session on the local server, as after
-                // a login.
-                typeof(SVFCloud.Excel.App.MainController)
-                    .GetField("salesforceLoginService", BindingFlags.Instance | BindingFlags.NonPublic)
-                    .SetValue(addIn.MainController, new SessionLogin(server.Url));
+                UseSession(server);
                 addIn.ActiveSheet.SetSobjectName("Account");
                 Sheet.Cells[1, 1].Value = "<Field name=\"Account_Name\" type=\"text\" value=\"Account.Name\"/>";
 
@@ -236,7 +346,11 @@ namespace Tests.Excel
         private static void Salesforce(HttpListenerRequest request, HttpListenerResponse response)
         {
             var path = request.Url.AbsolutePath;
-            if (path.EndsWith("/sobjects"))
+            if (path.EndsWith("/blacklist.json"))
+            {
+                LocalHttpServer.Write(response, 200, JSON, "{\"sobject\":[],\"field\":[],\"childRelationship\":[]}");
+            }
+            else if (path.EndsWith("/sobjects"))
             {
                 LocalHttpServer.Write(response, 200, JSON, "{\"sobjects\":[{\"name\":\"Account\",\"label\":\"Account\",\"queryable\":true,\"retrieveable\":true,\"layoutable\":true}]}");
             }

@@ -93,6 +93,11 @@ namespace SVFCloud.Excel.Windows.Forms
             {
                 Activate();
             }
+            else if (parent == null || parent.Handle == IntPtr.Zero)
+            {
+                // Mono's Show(owner) needs a window behind the owner.
+                Show();
+            }
             else
             {
                 Show(parent);

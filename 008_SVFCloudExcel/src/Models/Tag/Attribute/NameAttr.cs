@@ -89,10 +89,10 @@ namespace SVFCloud.Excel.Models.Tag.Attribute
         private static readonly Regex FirstCharRegex = new Regex("^[0-9]");
         private static readonly Regex ContinuousNumberRegex = new Regex("[0-9]{10}");
         private static readonly Regex SingleCharacter = new Regex(".[\uFE00-\uFE0F]|^[\uFE00-\uFE0F]|.[\uDB40][\uDD00-\uDDEF]|^[\uDB40][\uDD00-\uDDEF]|.[̀-ͯ҃-֑҆-֣֡-ֹֻ-ֽֿׁׂًׄ-ْٰۖ-۪ۤۧۨ-ۭँ-ः़ा-्॑-॔ॢॣঁ-ঃ়া-ৄেৈো-্ৗৢৣਂ਼ਾ-ੂੇੈੋ-੍ੰੱઁ-ઃ઼ા-ૅે-ૉો-્ଁ-ଃ଼ା-ୃେୈୋ-୍ୖୗஂஃா-ூெ-ைொ-்ௗఁ-ఃా-ౄె-ైొ-్ౕౖಂಃಾ-ೄೆ-ೈೊ-್ೕೖംഃാ-ൃെ-ൈൊ-്ൗัิ-ฺ็-๎ັິ-ູົຼ່-ໍ༹༘༙༵༷༾༿ཱ-྄྆-ྋྐ-ྕྗྙ-ྭྱ-ྷྐྵ᪰-\u1AFF᷀-᷿⃐-\u20FF〪-゙゚ﬞ〯︠-︯]+|^[̀-ͯ҃-֑҆-֣֡-ֹֻ-ֽֿׁׂًׄ-ْٰۖ-۪ۤۧۨ-ۭँ-ः़ा-्॑-॔ॢॣঁ-ঃ়া-ৄেৈো-্ৗৢৣਂ਼ਾ-ੂੇੈੋ-੍ੰੱઁ-ઃ઼ા-ૅે-ૉો-્ଁ-ଃ଼ା-ୃେୈୋ-୍ୖୗஂஃா-ூெ-ைொ-்ௗఁ-ఃా-ౄె-ైொ-్ౕౖಂಃಾ-ೄೆ-ೈೊ-್ೕೖംഃാ-ൃെ-ൈൊ-്ൗัิ-ฺ็-๎ັິ-ູົຼ່-ໍ༹༘༙༵༷༾༿ཱ-྄྆-ྋྐ-ྕྗྙ-ྭྱ-ྷྐྵ᪰-\u1AFF᷀-᷿⃐-\u20FF〪-゙゚ﬞ〯︠-︯]|[\uD800-\uDBFF][\uDC00-\uDFFF]|[^\uD800-\uDFFF]");
-        private static readonly Regex CombiningCharacter = new Regex(@"");
-        private static readonly Regex ControlCode = new Regex(@"");
+        private static readonly Regex CombiningCharacter = new Regex(@"\p{Mn}");
+        private static readonly Regex ControlCode = new Regex(@"[\x00-\x1f\x7f]");
         private static readonly Regex VariantCharacter = new Regex("[\uFE00-\uFE0F]|(\uDB40[\uDD00-\uDDEF])");
-        private static readonly Regex SurrogatePair = new Regex(@"");
+        private static readonly Regex SurrogatePair = new Regex(@"[\uD800-\uDBFF][\uDC00-\uDFFF]");
         private static readonly Regex EscapeRegex = new Regex("^_");
         private static readonly System.Text.Encoding enc = System.Text.Encoding.GetEncoding("Utf-8");
 
