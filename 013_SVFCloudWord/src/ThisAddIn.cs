@@ -67,9 +67,11 @@ namespace SVFCloud.Word
             initializer = ApplicationInitializerCollection.Create(
                 new ApplicationConfigInitializer { ConfigDirectory = directory },
                 new NLogConfigInitializer { ConfigDirectory = directory },
+                new ApplicationSettingsUpgradeInitializer { Settings = Properties.Settings.Default, NeedUpgradeName = nameof(Properties.Settings.NEED_UPGRADE) },
                 new ApplicationSettingsOverrideInitializer { ConfigDirectory = directory, Settings = Properties.Settings.Default },
                 new SecurityProtocolInitializer(),
-                new BrowserEmulationInitializer());
+                new BrowserEmulationInitializer(),
+                new SystemInfoPrintInitializer { Assembly = assembly });
             initializer.Initialize();
 
             System.Windows.Forms.Application.ThreadException += Application_ThreadException;

@@ -128,13 +128,56 @@ namespace Tests.Word
             Assert.False(Control("loginButton").Enabled);
             Assert.False(Control("selectFieldButton").Enabled);
 
-            app.ActiveDocument.Close();
-            Assert.Null(addIn.ActiveDocumentContent);
-            Assert.False(Control("addTextButton").Enabled);
-            Assert.False(Control("editItemButton").Enabled);
+            // Word started without a document: the item buttons are off until one opens.
+            addIn.OnShutdown();
+            addIn.Dispose();
+            var empty = new WordApplication();
+            var services = new ServiceContainer();
+            services.AddService(typeof(WordApplication), empty);
+            services.AddService(typeof(IWin32Window), new NativeWindow());
+            var second = new ThisAddIn(new Microsoft.Office.Tools.Word.ApplicationFactory(), services);
+            second.Initialize();
+            var ribbon2 = (MainRibbon)second.CreateRibbonObjects().Single();
+            second.FinishInitialization();
+            RibbonControl Control2(string name) => ribbon2.Tabs.SelectMany(t => t.Groups).SelectMany(g => g.Items).Single(c => c.Name == name);
+            Assert.Null(second.ActiveDocumentContent);
+            Assert.False(Control2("addTextButton").Enabled);
+            Assert.False(Control2("editItemButton").Enabled);
+            Assert.True(Control2("optionsButton").Enabled);
 
-            app.Documents.Add();
-            Assert.True(Control("addListButton").Enabled);
+            empty.Documents.Add();
+            Assert.True(Control2("addListButton").Enabled);
+            second.OnShutdown();
+            second.Dispose();
+        }
+
+        /// <summary>
+        /// W14: a click runs the command as the ribbon does; the update check finds nothing, and
+        /// the licence check asks for the activation. Cancelling it cancels the command.
+        /// </summary>
+        [Fact]
+        public void W14_ClickedItemButtonStopsAtTheLicenceCheck()
+        {
+            var asked = false;
+            UiThread.Run(() =>
+            {
+                var timer = new Timer { Interval = 50 };
+                timer.Tick += (s, e) =>
+                {
+                    var form = System.Windows.Forms.Application.OpenForms.OfType<ProductActivationForm>().FirstOrDefault(f => f.Visible);
+                    if (form == null)
+                        return;
+                    timer.Stop();
+                    asked = true;
+                    ((Button)form.Controls.Find("cancelButton", true).Single()).PerformClick();
+                };
+                timer.Start();
+                ((OfficeStandIn.RibbonButtonObject)Control("addTextButton")).PerformClick();
+                timer.Stop();
+            });
+            Assert.True(asked);
+            Assert.Empty(Codes());
+            Assert.False(addIn.ProductActivator.ProductActivated);
         }
 
         [Fact]
@@ -261,7 +304,6 @@ namespace Tests.Word
             var number = AddField("\"SVF:NUMBER:Amount format='0' value='Account.Amount'\"");
             UiThread.Run(() =>
             {
-                System.Windows.Forms.Application.ThreadException += (s, e) => System.Console.WriteLine("THREADEX " + e.Exception);
                 CaretInto(text);
                 Drive<TextBox>("nameTextBox", box => box.Text = "Customer");
                 Assert.True(RunBehindLicenceCheck(new EditItemCommand()));
@@ -290,7 +332,6 @@ namespace Tests.Word
             timer.Tick += (s, e) =>
             {
                 var form = System.Windows.Forms.Application.OpenForms.OfType<SVFCloud.Word.Windows.Forms.SvfFields.SvfItemFieldEditForm>().FirstOrDefault(f => f.Visible);
-                System.Console.WriteLine("tick " + n + " " + string.Join(",", System.Windows.Forms.Application.OpenForms.Cast<Form>().Select(f => f.Name + ":" + f.Visible)));
                 if (form == null)
                     return;
                 Button Button(string b) => (Button)form.Controls.Find(b, true).Single();
@@ -319,6 +360,16 @@ namespace Tests.Word
             AddField("\"SVF:TEXT:Title value='Name' colour='red'\"");
             var error = Assert.Single(ValidationForm.Validate(Content, CultureInfo.InvariantCulture));
             Assert.Contains("colour", error);
+
+            // The check as the command runs it: the shared modeless form lists the error.
+            UiThread.Run(() =>
+            {
+                ValidationForm.Instance.Show(addIn.ApplicationWindow, addIn.MessageBoxService, Content, CultureInfo.InvariantCulture);
+                Assert.True(ValidationForm.Instance.Visible);
+                Assert.Equal(error, ((ListBox)ValidationForm.Instance.Controls.Find("errorList", true).Single()).Items.Cast<string>().Single());
+                ValidationForm.Instance.Close();
+                Assert.False(ValidationForm.Instance.Visible);
+            });
         }
     }
 }

@@ -15,6 +15,18 @@ namespace SVFCloud.Word.Properties {
         
         [global::System.Configuration.UserScopedSettingAttribute()]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute(@"True")]
+        public bool NEED_UPGRADE {
+            get {
+                return ((bool)(this["NEED_UPGRADE"]));
+            }
+            set {
+                this["NEED_UPGRADE"] = value;
+            }
+        }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         [global::System.Configuration.DefaultSettingValueAttribute(@"False")]
         public bool PRODUCT_INITIAL_ACTIVATED {
             get {

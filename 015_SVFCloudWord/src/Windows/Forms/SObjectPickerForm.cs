@@ -66,19 +66,11 @@ namespace SVFCloud.Word.Windows.Forms
         private void InitializeComponent()
         {
             sobjectList = new ListBox { Name = "sobjectList", Dock = DockStyle.Fill, IntegralHeight = false };
-            okButton = new Button { Name = "okButton", Text = "OK", DialogResult = DialogResult.OK };
-            cancelButton = new Button { Name = "cancelButton", Text = "Cancel", DialogResult = DialogResult.Cancel };
-            var buttonPanel = new FlowLayoutPanel { Dock = DockStyle.Bottom, AutoSize = true, FlowDirection = FlowDirection.RightToLeft };
+            okButton = DialogLayout.CreateButton("okButton", "OK", DialogResult.OK);
+            cancelButton = DialogLayout.CreateButton("cancelButton", "Cancel", DialogResult.Cancel);
             SuspendLayout();
-            buttonPanel.Controls.Add(cancelButton);
-            buttonPanel.Controls.Add(okButton);
-            Controls.Add(sobjectList);
-            Controls.Add(buttonPanel);
-            AcceptButton = okButton;
-            CancelButton = cancelButton;
+            DialogLayout.Apply(this, sobjectList, false, okButton, cancelButton);
             ClientSize = new System.Drawing.Size(360, 420);
-            MinimizeBox = false;
-            ShowInTaskbar = false;
             Name = "SObjectPickerForm";
             Text = "Select Object";
             sobjectList.SelectedIndexChanged += (sender, e) => UpdateUI();

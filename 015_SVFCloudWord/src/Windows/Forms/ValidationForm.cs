@@ -53,7 +53,13 @@ namespace SVFCloud.Word.Windows.Forms
         /// </summary>
         public void Show(IWin32Window parent, IMessageBoxService messageBox, DocumentContent content, CultureInfo culture)
         {
-            if (!Visible)
+            // A parent without a window handle (no host window) is left out: Mono's Show(owner)
+            // fails on it.
+            if (!Visible && (parent == null || parent.Handle == IntPtr.Zero))
+            {
+                Show();
+            }
+            else if (!Visible)
             {
                 Show(parent);
             }
@@ -167,15 +173,11 @@ namespace SVFCloud.Word.Windows.Forms
         {
             statusLabel = new Label { Name = "statusLabel", Dock = DockStyle.Top, AutoSize = true, Padding = new Padding(4) };
             errorList = new ListBox { Name = "errorList", Dock = DockStyle.Fill, IntegralHeight = false, HorizontalScrollbar = true };
-            closeButton = new Button { Name = "closeButton", Text = "Close", Dock = DockStyle.Bottom };
+            closeButton = DialogLayout.CreateButton("closeButton", "Close", DialogResult.None);
             SuspendLayout();
-            Controls.Add(errorList);
+            DialogLayout.Apply(this, errorList, false, closeButton);
             Controls.Add(statusLabel);
-            Controls.Add(closeButton);
-            CancelButton = closeButton;
             ClientSize = new System.Drawing.Size(480, 320);
-            MinimizeBox = false;
-            ShowInTaskbar = false;
             Name = "ValidationForm";
             Text = "Error Check";
             closeButton.Click += (sender, e) => Hide();

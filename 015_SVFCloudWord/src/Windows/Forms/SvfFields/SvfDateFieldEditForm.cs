@@ -1,4 +1,3 @@
-using System.Windows.Forms;
 using SVFCloud.Word.Model.Fields;
 using SVFCloud.Word.Resources;
 
@@ -9,23 +8,11 @@ namespace SVFCloud.Word.Windows.Forms.SvfFields
 	/// </summary>
 	public class SvfDateFieldEditForm : SvfItemFieldEditForm
 	{
-		private readonly ComboBox formatComboBox;
-
 		public SvfDateFieldEditForm()
 		{
 			Text = Messages.ITEM_TEXT_TYPE_DATE;
 			Name = nameof(SvfDateFieldEditForm);
-			formatComboBox = AddComboBox(nameof(formatComboBox), "Format", SvfDateField.FORMAT_ATTRIBUTE.Values);
-		}
-
-		protected override void LoadField()
-		{
-			SetValue(formatComboBox, ((SvfDateField)Field).Format);
-		}
-
-		protected override void SaveField()
-		{
-			((SvfDateField)Field).Format = GetValue(formatComboBox);
+			AddFormatRow(SvfDateField.FORMAT_ATTRIBUTE, () => ((SvfDateField)Field).Format, format => ((SvfDateField)Field).Format = format);
 		}
 	}
 }

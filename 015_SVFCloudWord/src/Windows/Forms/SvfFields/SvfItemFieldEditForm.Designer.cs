@@ -28,7 +28,6 @@ namespace SVFCloud.Word.Windows.Forms.SvfFields
 
 		private System.ComponentModel.IContainer components = null;
 		private TableLayoutPanel fieldPanel;
-		private FlowLayoutPanel buttonPanel;
 		private TextBox nameTextBox;
 		private TextBox valueTextBox;
 		private Button okButton;
@@ -73,6 +72,16 @@ namespace SVFCloud.Word.Windows.Forms.SvfFields
 			}
 			AddRow(label, comboBox);
 			return comboBox;
+		}
+
+		/// <summary>
+		/// Adds the format row of a number or date field: one of the formats the attribute allows.
+		/// </summary>
+		protected void AddFormatRow(Model.Fields.Attributes.EnumAttribute attribute, Func<string> get, Action<string> set)
+		{
+			var formatComboBox = AddComboBox("formatComboBox", "Format", attribute.Values);
+			Load += (sender, e) => SetValue(formatComboBox, get());
+			AcceptClick += (sender, e) => { if (!e.Cancel) set(GetValue(formatComboBox)); };
 		}
 
 		protected static string GetValue(ComboBox comboBox)
@@ -133,24 +142,12 @@ namespace SVFCloud.Word.Windows.Forms.SvfFields
 			fieldPanel = new TableLayoutPanel { Name = "fieldPanel", Dock = DockStyle.Fill, AutoSize = true, ColumnCount = 2, Padding = new Padding(8) };
 			fieldPanel.ColumnStyles.Add(new ColumnStyle(SizeType.AutoSize));
 			fieldPanel.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 100F));
-			okButton = new Button { Name = "okButton", Text = "OK", DialogResult = DialogResult.OK };
-			cancelButton = new Button { Name = "cancelButton", Text = "Cancel", DialogResult = DialogResult.Cancel };
-			buttonPanel = new FlowLayoutPanel { Name = "buttonPanel", Dock = DockStyle.Bottom, AutoSize = true, FlowDirection = FlowDirection.RightToLeft, Padding = new Padding(8) };
-			buttonPanel.Controls.Add(cancelButton);
-			buttonPanel.Controls.Add(okButton);
+			okButton = DialogLayout.CreateButton("okButton", "OK", DialogResult.OK);
+			cancelButton = DialogLayout.CreateButton("cancelButton", "Cancel", DialogResult.Cancel);
 			nameTextBox = AddTextBox("nameTextBox", "Name");
 			valueTextBox = AddTextBox("valueTextBox", "Value");
 			SuspendLayout();
-			Controls.Add(fieldPanel);
-			Controls.Add(buttonPanel);
-			AcceptButton = okButton;
-			CancelButton = cancelButton;
-			AutoSize = true;
-			AutoSizeMode = AutoSizeMode.GrowAndShrink;
-			FormBorderStyle = FormBorderStyle.FixedDialog;
-			MaximizeBox = false;
-			MinimizeBox = false;
-			ShowInTaskbar = false;
+			DialogLayout.Apply(this, fieldPanel, true, okButton, cancelButton);
 			Name = "SvfItemFieldEditForm";
 			AcceptClick += This_AcceptClick;
 			Load += This_Load;

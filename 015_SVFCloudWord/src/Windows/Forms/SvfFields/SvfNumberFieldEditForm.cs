@@ -1,4 +1,3 @@
-using System.Windows.Forms;
 using SVFCloud.Word.Model.Fields;
 using SVFCloud.Word.Resources;
 
@@ -9,23 +8,11 @@ namespace SVFCloud.Word.Windows.Forms.SvfFields
 	/// </summary>
 	public class SvfNumberFieldEditForm : SvfItemFieldEditForm
 	{
-		private readonly ComboBox formatComboBox;
-
 		public SvfNumberFieldEditForm()
 		{
 			Text = Messages.ITEM_TEXT_TYPE_NUMBER;
 			Name = nameof(SvfNumberFieldEditForm);
-			formatComboBox = AddComboBox(nameof(formatComboBox), "Format", SvfNumberField.FORMAT_ATTRIBUTE.Values);
-		}
-
-		protected override void LoadField()
-		{
-			SetValue(formatComboBox, ((SvfNumberField)Field).Format);
-		}
-
-		protected override void SaveField()
-		{
-			((SvfNumberField)Field).Format = GetValue(formatComboBox);
+			AddFormatRow(SvfNumberField.FORMAT_ATTRIBUTE, () => ((SvfNumberField)Field).Format, format => ((SvfNumberField)Field).Format = format);
 		}
 	}
 }

@@ -198,7 +198,7 @@ namespace SVFCloud.Word.Windows.Forms.Fields.Columns
 
             // The bool goes back through ParseFormattedValue so the stored value matches the
             // cell's value type rather than being a raw bool.
-            cell.Value = cell.ParseFormattedValue(check, null, null, null);
+            cell.Value = cell.ParseFormattedValue(check, cell.InheritedStyle, null, null);
             if (raiseEvent)
                 OnCheckChanged(new ListChangedEventArgs(ListChangedType.ItemChanged, cell.RowIndex));
 

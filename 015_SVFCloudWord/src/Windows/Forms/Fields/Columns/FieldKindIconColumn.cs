@@ -171,14 +171,15 @@ namespace SVFCloud.Word.Windows.Forms.Fields.Columns
         private void dataGridView_CellFormatting(object sender, DataGridViewCellFormattingEventArgs e)
         {
             // The grid raises these events for every column, so only this column's cells are
-            // handled.
-            if (e.ColumnIndex == Index)
+            // handled. The column is looked up in the grid, because Mono keeps the old Index of a
+            // column removed from the grid.
+            if (e.ColumnIndex >= 0 && ((DataGridView)sender).Columns[e.ColumnIndex] == this)
                 OnCellFormatting(sender, e);
         }
 
         private void dataGridView_CellToolTipTextNeeded(object sender, DataGridViewCellToolTipTextNeededEventArgs e)
         {
-            if (e.ColumnIndex == Index)
+            if (e.ColumnIndex >= 0 && ((DataGridView)sender).Columns[e.ColumnIndex] == this)
                 OnCellToolTipTextNeeded(sender, e);
         }
 

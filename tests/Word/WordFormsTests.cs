@@ -1,0 +1,170 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using System.Windows.Forms;
+using Codeplex.Data;
+using SVFCloud.UI;
+using SVFCloud.Word.Model.Fields;
+using SVFCloud.Word.Models.Salesforce;
+using SVFCloud.Word.WebAPI;
+using SVFCloud.Word.Windows.Forms;
+using SVFCloud.Word.Windows.Forms.Fields;
+using SVFCloud.Word.Windows.Forms.Login;
+using SVFCloud.Word.Windows.Forms.SvfFields;
+using SVFCloud.Word.Windows.Forms.Update;
+using Tests.WinForms;
+using Xunit;
+
+namespace Tests.Word
+{
+    /// <summary>
+    /// Each form of the Word add-in opens under Mono and Xvfb with its resources and closes again;
+    /// the field selection lists the fields of a stand-in object and returns the chosen ones.
+    /// </summary>
+    [Collection(WinFormsCollection.Name)]
+    public class WordFormsTests
+    {
+        /// <summary>One object, Account, with a text, a currency and a lookup field.</summary>
+        private class Retrievable : IRetrievable
+        {
+            private static DynamicJson Json(string json) => (DynamicJson)DynamicJson.Parse(json);
+
+            private static SObjectListItem Account(bool describe)
+            {
+                var item = new SObjectListItem("Account") { Label = "Account", SObject = Json("{\"name\":\"Account\",\"label\":\"Account\"}") };
+                if (describe)
+                {
+                    foreach (var field in new[]
+                    {
+                        "{\"name\":\"Name\",\"label\":\"Account Name\",\"type\":\"string\",\"referenceTo\":[],\"relationshipName\":null,\"createable\":true,\"updateable\":true}",
+                        "{\"name\":\"AnnualRevenue\",\"label\":\"Annual Revenue\",\"type\":\"currency\",\"referenceTo\":[],\"relationshipName\":null,\"createable\":true,\"updateable\":true}",
+                        "{\"name\":\"OwnerId\",\"label\":\"Owner ID\",\"type\":\"reference\",\"referenceTo\":[\"User\"],\"relationshipName\":\"Owner\",\"createable\":true,\"updateable\":true}",
+                    })
+                    {
+                        var json = Json(field);
+                        item.Fields[json.Get<string>("name")] = json;
+                    }
+                }
+                return item;
+            }
+
+            public List<SObjectListItem> GetSObjects(IWin32Window owner) => new List<SObjectListItem> { Account(false), new SObjectListItem("Contact") { Label = "Contact" } };
+
+            public SObjectListItem GetSObject(IWin32Window owner, string sobjectName) => Account(false);
+
+            public SObjectListItem GetSObjectDescribe(IWin32Window owner, string sobjectName) => Account(true);
+        }
+
+        private class SilentMessageBox : IMessageBoxService
+        {
+            public MessageBoxButtonType Show(object owner, string message, string title = null, MessageBoxButtonsType buttons = MessageBoxButtonsType.OK, MessageBoxIconType icon = MessageBoxIconType.Information, MessageBoxButtonType defaultButton = MessageBoxButtonType.None) => MessageBoxButtonType.OK;
+        }
+
+        /// <summary>Shows the form modally; <paramref name="step"/> runs each 50 ms until it returns false.</summary>
+        private static DialogResult Open(Form form, Func<int, bool> step = null)
+        {
+            var result = DialogResult.None;
+            UiThread.Run(() =>
+            {
+                using (form)
+                {
+                    UiThread.Steps(form, step ?? (n => { if (n > 1) form.Close(); return n <= 1; }));
+                    result = form.ShowDialog();
+                }
+            });
+            return result;
+        }
+
+        [Fact]
+        public void EveryFormOpens()
+        {
+            var forms = new Func<Form>[]
+            {
+                () => new VersionDialog { Assembly = typeof(SettingForm).Assembly, MessageBoxService = new SilentMessageBox() },
+                () => new ProductActivationForm { MessageBoxService = new SilentMessageBox() },
+                () => new UpdateConfirmForm(),
+                () => new SoapLoginForm(),
+                () => new ExternalBrowserLoginForm(),
+                () => new SvfTextFieldEditForm { Field = SvfTextField.Create() },
+                () => new SvfNumberFieldEditForm { Field = SvfNumberField.Create() },
+                () => new SvfDateFieldEditForm { Field = SvfDateField.Create() },
+                () => new SvfBooleanFieldEditForm { Field = SvfBooleanField.Create() },
+                () => new SvfImageFieldEditForm { Field = SvfImageField.Create() },
+                () => new SvfBarcodeFieldEditForm { Field = SvfBarcodeField.Create() },
+            };
+            foreach (var create in forms)
+            {
+                var form = create();
+                var name = form.GetType().Name;
+                var shown = false;
+                form.Shown += (s, e) => shown = true;
+                Open(form);
+                Assert.True(shown, name);
+            }
+        }
+
+        /// <summary>W11: the options command opens the settings form on the add-in's settings.</summary>
+        [Fact]
+        public void OptionsOpenTheSettingForm()
+        {
+            string shown = null;
+            UiThread.Run(() =>
+            {
+                var timer = new Timer { Interval = 50 };
+                timer.Tick += (s, e) =>
+                {
+                    var form = Application.OpenForms.OfType<SettingForm>().FirstOrDefault(f => f.Visible);
+                    if (form == null)
+                        return;
+                    timer.Stop();
+                    shown = form.Controls.Find("soapLoginRadio", true).Single().Text;
+                    ((Button)form.Controls.Find("cancelButton", true).Single()).PerformClick();
+                };
+                timer.Start();
+                using (var controller = new SVFCloud.Word.App.MainController())
+                    new SVFCloud.Word.App.Commands.OptionsCommand { Controller = controller, MessageBoxService = new SilentMessageBox() }.Execute(null);
+            });
+            Assert.Equal("Log in with user name and password", shown);
+        }
+
+        [Fact]
+        public void SObjectPickerListsObjectsAndReturnsTheChosenOne()
+        {
+            var picker = new SObjectPickerForm(new Retrievable()) { Path = "account" };
+            var result = Open(picker, n =>
+            {
+                var list = (ListBox)picker.Controls.Find("sobjectList", true).Single();
+                Assert.Equal(2, list.Items.Count);
+                Assert.Equal("Account", ((SObjectListItem)list.SelectedItem).Name);
+                list.SelectedIndex = 1;
+                ((Button)picker.Controls.Find("okButton", true).Single()).PerformClick();
+                return false;
+            });
+            Assert.Equal(DialogResult.OK, result);
+            Assert.Equal("Contact", picker.Path);
+        }
+
+        [Fact]
+        public void FieldSelectionListsFieldsAndReturnsTheCheckedOnes()
+        {
+            var dialog = new FieldSelectionForm { MessageBoxService = new SilentMessageBox(), Retrievable = new Retrievable(), Target = "Account" };
+            List<string> listed = null;
+            var result = Open(dialog, n =>
+            {
+                var grid = (FieldGridPanel)dialog.Controls.Find("fieldGridPanel", true).Single();
+                if (grid.GetItemCount() == 0 && n < 40)
+                    return true;
+                listed = grid.Items.Select(i => i.Value).ToList();
+                grid.SetCheckedIndices(listed.IndexOf("AnnualRevenue"));
+                ((Button)dialog.Controls.Find("okButton", true).Single()).PerformClick();
+                return false;
+            });
+            Assert.Equal(new[] { "Name", "AnnualRevenue" }.OrderBy(v => v), listed.OrderBy(v => v));
+            Assert.Equal(DialogResult.OK, result);
+            var chosen = Assert.Single(dialog.SelectedItems);
+            Assert.Equal("Account.AnnualRevenue", chosen.Value);
+            Assert.Equal("currency", chosen.Type);
+        }
+    }
+}
