@@ -113,7 +113,7 @@ namespace Server
                     && password == (string)u["password"] + (string)u["securityToken"]);
                 if (user == null)
                 {
-                    SoapFault(context.Response, "LoginFault", "INVALID_LOGIN", "INVALID_LOGIN: Invalid username, password, security token; or user locked out.");
+                    SoapFault(context.Response, "INVALID_LOGIN", "INVALID_LOGIN: Invalid username, password, security token; or user locked out.");
                     return;
                 }
                 string sessionId = user["organizationId"] + "!" + Guid.NewGuid().ToString("N");
@@ -138,7 +138,7 @@ namespace Server
             string session = Value(envelope.Root.Elements().FirstOrDefault(e => e.Name.LocalName == "Header") ?? new XElement("none"), "sessionId");
             if (session == null || !sessions.ContainsKey(session))
             {
-                SoapFault(context.Response, "UnexpectedErrorFault", "INVALID_SESSION_ID", "INVALID_SESSION_ID: Invalid Session ID found in SessionHeader: Illegal Session");
+                SoapFault(context.Response, "INVALID_SESSION_ID", "INVALID_SESSION_ID: Invalid Session ID found in SessionHeader: Illegal Session");
                 return;
             }
             var limits = new XElement(Sf + "LimitInfoHeader", new XElement(Sf + "limitInfo",
@@ -155,7 +155,7 @@ namespace Server
             }
             else
             {
-                SoapFault(context.Response, "UnexpectedErrorFault", "INVALID_OPERATION", "INVALID_OPERATION: " + call.Name.LocalName);
+                SoapFault(context.Response, "INVALID_OPERATION", "INVALID_OPERATION: " + call.Name.LocalName);
             }
         }
 
@@ -169,15 +169,16 @@ namespace Server
             Send(response, status, "text/xml; charset=utf-8", "<?xml version=\"1.0\" encoding=\"UTF-8\"?>" + envelope.ToString(SaveOptions.DisableFormatting));
         }
 
-        static void SoapFault(HttpListenerResponse response, string faultType, string code, string message)
+        // The fault goes without Salesforce's <detail> (sf:LoginFault ...): Mono's WCF client reads any detail
+        // as ExceptionDetail and throws SerializationException, while a plain fault becomes a FaultException
+        // whose code (sf:INVALID_LOGIN) and faultstring the add-in reads.
+        static void SoapFault(HttpListenerResponse response, string code, string message)
         {
             XNamespace fns = "urn:fault.partner.soap.sforce.com";
             SoapReply(response, null, new XElement(Env + "Fault",
                 new XAttribute(XNamespace.Xmlns + "sf", fns.NamespaceName),
                 new XElement("faultcode", "sf:" + code),
-                new XElement("faultstring", message),
-                new XElement("detail", new XElement(fns + faultType, new XAttribute(Xsi + "type", "sf:" + faultType),
-                    new XElement(fns + "exceptionCode", code), new XElement(fns + "exceptionMessage", message)))), 500);
+                new XElement("faultstring", message)), 500);
         }
 
         // ---- Salesforce REST ----

@@ -266,7 +266,8 @@ namespace SVFCloud.Web.Salesforce
             {
                 ReceiveTimeout = TimeSpan.FromSeconds(8),
             };
-            http.Security.Mode = BasicHttpSecurityMode.Transport;
+            // Transport security takes https only; an http URL (SFDC_LOGIN_URL_PREFIX) goes without.
+            http.Security.Mode = uri.Scheme == Uri.UriSchemeHttps ? BasicHttpSecurityMode.Transport : BasicHttpSecurityMode.None;
 
             NetworkCredential proxyCredential = null;
 
@@ -376,8 +377,8 @@ namespace SVFCloud.Web.Salesforce
 
         private void LogLimitInfo(IEnumerable<LimitInfo> limitInfo)
         {
-            // Throws if the server sent no limit info header (null).
-            foreach (var item in limitInfo)
+            // A response without the limit info header (null, always so under Mono) logs nothing.
+            foreach (var item in limitInfo ?? new LimitInfo[0])
             {
                 logger.Info("LimitInfo[{0}]: {1} / {2}", item.type, item.current, item.limit);
             }
