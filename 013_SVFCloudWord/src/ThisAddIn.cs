@@ -73,6 +73,7 @@ namespace SVFCloud.Word
                 new BrowserEmulationInitializer(),
                 new SystemInfoPrintInitializer { Assembly = assembly });
             initializer.Initialize();
+            Properties.Settings.Default.PROXY_SETTING.UpdateDefault();
 
             System.Windows.Forms.Application.ThreadException += Application_ThreadException;
 
