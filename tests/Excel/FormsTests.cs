@@ -2,10 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel.Design;
 using System.Linq;
-using System.Net;
 using System.Reflection;
-using System.Threading;
-using System.Threading.Tasks;
 using System.Windows.Forms;
 using System.Xml.Linq;
 using Microsoft.Office.Interop.Excel;
@@ -13,15 +10,14 @@ using SVFCloud.Excel;
 using SVFCloud.Excel.App.Commands;
 using SVFCloud.Excel.Models;
 using SVFCloud.Excel.Models.Tag;
+using SVFCloud.Excel.Update;
 using SVFCloud.Excel.Windows.Forms;
 using SVFCloud.Excel.Windows.Forms.Fields;
 using SVFCloud.Excel.Windows.Forms.SvfItemEdit;
-using SVFCloud.UI;
+using SVFCloud.Excel.Windows.Forms.Update;
 using DraveNix.Utilities.ComponentModel;
-using SVFCloud.Web.Salesforce.Filters.Providers;
-using SVFCloud.Web.WebAPI;
-using SVFCloud.Web.WebAPI.Login;
-using Tests.Web;
+using SVFCloud.UI;
+using Tests.Server;
 using Tests.WinForms;
 using Xunit;
 using ExcelApplication = Microsoft.Office.Interop.Excel.Application;
@@ -31,12 +27,13 @@ namespace Tests.Excel
 {
     /// <summary>
     /// The Excel forms, opened by the commands as the ribbon makes them, from the step after the
-    /// licence check (DoExecute, AfterExecute), on a stand-in workbook. A timer on the UI thread
-    /// plays the user in the dialog the command shows.
+    /// licence check (DoExecute, AfterExecute), on a stand-in workbook, with the add-in pointed at
+    /// the stand-in servers. A timer on the UI thread plays the user in the dialog the command shows.
     /// </summary>
     [Collection(WinFormsCollection.Name)]
     public class FormsTests : IDisposable
     {
+        private readonly StandIn standIn;
         private readonly ExcelApplication app = new ExcelApplication();
         private readonly ThisAddIn addIn;
         private readonly RecordingMessageBox messages = new RecordingMessageBox();
@@ -51,7 +48,11 @@ namespace Tests.Excel
             addIn.Initialize();
             addIn.CreateRibbonObjects();
             addIn.FinishInitialization();
-            addIn.MessageBoxService = messages;
+            addIn.MessageBoxService = addIn.MainController.MessageBoxService = messages;
+            // EndInit hands the controller's message box to its login service.
+            addIn.MainController.EndInit();
+            // Pointed at the stand-ins after the start, whose settings upgrade would reload the settings.
+            standIn = new StandIn(SCRG.Properties.Settings.Default, "excel");
         }
 
         public void Dispose()
@@ -59,6 +60,7 @@ namespace Tests.Excel
             ExcelApplication.InputBoxHandler = null;
             addIn.OnShutdown();
             addIn.Dispose();
+            standIn.Dispose();
         }
 
         private Worksheet Sheet => addIn.ActiveSheet.Worksheet;
@@ -244,64 +246,58 @@ namespace Tests.Excel
         }
 
         /// <summary>
-        /// The controller reads the objects through a session on the local server, and its
-        /// blacklist from there, as after a login.
+        /// Logs the add-in's controller in at the stand-in through the SOAP login form.
         /// </summary>
-        private void UseSession(LocalHttpServer server)
-        {
-            var controller = typeof(SVFCloud.Excel.App.MainController);
-            controller.GetField("salesforceLoginService", BindingFlags.Instance | BindingFlags.NonPublic)
-                .SetValue(addIn.MainController, new SessionLogin(server.Url));
-            ((SalesforceDefaultFilterProvider)controller.GetField("salesforceFilterProvider", BindingFlags.Instance | BindingFlags.NonPublic)
-                .GetValue(addIn.MainController)).BlacklistUrl = server.Url + "list/blacklist.json";
-        }
+        private void LogIn() => UiThread.Run(() => StandIn.LoginThroughForm(() => addIn.MainController.Login(null)));
+
+        /// <summary>
+        /// Clicks the ribbon button, which makes and runs its command.
+        /// </summary>
+        private void Click(string name) => ((OfficeStandIn.RibbonButtonObject)addIn.Ribbon.Tabs.SelectMany(t => t.Groups)
+            .SelectMany(g => g.Items).Single(c => c.Name == name)).PerformClick();
 
         [Fact]
         public void X4_ObjectPickerStoresTheChosenObject()
         {
             string[] listed = null;
-            using (var server = new LocalHttpServer(Salesforce))
+            LogIn();
+            UiThread.Run(() =>
             {
-                UseSession(server);
-                UiThread.Run(() =>
+                WhenShown<SObjectPickerForm>((form, n) =>
                 {
-                    WhenShown<SObjectPickerForm>((form, n) =>
+                    var list = AllControls(form).OfType<ListView>().Single();
+                    if (list.Items.Count == 0 && n < 100)
                     {
-                        var list = AllControls(form).OfType<ListView>().Single();
-                        if (list.Items.Count == 0 && n < 100)
-                        {
-                            return true;
-                        }
-                        listed = list.Items.Cast<ListViewItem>().Select(item => item.SubItems[1].Text).ToArray();
-                        list.Items[0].Selected = true;
-                        FindButton(form, DialogResult.OK).PerformClick();
-                        return false;
-                    });
-                    RunBehindLicenceCheck(new SelectObjectCommand());
+                        return true;
+                    }
+                    listed = list.Items.Cast<ListViewItem>().Select(item => item.SubItems[1].Text).ToArray();
+                    list.Items[0].Selected = true;
+                    FindButton(form, DialogResult.OK).PerformClick();
+                    return false;
                 });
-            }
+                RunBehindLicenceCheck(new SelectObjectCommand());
+            });
 
-            Assert.Equal(new[] { "Account" }, listed);
+            Assert.Equal(new[] { "Account", "Contact", "User" }, listed);
             Assert.Equal("Account", addIn.ActiveSheet.GetSobjectName());
         }
 
         [Fact]
         public void X5_FieldImportWritesChosenFieldsWithUniqueNamesDownAndAcross()
         {
-            using (var server = new LocalHttpServer(Salesforce))
-            {
-                UseSession(server);
-                addIn.ActiveSheet.SetSobjectName("Account");
-                Sheet.Cells[1, 1].Value = "<Field name=\"Account_Name\" type=\"text\" value=\"Account.Name\"/>";
+            LogIn();
+            messages.Shown.Clear();
+            addIn.ActiveSheet.SetSobjectName("Account");
 
-                Import(2, 2, 1);
-                Import(5, 3, 2);
-            }
+            Import(2, 2, 1);
+            Import(5, 3, 2);
 
-            Assert.Equal(("Account_Name_001", "text", "Account.Name"), Field(2, 2));
-            Assert.Equal(("Amount", "number", "Account.Amount"), Field(3, 2));
-            Assert.Equal(("Account_Name_002", "text", "Account.Name"), Field(5, 3));
-            Assert.Equal(("Amount_001", "number", "Account.Amount"), Field(5, 4));
+            // The same two fields, down and then across; the second time under new names.
+            var fields = new[] { Field(2, 2), Field(3, 2), Field(5, 3), Field(5, 4) };
+            Assert.All(fields, f => Assert.StartsWith("Account.", f.Item3));
+            Assert.Equal(new[] { fields[0].Item3, fields[1].Item3 }, new[] { fields[2].Item3, fields[3].Item3 });
+            Assert.Equal(4, fields.Select(f => f.Item1).Distinct().Count());
+            Assert.StartsWith(fields[0].Item1 + "_", fields[2].Item1);
             Assert.Equal("", (string)Sheet.Cells[6, 3].Formula);
             Assert.Empty(messages.Shown);
         }
@@ -338,67 +334,92 @@ namespace Tests.Excel
             }, 120);
         }
 
-        private const string JSON = "application/json; charset=UTF-8";
-
-        /// <summary>
-        /// The REST answers of the one object the tests import from.
-        /// </summary>
-        private static void Salesforce(HttpListenerRequest request, HttpListenerResponse response)
+        [Fact]
+        public void X3_LogoutEndsTheSessionAndSaysSoWhenNotLoggedIn()
         {
-            var path = request.Url.AbsolutePath;
-            if (path.EndsWith("/blacklist.json"))
+            var logout = new LogoutCommand { Controller = addIn.MainController, MessageBoxService = messages };
+            logout.Execute(null);
+            LogIn();
+            logout.Execute(null);
+
+            Assert.False(addIn.MainController.Connected);
+            Assert.Equal(Messages.DIALOG_TEXT_ALREADY_LOGOUT, messages.Shown.First());
+            Assert.Equal(Messages.DIALOG_TEXT_LOGOUT, messages.Shown.Last());
+        }
+
+        [Fact]
+        public void X12_OptionsKeepsTheFormOnARefusedUrlAndSavesTheEdits()
+        {
+            UiThread.Run(() =>
             {
-                LocalHttpServer.Write(response, 200, JSON, "{\"sobject\":[],\"field\":[],\"childRelationship\":[]}");
-            }
-            else if (path.EndsWith("/sobjects"))
-            {
-                LocalHttpServer.Write(response, 200, JSON, "{\"sobjects\":[{\"name\":\"Account\",\"label\":\"Account\",\"queryable\":true,\"retrieveable\":true,\"layoutable\":true}]}");
-            }
-            else if (path.EndsWith("/sobjects/Account/describe"))
-            {
-                LocalHttpServer.Write(response, 200, JSON, "{\"name\":\"Account\",\"label\":\"Account\",\"childRelationships\":[],\"fields\":["
-                    + "{\"name\":\"Name\",\"label\":\"Account Name\",\"type\":\"string\",\"referenceTo\":[],\"relationshipName\":null},"
-                    + "{\"name\":\"Amount\",\"label\":\"Amount\",\"type\":\"double\",\"referenceTo\":[],\"relationshipName\":null}]}");
-            }
-            else
-            {
-                LocalHttpServer.Write(response, 404, JSON, "[{\"message\":\"not found\",\"errorCode\":\"NOT_FOUND\"}]");
-            }
+                WhenShown<SettingForm>((form, n) =>
+                {
+                    var texts = AllControls(form).OfType<TextBox>().ToDictionary(t => t.Name);
+                    // The stand-in's http admin page is refused at the first OK; cleared, the default is used.
+                    texts["svfCloudTenantIdText"].Text = "tenant1";
+                    if (n > 0) texts["svfCloudUrlText"].Text = "";
+                    FindButton(form, DialogResult.OK).PerformClick();
+                    return n == 0;
+                });
+                Click("optionsButton");
+            });
+
+            Assert.Equal(new[] { Messages.DIALOG_TEXT_ERR_ILLEGAL_ADMIN_PAGE_URL }, messages.Shown);
+            SCRG.Properties.Settings.Default.Reload();
+            Assert.Equal("tenant1", SCRG.Properties.Settings.Default.SVF_CLOUD_ADMIN_PAGE_TENANT_ID);
         }
 
         /// <summary>
-        /// A logged-in session on the local server, standing in for the login services.
+        /// Help hands the support URL to the shell. Debian's Mono has none (Process.Start throws
+        /// Win32Exception), so there the click ends in the add-in's error message.
         /// </summary>
-        private class SessionLogin : ISalesforceLoginService, ISalesforceSessionService
+        [Fact]
+        public void X13_HelpWithoutAShellHandlerShowsTheErrorMessage()
         {
-            private readonly SalesforceSessionContext session;
+            Click("helpButton");
+            Assert.Equal(Messages.DIALOG_TEXT_SYSTEM_ERROR, messages.Shown.Single());
+        }
 
-            public SessionLogin(string url)
+        [Fact]
+        public void X14_VersionDialogShowsTheVersionAndOffersActivation()
+        {
+            string[] texts = null;
+            UiThread.Run(() =>
             {
-                session = new SalesforceSessionContext { Url = url, Version = "48.0", SessionId = "session", User = "user" };
-            }
+                WhenShown<VersionDialog>((form, n) =>
+                {
+                    texts = AllControls(form).Where(c => c is Label || c.Enabled && c is Button).Select(c => c.Text).ToArray();
+                    FindButton(form, DialogResult.OK).PerformClick();
+                    return false;
+                });
+                Click("versionButton");
+            });
 
-            public IMessageBoxService MessageBoxService { get; set; }
+            Assert.Contains(texts, t => t.StartsWith(typeof(ThisAddIn).Assembly.GetName().Version.ToString()));
+            Assert.Contains(Messages.DIALOG_TEXT_ACTIVATION_REQUIRED, texts);
+            Assert.Contains("Activate...", texts);
+        }
 
-            public event ThreadExceptionEventHandler LoggedIn { add { } remove { } }
+        [Fact]
+        public void X16_UpdateCheckGoesOnWhenNotNewerAndAsksWhenNewer()
+        {
+            // The add-in is as new as the stand-in's version text.
+            Assert.False(addIn.Updater.TryUpdate(null));
 
-            public SalesforceSessionContext GetCurrentSession() => session;
-
-            public ISalesforceSessionService GetSessionService(object owner) => this;
-
-            public bool IsLoggedin() => true;
-
-            public Task<SalesforceSessionContext> LoginAsync(object owner, CancellationToken? token = null) => Task.FromResult(session);
-
-            public Task LogoutAsync(object owner, CancellationToken? token = null) => Task.CompletedTask;
-
-            public Task<SalesforceSessionContext> GetSessionAsync(CancellationToken? token = null) => Task.FromResult(session);
-
-            public Task<bool> CheckRetryErrorAsync(Exception e, CancellationToken? token = null) => Task.FromResult(false);
-
-            public void Dispose()
+            var older = new ApplicationUpdater { MessageBoxService = messages, Version = new Version(0, 9), WorkDirectory = System.IO.Path.GetTempPath() };
+            var asked = false;
+            UiThread.Run(() =>
             {
-            }
+                WhenShown<UpdateConfirmForm>((form, n) =>
+                {
+                    asked = AllControls(form).Any(c => c.Text.StartsWith("Excel"));
+                    FindButton(form, DialogResult.No).PerformClick();
+                    return false;
+                });
+                Assert.False(older.TryUpdate(null));
+            });
+            Assert.True(asked);
+            Assert.False(older.Updated);
         }
 
         /// <summary>

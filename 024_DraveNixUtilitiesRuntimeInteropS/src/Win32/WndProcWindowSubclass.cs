@@ -26,6 +26,9 @@ namespace DraveNix.Utilities.Runtime.InteropServices.Win32
 
         private class SubclassWindow : NativeWindow
         {
+            private const int WM_NCCALCSIZE = 0x0083;
+            private static readonly bool IsMono = Type.GetType("Mono.Runtime") != null;
+
             private readonly WindowSubclassCallback2 callback;
 
             public SubclassWindow(WindowSubclassCallback2 callback)
@@ -41,6 +44,10 @@ namespace DraveNix.Utilities.Runtime.InteropServices.Win32
                     m.Result = result;
                     return;
                 }
+                // Under Mono the window's own procedure gets WM_NCCALCSIZE as well; computing it
+                // here too would take the borders off the client area a second time.
+                if (m.Msg == WM_NCCALCSIZE && IsMono)
+                    return;
                 base.WndProc(ref m);
             }
 

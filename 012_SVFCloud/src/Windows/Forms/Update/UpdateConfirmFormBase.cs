@@ -62,6 +62,7 @@ namespace SVFCloud.Windows.Forms.Update
             table.Controls.Add(releaseNotesLink, 0, 1);
             table.RowCount = 2;
             releaseNotesLink.LinkClicked += ReleaseNotesLink_LinkClicked;
+            Load += This_Load;
             DialogLayout.InitDialog(this, "UpdateConfirmFormBase", "アドインの更新", table,
                 DialogLayout.CreateButton("yesButton", "更新する", DialogResult.Yes),
                 DialogLayout.CreateButton("noButton", "後で", DialogResult.No));
