@@ -2,18 +2,13 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Net;
 using System.Windows.Forms;
 using Codeplex.Data;
-using DraveNix.Utilities.Net;
-using Microsoft.Win32;
 using SCRG.Properties;
 using SVFCloud.Excel.App;
 using SVFCloud.Excel.WebAPI;
 using SVFCloud.Excel.WebAPI.Login;
 using SVFCloud.Excel.Windows.Forms;
-using SVFCloud.Excel.Windows.Forms.Login;
-using SVFCloud.Init.Configuration;
 using SVFCloud.Threading.Tasks;
 using SVFCloud.UI;
 using SVFCloud.Web;
@@ -32,57 +27,10 @@ namespace Tests.Server
     [Collection(WinFormsCollection.Name)]
     public sealed class ServerTests : IDisposable
     {
-        private const string BlacklistKey = @"Software\DraveNix1st\SVF Cloud";
-
-        private readonly global::Server.StandInServer server;
-        private readonly string configDirectory = Path.Combine(Path.GetTempPath(), "server-tests-" + Guid.NewGuid().ToString("N"));
-        private readonly IWebProxy defaultProxy = WebRequest.DefaultWebProxy;
+        private readonly StandIn standIn = new StandIn(Settings.Default, "excel");
         private readonly RecordingMessageBox messages = new RecordingMessageBox();
 
-        public ServerTests()
-        {
-            server = new global::Server.StandInServer(DataFile, NetUtils.GetRandomUnusedPort());
-            Directory.CreateDirectory(configDirectory);
-            File.WriteAllText(Path.Combine(configDirectory, "setting.xml"),
-                "<setting>" +
-                "<SFDC_USE_SOAP_LOGIN>True</SFDC_USE_SOAP_LOGIN>" +
-                "<SFDC_LOGIN_URL_PREFIX>http://login.salesforce.com</SFDC_LOGIN_URL_PREFIX>" +
-                "<PROXY_SETTING><WebProxySettings Type=\"User\"><Proxy>" + server.Url + "</Proxy></WebProxySettings></PROXY_SETTING>" +
-                "<SVF_CLOUD_ADMIN_PAGE_DEFAULT_URL>" + server.Url + "admin/</SVF_CLOUD_ADMIN_PAGE_DEFAULT_URL>" +
-                "</setting>");
-            Settings.Default.Reset();
-            new ApplicationSettingsOverrideInitializer { ConfigDirectory = configDirectory, Settings = Settings.Default }.Initialize();
-            Settings.Default.PROXY_SETTING.UpdateDefault();
-            Registry.CurrentUser.CreateSubKey(BlacklistKey).SetValue("blacklist", server.Url + "blacklist.json");
-        }
-
-        public void Dispose()
-        {
-            Registry.CurrentUser.CreateSubKey(BlacklistKey).DeleteValue("blacklist", false);
-            WebRequest.DefaultWebProxy = defaultProxy;
-            Settings.Default.Reset();
-            Settings.Default.Reload();
-            Directory.Delete(configDirectory, true);
-            server.Dispose();
-        }
-
-        /// <summary>
-        /// org.json beside the test assembly, else in stubs/Server of the repository.
-        /// </summary>
-        private static string DataFile
-        {
-            get
-            {
-                var directory = Path.GetDirectoryName(typeof(ServerTests).Assembly.Location);
-                for (var dir = directory; dir != null; dir = Path.GetDirectoryName(dir))
-                {
-                    foreach (var path in new[] { Path.Combine(dir, "org.json"), Path.Combine(dir, "stubs", "Server", "org.json") })
-                        if (File.Exists(path))
-                            return path;
-                }
-                throw new FileNotFoundException("org.json", directory);
-            }
-        }
+        public void Dispose() => standIn.Dispose();
 
         [Fact]
         public void LoginThroughTheSoapFormConnects()
@@ -124,7 +72,7 @@ namespace Tests.Server
         {
             using (var controller = LoggedInController())
             {
-                DynamicJson data = DynamicJson.Parse(File.ReadAllText(DataFile));
+                DynamicJson data = DynamicJson.Parse(File.ReadAllText(StandIn.DataFile));
                 var blacklisted = data.Get<DynamicJson>("blacklist").Get<DynamicJson[]>("sobject").Select(o => o.Get<string>("name"));
                 var expected = data.Get<DynamicJson[]>("sobjects").Where(o => o.Get<bool>("queryable"))
                     .Select(o => o.Get<string>("name")).Except(blacklisted).OrderBy(n => n, StringComparer.Ordinal);
@@ -152,7 +100,7 @@ namespace Tests.Server
         {
             using (var service = new SalesforceLoginService { MessageBoxService = messages })
             {
-                UiThread.Run(() => LoginThroughForm(() => service.LoginAsync(null).WaitSync()));
+                UiThread.Run(() => StandIn.LoginThroughForm(() => service.LoginAsync(null).WaitSync()));
                 var session = service.GetCurrentSession();
                 var rest = new RESTClient { BaseUrl = session.Url, SessionId = session.SessionId, Version = session.Version };
                 Assert.NotNull(rest.GetSObjects());
@@ -170,7 +118,7 @@ namespace Tests.Server
             var activator = new ProductActivationService { ClientName = "Excel", MessageBoxService = messages };
             UiThread.Run(() =>
             {
-                OnDialog<ProductActivationForm>((form, n) =>
+                StandIn.OnDialog<ProductActivationForm>((form, n) =>
                 {
                     if (n == 0) ((Button)form.AcceptButton).PerformClick();
                     if (n < 40 && !messages.Shown.Any()) return true;
@@ -191,43 +139,8 @@ namespace Tests.Server
             var controller = new MainController { MessageBoxService = messages };
             controller.BeginInit();
             controller.EndInit();
-            UiThread.Run(() => LoginThroughForm(() => controller.Login(null)));
+            UiThread.Run(() => StandIn.LoginThroughForm(() => controller.Login(null)));
             return controller;
-        }
-
-        /// <summary>
-        /// Runs <paramref name="login"/> on the UI thread, filling the SOAP login form it shows and
-        /// clicking OK.
-        /// </summary>
-        private static void LoginThroughForm(Action login)
-        {
-            OnDialog<SoapLoginForm>((form, n) =>
-            {
-                if (n > 0) return false;
-                form.UserName = "user@example.com";
-                form.Password = "password1";
-                form.SecurityToken = "TOKEN";
-                ((Button)form.AcceptButton).PerformClick();
-                return false;
-            });
-            login();
-        }
-
-        /// <summary>
-        /// Calls <paramref name="step"/> every 50 ms, once a dialog of type T is open, until the step
-        /// returns false.
-        /// </summary>
-        private static void OnDialog<T>(Func<T, int, bool> step) where T : Form
-        {
-            var timer = new Timer { Interval = 50 };
-            var n = 0;
-            timer.Tick += (s, e) =>
-            {
-                var form = Application.OpenForms.OfType<T>().FirstOrDefault();
-                if (form != null && !step(form, n++))
-                    timer.Dispose();
-            };
-            timer.Start();
         }
 
         /// <summary>

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel.Design;
+using System.Configuration;
 using System.Globalization;
 using System.Linq;
 using System.Reflection;
@@ -10,12 +11,16 @@ using Microsoft.Office.Interop.Word;
 using Microsoft.Office.Tools.Ribbon;
 using SVFCloud.UI;
 using SVFCloud.Word;
+using SVFCloud.Word.App;
 using SVFCloud.Word.App.Commands;
 using SVFCloud.Word.Model.Fields;
 using SVFCloud.Word.Models;
 using SVFCloud.Word.Models.Salesforce;
 using SVFCloud.Word.Models.Word;
+using SVFCloud.Word.Update;
 using SVFCloud.Word.Windows.Forms;
+using SVFCloud.Word.Windows.Forms.Update;
+using Tests.Server;
 using Tests.WinForms;
 using Xunit;
 using Messages = SVFCloud.Word.Resources.Messages;
@@ -60,6 +65,22 @@ namespace Tests.Word
             ribbon = (MainRibbon)addIn.CreateRibbonObjects().Single();
             addIn.FinishInitialization();
             addIn.MessageBoxService = new RecordingMessageBox(shown);
+            addIn.MainController.MessageBoxService = addIn.MessageBoxService;
+        }
+
+        /// <summary>The add-in's settings (an internal class).</summary>
+        private static ApplicationSettingsBase WordSettings =>
+            (ApplicationSettingsBase)typeof(ThisAddIn).Assembly.GetType("SVFCloud.Word.Properties.Settings").GetProperty("Default").GetValue(null);
+
+        private void Click(string name) => ((OfficeStandIn.RibbonButtonObject)Control(name)).PerformClick();
+
+        /// <summary>A controller made as ThisAddIn makes it, with the recording message box.</summary>
+        private MainController NewController()
+        {
+            var controller = new MainController { MessageBoxService = addIn.MessageBoxService };
+            controller.BeginInit();
+            controller.EndInit();
+            return controller;
         }
 
         public void Dispose()
@@ -81,10 +102,10 @@ namespace Tests.Word
         /// Injects the services as MainRibbon.Execute does, then runs what follows the licence
         /// check. A cancel ends the command as AbstractCommand.Execute ends it.
         /// </summary>
-        private bool RunBehindLicenceCheck(AbstractCommand<DocumentContent> command)
+        private bool RunBehindLicenceCheck(AbstractCommand<DocumentContent> command, MainController controller = null)
         {
             if (command is IMessageBoxCommand mbcommand) mbcommand.MessageBoxService = addIn.MessageBoxService;
-            if (command is IControllerCommand ccommand) ccommand.Controller = addIn.MainController;
+            if (command is IControllerCommand ccommand) ccommand.Controller = controller ?? addIn.MainController;
             if (command is IProductActivationServiceCommand pacommand) pacommand.ProductActivator = addIn.ProductActivator;
             if (command is IApplicationUpdaterCommand aucommand) aucommand.Updater = addIn.Updater;
             if (command is IOwnerCommand ocommand) ocommand.Owner = addIn.ActiveWindow;
@@ -145,8 +166,10 @@ namespace Tests.Word
             Assert.False(Control2("editItemButton").Enabled);
             Assert.True(Control2("optionsButton").Enabled);
 
-            empty.Documents.Add();
+            var document = empty.Documents.Add();
             Assert.True(Control2("addListButton").Enabled);
+            document.Close();
+            Assert.False(Control2("addListButton").Enabled);
             second.OnShutdown();
             second.Dispose();
         }
@@ -178,6 +201,140 @@ namespace Tests.Word
             Assert.True(asked);
             Assert.Empty(Codes());
             Assert.False(addIn.ProductActivator.ProductActivated);
+        }
+
+        /// <summary>
+        /// W2 behind the licence check, against the stand-in: the SOAP form logs in and the login
+        /// message names the user; asked again, it says so. The logout (W3) then ends the session
+        /// there and says so.
+        /// </summary>
+        [Fact]
+        public void W2_LoginThroughTheSoapFormThenLogout()
+        {
+            using (new StandIn(WordSettings, "word"))
+            using (var controller = NewController())
+            {
+                UiThread.Run(() => StandIn.LoginThroughForm(() => controller.Login(null, true)));
+                Assert.True(controller.Connected);
+                Assert.Contains("user@example.com", shown.Single());
+                controller.Login(null, true);
+                Assert.Equal(Messages.DIALOG_TEXT_ALREADY_LOGIN, shown.Last());
+
+                new LogoutCommand { Controller = controller, MessageBoxService = addIn.MessageBoxService }.Execute(null);
+                Assert.False(controller.Connected);
+                Assert.Equal(Messages.DIALOG_TEXT_LOGOUT, shown.Last());
+            }
+        }
+
+        [Fact]
+        public void W3_LogoutWithoutLoginSaysSo()
+        {
+            Click("logoutButton");
+            Assert.Equal(Messages.DIALOG_TEXT_ALREADY_LOGOUT, shown.Single());
+        }
+
+        /// <summary>W4 behind the licence check, logged in at the stand-in: the picked object is stored on the document.</summary>
+        [Fact]
+        public void W4_SelectObjectStoresThePickedObject()
+        {
+            using (new StandIn(WordSettings, "word"))
+            using (var controller = NewController())
+            {
+                List<string> listed = null;
+                UiThread.Run(() =>
+                {
+                    StandIn.LoginThroughForm(() => controller.Login(null));
+                    StandIn.OnDialog<SObjectPickerForm>((form, n) =>
+                    {
+                        var list = (ListBox)form.Controls.Find("sobjectList", true).Single();
+                        if (list.Items.Count == 0 && n < 40)
+                            return true;
+                        listed = list.Items.Cast<SObjectListItem>().Select(i => i.Name).ToList();
+                        list.SelectedIndex = listed.IndexOf("Contact");
+                        ((Button)form.AcceptButton).PerformClick();
+                        return false;
+                    });
+                    Assert.True(RunBehindLicenceCheck(new SelectObjectCommand(), controller));
+                });
+                Assert.Contains("Account", listed);
+                Assert.Equal("Contact", Content.GetSobjectName());
+            }
+        }
+
+        /// <summary>W11: options opens the settings form on the add-in's settings, and OK saves them.</summary>
+        [Fact]
+        public void W11_OptionsSaveTheSettings()
+        {
+            try
+            {
+                UiThread.Run(() =>
+                {
+                    StandIn.OnDialog<SettingForm>((form, n) =>
+                    {
+                        form.Controls.Find("svfCloudTenantIdText", true).Single().Text = "tenant1";
+                        ((Button)form.AcceptButton).PerformClick();
+                        return false;
+                    });
+                    Click("optionsButton");
+                });
+                WordSettings.Reload();
+                Assert.Equal("tenant1", WordSettings["SVF_CLOUD_ADMIN_PAGE_TENANT_ID"]);
+            }
+            finally
+            {
+                WordSettings.Reset();
+            }
+        }
+
+        /// <summary>
+        /// W12: help hands the support URL to the shell. Debian's Mono has none (Process.Start
+        /// throws Win32Exception), so there the click ends in the add-in's error message.
+        /// </summary>
+        [Fact]
+        public void W12_HelpWithoutAShellHandlerShowsTheErrorMessage()
+        {
+            Click("helpButton");
+            Assert.Equal(Messages.DIALOG_TEXT_SYSTEM_ERROR, shown.Single());
+        }
+
+        [Fact]
+        public void W13_VersionShowsTheVersionAndTheLicenceState()
+        {
+            var labels = new List<string>();
+            UiThread.Run(() =>
+            {
+                StandIn.OnDialog<VersionDialog>((form, n) =>
+                {
+                    labels.AddRange(new[] { "versionLabel", "activationLabel" }.Select(name => form.Controls.Find(name, true).Single().Text));
+                    ((Button)form.AcceptButton).PerformClick();
+                    return false;
+                });
+                Click("versionButton");
+            });
+            Assert.Equal(new[] { "Version " + typeof(ThisAddIn).Assembly.GetName().Version, Messages.DIALOG_TEXT_ACTIVATION_REQUIRED }, labels);
+        }
+
+        /// <summary>W15: the update check reads the stand-in's version; only an older add-in asks to update.</summary>
+        [Fact]
+        public void W15_UpdateCheckAsksOnlyWhenTheStandInHasANewerVersion()
+        {
+            using (new StandIn(WordSettings, "word"))
+            {
+                var asked = 0;
+                UiThread.Run(() =>
+                {
+                    StandIn.OnDialog<UpdateConfirmForm>((form, n) =>
+                    {
+                        asked++;
+                        form.DialogResult = DialogResult.Cancel;
+                        return false;
+                    });
+                    Assert.False(addIn.Updater.TryUpdate(null));
+                    Assert.Equal(0, asked);
+                    Assert.False(new ApplicationUpdater { MessageBoxService = addIn.MessageBoxService, Version = new Version(0, 9) }.TryUpdate(null));
+                });
+                Assert.Equal(1, asked);
+            }
         }
 
         [Fact]

@@ -104,30 +104,6 @@ namespace Tests.Word
             }
         }
 
-        /// <summary>W11: the options command opens the settings form on the add-in's settings.</summary>
-        [Fact]
-        public void OptionsOpenTheSettingForm()
-        {
-            string shown = null;
-            UiThread.Run(() =>
-            {
-                var timer = new Timer { Interval = 50 };
-                timer.Tick += (s, e) =>
-                {
-                    var form = Application.OpenForms.OfType<SettingForm>().FirstOrDefault(f => f.Visible);
-                    if (form == null)
-                        return;
-                    timer.Stop();
-                    shown = form.Controls.Find("soapLoginRadio", true).Single().Text;
-                    ((Button)form.Controls.Find("cancelButton", true).Single()).PerformClick();
-                };
-                timer.Start();
-                using (var controller = new SVFCloud.Word.App.MainController())
-                    new SVFCloud.Word.App.Commands.OptionsCommand { Controller = controller, MessageBoxService = new SilentMessageBox() }.Execute(null);
-            });
-            Assert.Equal("Log in with user name and password", shown);
-        }
-
         [Fact]
         public void SObjectPickerListsObjectsAndReturnsTheChosenOne()
         {

@@ -179,7 +179,6 @@ namespace Microsoft.Office.Interop.Word
             documents.Remove(document);
             if (active == document)
             {
-                active = null;
                 Activate(documents.LastOrDefault());
             }
         }

@@ -37,9 +37,6 @@ namespace SVFCloud.Word.Windows.Forms
                     var buttonsSize = buttonPanel.GetPreferredSize(Size.Empty);
                     var clientSize = new Size(Math.Max(contentSize.Width, buttonsSize.Width), contentSize.Height + buttonsSize.Height);
                     form.ClientSize = clientSize;
-                    // Under Mono a BaseForm keeps a smaller client area than asked for; the window
-                    // grows by the difference.
-                    form.Size += clientSize - form.ClientSize;
                 };
             }
         }

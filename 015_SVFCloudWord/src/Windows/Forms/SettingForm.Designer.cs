@@ -370,7 +370,7 @@ namespace SVFCloud.Word.Windows.Forms
 			this.okButton.DialogResult = System.Windows.Forms.DialogResult.OK;
 			this.okButton.Name = "okButton";
 			this.okButton.UseVisualStyleBackColor = true;
-			this.okButton.Click += new System.EventHandler(this.OkButton_Click);
+			this.AcceptClick += new System.EventHandler<DraveNix.Utilities.Windows.Forms.ControlCancelEventArgs>(this.OkButton_Click);
 			// 
 			// cancelButton
 			// 

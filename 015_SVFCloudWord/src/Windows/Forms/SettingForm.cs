@@ -167,7 +167,7 @@ namespace SVFCloud.Word.Windows.Forms
 			LoadSettings();
 		}
 
-		private void OkButton_Click(object sender, EventArgs e)
+		private void OkButton_Click(object sender, DraveNix.Utilities.Windows.Forms.ControlCancelEventArgs e)
 		{
 			var activationUrl = svfCloudUrlText.Text.Trim();
 
@@ -179,8 +179,8 @@ namespace SVFCloud.Word.Windows.Forms
 				if (!WebAPI.ProductActivationService.ValidateActivationUrl(this, MessageBoxService, activationUrl))
 				{
 					// The OK button has DialogResult OK, so the form would close after this
-					// handler; setting None keeps it open, and nothing is saved.
-					this.DialogResult = DialogResult.None;
+					// handler; cancelling the accept keeps it open (under Mono too), and nothing is saved.
+					e.Cancel = true;
 
 					SettingtabControl.SelectedIndex = 0;
 					svfCloudUrlText.Focus();
