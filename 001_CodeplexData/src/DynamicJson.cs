@@ -286,14 +286,16 @@ namespace Codeplex.Data
             }
         }
 
-        protected XElement CreatePropertyElement(string name, object value, TypeSerializer serializer)
+        protected static XElement CreatePropertyElement(string name, object value, TypeSerializer serializer)
         {
-            return CreateProperty(name, value, serializer);
+            var type = GetJsonType(value);
+            return JsonXmlUtils.CreatePropertyElement(name, type, CreateContent(value, type, serializer));
         }
 
-        protected XElement CreateItemElement(object value, TypeSerializer serializer)
+        protected static XElement CreateItemElement(object value, TypeSerializer serializer)
         {
-            return CreateItem(value, serializer);
+            var type = GetJsonType(value);
+            return JsonXmlUtils.CreateItemElement(type, CreateContent(value, type, serializer));
         }
 
         /// <summary>
@@ -368,18 +370,6 @@ namespace Codeplex.Data
             return json != null ? json.JsonType : JsonTypeExtensions.GetJsonType(value);
         }
 
-        private static XElement CreateProperty(string name, object value, TypeSerializer serializer)
-        {
-            var type = GetJsonType(value);
-            return JsonXmlUtils.CreatePropertyElement(name, type, CreateContent(value, type, serializer));
-        }
-
-        private static XElement CreateItem(object value, TypeSerializer serializer)
-        {
-            var type = GetJsonType(value);
-            return JsonXmlUtils.CreateItemElement(type, CreateContent(value, type, serializer));
-        }
-
         private static object[] CreateContent(object value, JsonType type, TypeSerializer serializer)
         {
             var json = value as DynamicJson;
@@ -397,12 +387,12 @@ namespace Codeplex.Data
                 case JsonType.Boolean:
                     return new object[] { (bool)value ? "true" : "false" };
                 case JsonType.Array:
-                    return ((IEnumerable)value).Cast<object>().Select(v => (object)CreateItem(v, serializer)).ToArray();
+                    return ((IEnumerable)value).Cast<object>().Select(v => (object)CreateItemElement(v, serializer)).ToArray();
                 case JsonType.Object:
                     return serializer.GetTypeMetadata(value.GetType()).GetReadableProperties()
                         .Select(pm => new { pm, v = pm.GetProperty(value) })
                         .Where(p => p.pm.CanEmit(p.v))
-                        .Select(p => (object)CreateProperty(p.pm.GetName(), p.v, serializer))
+                        .Select(p => (object)CreatePropertyElement(p.pm.GetName(), p.v, serializer))
                         .ToArray();
                 default:
                     return new object[0];

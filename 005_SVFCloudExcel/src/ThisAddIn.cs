@@ -119,10 +119,6 @@ namespace SVFCloud.Excel
             events.WorkbookBeforeClose += (Workbook wb, ref bool cancel) => Ribbon?.OnDocmentChange(null);
             events.ProtectedViewWindowActivate += pvw => RefreshRibbon();
 
-            if (Ribbon == null)
-            {
-                CreateRibbonObjects();
-            }
             RefreshRibbon();
         }
 

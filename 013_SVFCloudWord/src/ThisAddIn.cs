@@ -113,10 +113,6 @@ namespace SVFCloud.Word
             events.DocumentChange += RefreshRibbon;
             events.WindowActivate += (doc, wn) => RefreshRibbon();
 
-            if (Ribbon == null)
-            {
-                CreateRibbonObjects();
-            }
             RefreshRibbon();
         }
 

@@ -1,8 +1,5 @@
 using System;
-using System.Collections.Generic;
-using System.ComponentModel.Design;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using System.Xml;
 using System.Xml.Linq;
@@ -12,7 +9,6 @@ using SVFCloud.Excel;
 using SVFCloud.Excel.App.Commands;
 using SVFCloud.Excel.Models;
 using SVFCloud.Excel.Models.Tag;
-using SVFCloud.UI;
 using Tests.WinForms;
 using Xunit;
 using ExcelApplication = Microsoft.Office.Interop.Excel.Application;
@@ -30,18 +26,13 @@ namespace Tests.Excel
         private readonly ExcelApplication app = new ExcelApplication();
         private readonly ThisAddIn addIn;
         private readonly MainRibbon ribbon;
-        private readonly ScriptedMessageBox messages = new ScriptedMessageBox();
+        private readonly RecordingMessageBox messages = new RecordingMessageBox();
 
         public CoreTests()
         {
             app.Workbooks.Add();
-            var services = new ServiceContainer();
-            services.AddService(typeof(ExcelApplication), app);
-            services.AddService(typeof(IWin32Window), new NativeWindow());
-            addIn = new ThisAddIn(new Microsoft.Office.Tools.Excel.ApplicationFactory(), services);
-            addIn.Initialize();
-            ribbon = (MainRibbon)addIn.CreateRibbonObjects().Single();
-            addIn.FinishInitialization();
+            addIn = ExcelAddIn.Start(app);
+            ribbon = addIn.Ribbon;
             addIn.MessageBoxService = messages;
         }
 
@@ -61,31 +52,9 @@ namespace Tests.Excel
             return controls.Single(c => c.Name == name);
         }
 
-        /// <summary>
-        /// Injects the services as MainRibbon.Execute does, then runs what follows the licence check.
-        /// </summary>
-        private void RunBehindLicenceCheck(AbstractCommand<Spreadsheet> command)
-        {
-            if (command is IMessageBoxCommand mbcommand) mbcommand.MessageBoxService = addIn.MessageBoxService;
-            if (command is IControllerCommand ccommand) ccommand.Controller = addIn.MainController;
-            if (command is IProductActivationServiceCommand pacommand) pacommand.ProductActivator = addIn.ProductActivator;
-            if (command is IApplicationUpdaterCommand aucommand) aucommand.Updater = addIn.Updater;
-            if (command is IOwnerCommand ocommand) ocommand.Owner = addIn.ActiveWindow;
-            var sheet = addIn.ActiveSheet;
-            foreach (var step in new[] { "DoExecute", "AfterExecute" })
-            {
-                try
-                {
-                    command.GetType().GetMethod(step, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(command, new object[] { sheet });
-                }
-                catch (TargetInvocationException e)
-                {
-                    throw e.InnerException;
-                }
-            }
-        }
+        private void RunBehindLicenceCheck(AbstractCommand<Spreadsheet> command) => ExcelAddIn.RunBehindLicenceCheck(addIn, command);
 
-        private static XElement Tag(Range cell) => CellTag.CreateCell((string)cell.Formula).Elements().Single();
+        private static XElement Tag(Range cell) => ExcelAddIn.Tag(cell);
 
         [Fact]
         public void X1_StartCreatesRibbonAndEnablesSheetButtonsOnlyWithASheet()
@@ -191,20 +160,6 @@ namespace Tests.Excel
             sheet.SetSobjectName("Account");
             sheet.SetSobjectName("Opportunity");
             Assert.Equal("Opportunity", addIn.ActiveSheet.GetSobjectName());
-        }
-
-        /// <summary>
-        /// Records each message and answers Yes to questions and OK otherwise.
-        /// </summary>
-        private class ScriptedMessageBox : IMessageBoxService
-        {
-            public List<string> Shown { get; } = new List<string>();
-
-            public MessageBoxButtonType Show(object owner, string message, string title = null, MessageBoxButtonsType buttons = MessageBoxButtonsType.OK, MessageBoxIconType icon = MessageBoxIconType.Information, MessageBoxButtonType defaultButton = MessageBoxButtonType.None)
-            {
-                Shown.Add(message);
-                return buttons == MessageBoxButtonsType.YesNo ? MessageBoxButtonType.Yes : MessageBoxButtonType.OK;
-            }
         }
     }
 }

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.ComponentModel.Design;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -16,7 +15,6 @@ using SVFCloud.Excel.Windows.Forms.Fields;
 using SVFCloud.Excel.Windows.Forms.SvfItemEdit;
 using SVFCloud.Excel.Windows.Forms.Update;
 using DraveNix.Utilities.ComponentModel;
-using SVFCloud.UI;
 using Tests.Server;
 using Tests.WinForms;
 using Xunit;
@@ -41,13 +39,7 @@ namespace Tests.Excel
         public FormsTests()
         {
             app.Workbooks.Add();
-            var services = new ServiceContainer();
-            services.AddService(typeof(ExcelApplication), app);
-            services.AddService(typeof(IWin32Window), new NativeWindow());
-            addIn = new ThisAddIn(new Microsoft.Office.Tools.Excel.ApplicationFactory(), services);
-            addIn.Initialize();
-            addIn.CreateRibbonObjects();
-            addIn.FinishInitialization();
+            addIn = ExcelAddIn.Start(app);
             addIn.MessageBoxService = addIn.MainController.MessageBoxService = messages;
             // EndInit hands the controller's message box to its login service.
             addIn.MainController.EndInit();
@@ -65,50 +57,9 @@ namespace Tests.Excel
 
         private Worksheet Sheet => addIn.ActiveSheet.Worksheet;
 
-        private static XElement Tag(Range cell) => CellTag.CreateCell((string)cell.Formula).Elements().Single();
+        private static XElement Tag(Range cell) => ExcelAddIn.Tag(cell);
 
-        /// <summary>
-        /// Injects the services as MainRibbon.Execute does, then runs what follows the licence check.
-        /// </summary>
-        private void RunBehindLicenceCheck(AbstractCommand<Spreadsheet> command)
-        {
-            if (command is IMessageBoxCommand mbcommand) mbcommand.MessageBoxService = addIn.MessageBoxService;
-            if (command is IControllerCommand ccommand) ccommand.Controller = addIn.MainController;
-            if (command is IOwnerCommand ocommand) ocommand.Owner = addIn.ActiveWindow;
-            var sheet = addIn.ActiveSheet;
-            foreach (var step in new[] { "DoExecute", "AfterExecute" })
-            {
-                try
-                {
-                    command.GetType().GetMethod(step, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(command, new object[] { sheet });
-                }
-                catch (TargetInvocationException e)
-                {
-                    throw e.InnerException;
-                }
-            }
-        }
-
-        /// <summary>
-        /// Calls <paramref name="step"/> every 50 ms with the shown dialog of type T, until it
-        /// returns false; gives up after 20 s.
-        /// </summary>
-        private static void WhenShown<T>(Func<T, int, bool> step) where T : Form
-        {
-            var timer = new System.Windows.Forms.Timer { Interval = 50 };
-            var n = 0;
-            var ticks = 0;
-            timer.Tick += (s, e) =>
-            {
-                var form = System.Windows.Forms.Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
-                if (++ticks > 400 || (form != null && !step(form, n++)))
-                {
-                    timer.Stop();
-                    timer.Dispose();
-                }
-            };
-            timer.Start();
-        }
+        private void RunBehindLicenceCheck(AbstractCommand<Spreadsheet> command) => ExcelAddIn.RunBehindLicenceCheck(addIn, command);
 
         private static IEnumerable<Control> AllControls(Control parent) =>
             parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(AllControls(c)));
@@ -122,7 +73,7 @@ namespace Tests.Excel
             ExcelApplication.InputBoxHandler = (prompt, title, address, type) => "$B$2:$C$3";
             UiThread.Run(() =>
             {
-                WhenShown<ExtendListOptionForm>((form, n) =>
+                StandIn.OnDialog<ExtendListOptionForm>((form, n) =>
                 {
                     Assert.False(form.UseTopRowHeader);
                     FindButton(form, DialogResult.No).PerformClick();
@@ -144,7 +95,7 @@ namespace Tests.Excel
             var refused = false;
             UiThread.Run(() =>
             {
-                WhenShown<SvfTextFieldEditForm>((form, n) =>
+                StandIn.OnDialog<SvfTextFieldEditForm>((form, n) =>
                 {
                     var name = AllControls(form).OfType<TextBox>().First();
                     Assert.Equal("Old", name.Text);
@@ -175,7 +126,7 @@ namespace Tests.Excel
             Sheet.Cells[2, 2].Select();
             UiThread.Run(() =>
             {
-                WhenShown<SvfListTagEditForm>((form, n) =>
+                StandIn.OnDialog<SvfListTagEditForm>((form, n) =>
                 {
                     var boxes = AllControls(form).OfType<ComboBox>().ToArray();
                     Assert.True(boxes[1].Enabled);
@@ -203,7 +154,7 @@ namespace Tests.Excel
             string[] sheets = null;
             UiThread.Run(() =>
             {
-                WhenShown<SvfFormTagEditForm>((form, n) =>
+                StandIn.OnDialog<SvfFormTagEditForm>((form, n) =>
                 {
                     var box = AllControls(form).OfType<ComboBox>().Single();
                     sheets = box.Items.Cast<LabelItem<string>>().Select(item => item.Value).ToArray();
@@ -263,7 +214,7 @@ namespace Tests.Excel
             LogIn();
             UiThread.Run(() =>
             {
-                WhenShown<SObjectPickerForm>((form, n) =>
+                StandIn.OnDialog<SObjectPickerForm>((form, n) =>
                 {
                     var list = AllControls(form).OfType<ListView>().Single();
                     if (list.Items.Count == 0 && n < 100)
@@ -317,7 +268,7 @@ namespace Tests.Excel
             Sheet.Cells[row, column].Select();
             UiThread.Run(() =>
             {
-                WhenShown<FieldImportForm>((form, n) =>
+                StandIn.OnDialog<FieldImportForm>((form, n) =>
                 {
                     var grid = (FieldGridPanel)typeof(FieldSelectionForm).GetField("fieldGridPanel", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
                     // The grid is filled once the object's describe has been read.
@@ -352,7 +303,7 @@ namespace Tests.Excel
         {
             UiThread.Run(() =>
             {
-                WhenShown<SettingForm>((form, n) =>
+                StandIn.OnDialog<SettingForm>((form, n) =>
                 {
                     var texts = AllControls(form).OfType<TextBox>().ToDictionary(t => t.Name);
                     // The stand-in's http admin page is refused at the first OK; cleared, the default is used.
@@ -386,7 +337,7 @@ namespace Tests.Excel
             string[] texts = null;
             UiThread.Run(() =>
             {
-                WhenShown<VersionDialog>((form, n) =>
+                StandIn.OnDialog<VersionDialog>((form, n) =>
                 {
                     texts = AllControls(form).Where(c => c is Label || c.Enabled && c is Button).Select(c => c.Text).ToArray();
                     FindButton(form, DialogResult.OK).PerformClick();
@@ -410,7 +361,7 @@ namespace Tests.Excel
             var asked = false;
             UiThread.Run(() =>
             {
-                WhenShown<UpdateConfirmForm>((form, n) =>
+                StandIn.OnDialog<UpdateConfirmForm>((form, n) =>
                 {
                     asked = AllControls(form).Any(c => c.Text.StartsWith("Excel"));
                     FindButton(form, DialogResult.No).PerformClick();
@@ -420,20 +371,6 @@ namespace Tests.Excel
             });
             Assert.True(asked);
             Assert.False(older.Updated);
-        }
-
-        /// <summary>
-        /// Records each message and answers Yes to questions and OK otherwise.
-        /// </summary>
-        private class RecordingMessageBox : IMessageBoxService
-        {
-            public List<string> Shown { get; } = new List<string>();
-
-            public MessageBoxButtonType Show(object owner, string message, string title = null, MessageBoxButtonsType buttons = MessageBoxButtonsType.OK, MessageBoxIconType icon = MessageBoxIconType.Information, MessageBoxButtonType defaultButton = MessageBoxButtonType.None)
-            {
-                Shown.Add(message);
-                return buttons == MessageBoxButtonsType.YesNo ? MessageBoxButtonType.Yes : MessageBoxButtonType.OK;
-            }
         }
     }
 }

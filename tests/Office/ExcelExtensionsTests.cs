@@ -1,5 +1,4 @@
 using System;
-using System.Runtime.InteropServices;
 using DraveNix.Utilities.Office.Interop.Excel;
 using Microsoft.Office.Interop.Excel;
 using Xunit;
@@ -29,27 +28,6 @@ namespace Tests.Office
         }
 
         [Fact]
-        public void SheetLocalNamesAndListNames()
-        {
-            var name = sheet.Names.Add("LIST_items", "='Sheet1'!$A$1:$C$3");
-            Assert.Equal("Sheet1!LIST_items", name.Name);
-            Assert.Equal("$A$1:$C$3", sheet.Names.Item("LIST_items").RefersToRange.GetAddress());
-            Assert.Same(name, sheet.Names.Item(1));
-            Assert.Same(name, sheet.GetCell(1, 1).Resize[3, 3].Name);
-
-            var missing = Assert.Throws<COMException>(() => sheet.Names.Item("NONE"));
-            Assert.Equal(unchecked((int)0x800A03EC), missing.ErrorCode);
-
-            var table = sheet.ListObjects.AddEx(XlListObjectSourceType.xlSrcRange, name.RefersToRange, XlListObjectHasHeaders: XlYesNoGuess.xlYes);
-            Assert.Equal("$A$1:$C$3", table.Range.GetAddress());
-            Assert.Equal("$A$2:$C$3", table.DataBodyRange.GetAddress());
-            Assert.Same(table, sheet.ListObjects[1]);
-
-            sheet.GetCell(1, 1).Resize[3, 3].Name.Delete();
-            Assert.Equal(0, sheet.Names.Count);
-        }
-
-        [Fact]
         public void ItemCellAndContains()
         {
             var range = sheet.GetCell(2, 2).Resize[2, 3];
@@ -73,8 +51,6 @@ namespace Tests.Office
             var formulas = sheet.GetCell(1, 1).Resize[1, 3].GetFormulaArray();
             Assert.Equal("=A1", formulas[1, 2]);
             Assert.Equal("", formulas[1, 3]);
-            Assert.Equal(0, application.WorksheetFunction.CountA(sheet.GetCell(1, 3)));
-            Assert.Equal(2, sheet.UsedRange.Columns.Count);
         }
 
         [Fact]

@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -10,7 +9,6 @@ using SVFCloud.Excel.WebAPI;
 using SVFCloud.Excel.WebAPI.Login;
 using SVFCloud.Excel.Windows.Forms;
 using SVFCloud.Threading.Tasks;
-using SVFCloud.UI;
 using SVFCloud.Web;
 using SVFCloud.Web.Salesforce;
 using SVFCloud.Web.WebAPI;
@@ -141,20 +139,6 @@ namespace Tests.Server
             controller.EndInit();
             UiThread.Run(() => StandIn.LoginThroughForm(() => controller.Login(null)));
             return controller;
-        }
-
-        /// <summary>
-        /// Records each message and answers Yes to questions and OK otherwise.
-        /// </summary>
-        private class RecordingMessageBox : IMessageBoxService
-        {
-            public List<string> Shown { get; } = new List<string>();
-
-            public MessageBoxButtonType Show(object owner, string message, string title = null, MessageBoxButtonsType buttons = MessageBoxButtonsType.OK, MessageBoxIconType icon = MessageBoxIconType.Information, MessageBoxButtonType defaultButton = MessageBoxButtonType.None)
-            {
-                Shown.Add(message);
-                return buttons == MessageBoxButtonsType.YesNo ? MessageBoxButtonType.Yes : MessageBoxButtonType.OK;
-            }
         }
     }
 }

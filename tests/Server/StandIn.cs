@@ -98,17 +98,18 @@ namespace Tests.Server
         }
 
         /// <summary>
-        /// Calls <paramref name="step"/> every 50 ms, once a dialog of type T is open, until the step
-        /// returns false.
+        /// Calls <paramref name="step"/> every 50 ms, once a dialog of type T is shown, until the step
+        /// returns false; gives up after 20 s.
         /// </summary>
         public static void OnDialog<T>(Func<T, int, bool> step) where T : Form
         {
             var timer = new Timer { Interval = 50 };
             var n = 0;
+            var ticks = 0;
             timer.Tick += (s, e) =>
             {
-                var form = Application.OpenForms.OfType<T>().FirstOrDefault();
-                if (form != null && !step(form, n++))
+                var form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
+                if (++ticks > 400 || (form != null && !step(form, n++)))
                     timer.Dispose();
             };
             timer.Start();

@@ -9,7 +9,6 @@ using System.Windows.Forms;
 using Codeplex.Data;
 using Microsoft.Office.Interop.Word;
 using Microsoft.Office.Tools.Ribbon;
-using SVFCloud.UI;
 using SVFCloud.Word;
 using SVFCloud.Word.App;
 using SVFCloud.Word.App.Commands;
@@ -39,20 +38,7 @@ namespace Tests.Word
         private readonly WordApplication app = new WordApplication();
         private readonly ThisAddIn addIn;
         private readonly MainRibbon ribbon;
-        private readonly List<string> shown = new List<string>();
-
-        private class RecordingMessageBox : IMessageBoxService
-        {
-            private readonly List<string> shown;
-
-            public RecordingMessageBox(List<string> shown) => this.shown = shown;
-
-            public MessageBoxButtonType Show(object owner, string message, string title = null, MessageBoxButtonsType buttons = MessageBoxButtonsType.OK, MessageBoxIconType icon = MessageBoxIconType.Information, MessageBoxButtonType defaultButton = MessageBoxButtonType.None)
-            {
-                shown.Add(message);
-                return MessageBoxButtonType.OK;
-            }
-        }
+        private readonly RecordingMessageBox messages = new RecordingMessageBox();
 
         public WordAddInTests()
         {
@@ -64,7 +50,7 @@ namespace Tests.Word
             addIn.Initialize();
             ribbon = (MainRibbon)addIn.CreateRibbonObjects().Single();
             addIn.FinishInitialization();
-            addIn.MessageBoxService = new RecordingMessageBox(shown);
+            addIn.MessageBoxService = messages;
             addIn.MainController.MessageBoxService = addIn.MessageBoxService;
         }
 
@@ -184,19 +170,13 @@ namespace Tests.Word
             var asked = false;
             UiThread.Run(() =>
             {
-                var timer = new Timer { Interval = 50 };
-                timer.Tick += (s, e) =>
+                StandIn.OnDialog<ProductActivationForm>((form, n) =>
                 {
-                    var form = System.Windows.Forms.Application.OpenForms.OfType<ProductActivationForm>().FirstOrDefault(f => f.Visible);
-                    if (form == null)
-                        return;
-                    timer.Stop();
                     asked = true;
                     ((Button)form.Controls.Find("cancelButton", true).Single()).PerformClick();
-                };
-                timer.Start();
+                    return false;
+                });
                 ((OfficeStandIn.RibbonButtonObject)Control("addTextButton")).PerformClick();
-                timer.Stop();
             });
             Assert.True(asked);
             Assert.Empty(Codes());
@@ -216,13 +196,13 @@ namespace Tests.Word
             {
                 UiThread.Run(() => StandIn.LoginThroughForm(() => controller.Login(null, true)));
                 Assert.True(controller.Connected);
-                Assert.Contains("user@example.com", shown.Single());
+                Assert.Contains("user@example.com", messages.Shown.Single());
                 controller.Login(null, true);
-                Assert.Equal(Messages.DIALOG_TEXT_ALREADY_LOGIN, shown.Last());
+                Assert.Equal(Messages.DIALOG_TEXT_ALREADY_LOGIN, messages.Shown.Last());
 
                 new LogoutCommand { Controller = controller, MessageBoxService = addIn.MessageBoxService }.Execute(null);
                 Assert.False(controller.Connected);
-                Assert.Equal(Messages.DIALOG_TEXT_LOGOUT, shown.Last());
+                Assert.Equal(Messages.DIALOG_TEXT_LOGOUT, messages.Shown.Last());
             }
         }
 
@@ -230,7 +210,7 @@ namespace Tests.Word
         public void W3_LogoutWithoutLoginSaysSo()
         {
             Click("logoutButton");
-            Assert.Equal(Messages.DIALOG_TEXT_ALREADY_LOGOUT, shown.Single());
+            Assert.Equal(Messages.DIALOG_TEXT_ALREADY_LOGOUT, messages.Shown.Single());
         }
 
         /// <summary>W4 behind the licence check, logged in at the stand-in: the picked object is stored on the document.</summary>
@@ -294,7 +274,7 @@ namespace Tests.Word
         public void W12_HelpWithoutAShellHandlerShowsTheErrorMessage()
         {
             Click("helpButton");
-            Assert.Equal(Messages.DIALOG_TEXT_SYSTEM_ERROR, shown.Single());
+            Assert.Equal(Messages.DIALOG_TEXT_SYSTEM_ERROR, messages.Shown.Single());
         }
 
         [Fact]
@@ -358,7 +338,7 @@ namespace Tests.Word
             var list = AddField("\"SVF:LIST_START:List\"");
             CaretInto(list);
             Assert.False(RunBehindLicenceCheck(new AddTextCommand()));
-            Assert.Equal(new[] { Messages.DIALOG_TEXT_EDIT_ITEM_NOT_CONVERT }, shown);
+            Assert.Equal(new[] { Messages.DIALOG_TEXT_EDIT_ITEM_NOT_CONVERT }, messages.Shown);
             Assert.IsType<SvfListStartField>(Parse(list));
         }
 
@@ -475,7 +455,7 @@ namespace Tests.Word
                 Assert.True(RunBehindLicenceCheck(new EditItemCommand()));
             });
             Assert.Equal(new[] { "MERGEFIELD \"SVF:TEXT:Customer value=''\"", "MERGEFIELD \"SVF:NUMBER:Amount format='#,##0' value='Account.Amount'\"" }, Codes());
-            Assert.Equal(new[] { string.Format(Messages.VALIDATION_ERROR_NOT_UNIQUE_ATTRIBUTE, Messages.LABEL_SUFFIX_NAME, "Customer") }, shown);
+            Assert.Equal(new[] { string.Format(Messages.VALIDATION_ERROR_NOT_UNIQUE_ATTRIBUTE, Messages.LABEL_SUFFIX_NAME, "Customer") }, messages.Shown);
         }
 
         /// <summary>
@@ -484,28 +464,18 @@ namespace Tests.Word
         /// </summary>
         private static void Drive<T>(string name, Action<T> edit, bool thenCancel = false) where T : Control
         {
-            var timer = new Timer { Interval = 50 };
-            var n = 0;
-            timer.Tick += (s, e) =>
+            StandIn.OnDialog<SVFCloud.Word.Windows.Forms.SvfFields.SvfItemFieldEditForm>((form, n) =>
             {
-                var form = System.Windows.Forms.Application.OpenForms.OfType<SVFCloud.Word.Windows.Forms.SvfFields.SvfItemFieldEditForm>().FirstOrDefault(f => f.Visible);
-                if (form == null)
-                    return;
                 Button Button(string b) => (Button)form.Controls.Find(b, true).Single();
-                if (n++ == 0)
+                if (n == 0)
                 {
                     edit((T)form.Controls.Find(name, true).Single());
                     Button("okButton").PerformClick();
-                    if (!thenCancel)
-                        timer.Stop();
+                    return thenCancel;
                 }
-                else
-                {
-                    timer.Stop();
-                    Button("cancelButton").PerformClick();
-                }
-            };
-            timer.Start();
+                Button("cancelButton").PerformClick();
+                return false;
+            });
         }
 
         [Fact]

@@ -4,7 +4,6 @@ using System.Globalization;
 using System.Linq;
 using System.Windows.Forms;
 using Codeplex.Data;
-using SVFCloud.UI;
 using SVFCloud.Word.Model.Fields;
 using SVFCloud.Word.Models.Salesforce;
 using SVFCloud.Word.WebAPI;
@@ -56,11 +55,6 @@ namespace Tests.Word
             public SObjectListItem GetSObjectDescribe(IWin32Window owner, string sobjectName) => Account(true);
         }
 
-        private class SilentMessageBox : IMessageBoxService
-        {
-            public MessageBoxButtonType Show(object owner, string message, string title = null, MessageBoxButtonsType buttons = MessageBoxButtonsType.OK, MessageBoxIconType icon = MessageBoxIconType.Information, MessageBoxButtonType defaultButton = MessageBoxButtonType.None) => MessageBoxButtonType.OK;
-        }
-
         /// <summary>Shows the form modally; <paramref name="step"/> runs each 50 ms until it returns false.</summary>
         private static DialogResult Open(Form form, Func<int, bool> step = null)
         {
@@ -81,8 +75,8 @@ namespace Tests.Word
         {
             var forms = new Func<Form>[]
             {
-                () => new VersionDialog { Assembly = typeof(SettingForm).Assembly, MessageBoxService = new SilentMessageBox() },
-                () => new ProductActivationForm { MessageBoxService = new SilentMessageBox() },
+                () => new VersionDialog { Assembly = typeof(SettingForm).Assembly, MessageBoxService = new RecordingMessageBox() },
+                () => new ProductActivationForm { MessageBoxService = new RecordingMessageBox() },
                 () => new UpdateConfirmForm(),
                 () => new SoapLoginForm(),
                 () => new ExternalBrowserLoginForm(),
@@ -124,7 +118,7 @@ namespace Tests.Word
         [Fact]
         public void FieldSelectionListsFieldsAndReturnsTheCheckedOnes()
         {
-            var dialog = new FieldSelectionForm { MessageBoxService = new SilentMessageBox(), Retrievable = new Retrievable(), Target = "Account" };
+            var dialog = new FieldSelectionForm { MessageBoxService = new RecordingMessageBox(), Retrievable = new Retrievable(), Target = "Account" };
             List<string> listed = null;
             var result = Open(dialog, n =>
             {

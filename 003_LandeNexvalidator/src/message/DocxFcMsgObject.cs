@@ -13,8 +13,8 @@ namespace landenex.validator.message
 {
     /// <summary>
     /// Ｗｏｒｄ帳票テンプレートの検査で見つかった問題点ひとつ。
-    /// The text comes from the message key and the arguments; the place is the field, tag and
-    /// attribute attached through withSomething. The texts are read from
+    /// The text comes from the message key and the arguments; the place is the field and tag
+    /// attached through withSomething. The texts are read from
     /// <c>LandeNex.Properties.Resources.msg_docxfc_common_conf</c>, and for Japanese from
     /// <c>msg_docxfc_locale_ja_JP_conf</c>, both in NexProperties key=value form; the order of the
     /// keys in the common file is the message key order.
@@ -27,8 +27,6 @@ namespace landenex.validator.message
         private readonly object[] args;
         private SMField smField;
         private TagObject tag;
-        private string attrKey;
-        private string attrValue;
 
         public DocxFcMsgObject(string msgKey, params object[] args)
         {
@@ -43,14 +41,13 @@ namespace landenex.validator.message
         }
 
         /// <summary>
-        /// Any argument may be null; the field is taken from the tag.
+        /// Any argument may be null; the field is taken from the tag. The attribute's key and value
+        /// stand in the message arguments already and are not kept.
         /// </summary>
         public DocxFcMsgObject withSomething(TagObject tag, string attrKey, string attrValue)
         {
             this.tag = tag;
             this.smField = tag == null ? null : tag.getSMField();
-            this.attrKey = attrKey;
-            this.attrValue = attrValue;
             return this;
         }
 
@@ -64,11 +61,6 @@ namespace landenex.validator.message
             return msgKey;
         }
 
-        public object[] getArgs()
-        {
-            return args;
-        }
-
         /// <returns>The field the problem was found in, or null.</returns>
         public SMField getSMField()
         {
@@ -79,16 +71,6 @@ namespace landenex.validator.message
         public string getTagName()
         {
             return tag == null ? null : tag.getName();
-        }
-
-        public string getAttrKey()
-        {
-            return attrKey;
-        }
-
-        public string getAttrValue()
-        {
-            return attrValue;
         }
 
         /// <returns>The text of the message in the current UI culture.</returns>

@@ -15,7 +15,6 @@ namespace SVFCloud.Excel.Models
 		public FieldListItem(DynamicJson field, FieldListItem parent = null)
 		{
 			FieldDefinition = field;
-			Parent = parent;
 			var prefix = parent?.RelationshipName == null ? "" : parent.RelationshipName + ".";
 			var relationshipName = GetString("relationshipName");
 			Label = GetString("label");
@@ -33,11 +32,8 @@ namespace SVFCloud.Excel.Models
 			Value = Value + "?" + name;
 		}
 
-		public FieldListItem Parent { get; private set; }
-
 		public string Value { get; set; }
 		public string Label { get; private set; }
-		public string LongLabel => Parent == null ? Label : Parent.LongLabel + "." + Label;
 		public dynamic FieldDefinition { get; private set; }
 		public string Type { get; private set; }
 		public string ReferenceTo { get; private set; }
@@ -45,10 +41,6 @@ namespace SVFCloud.Excel.Models
 
 		public bool IsReference => Type == "reference" && GetString("relationshipName") != null;
 		public bool NamePointing => GetBool("namePointing");
-		public bool Polymorphic => GetReferences().Length > 1;
-		public bool Required => GetBool("createable") && !GetBool("nillable") && !GetBool("defaultedOnCreate");
-		public bool Terminal => !IsReference;
-		public bool AutoInserted => GetBool("autoNumber") || GetBool("calculated");
 
 		public override string ToString()
 		{

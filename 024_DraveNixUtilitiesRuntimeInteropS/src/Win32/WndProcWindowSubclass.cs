@@ -26,7 +26,6 @@ namespace DraveNix.Utilities.Runtime.InteropServices.Win32
 
         private class SubclassWindow : NativeWindow
         {
-            private const int WM_NCCALCSIZE = 0x0083;
             private static readonly bool IsMono = Type.GetType("Mono.Runtime") != null;
 
             private readonly WindowSubclassCallback2 callback;
@@ -46,7 +45,7 @@ namespace DraveNix.Utilities.Runtime.InteropServices.Win32
                 }
                 // Under Mono the window's own procedure gets WM_NCCALCSIZE as well; computing it
                 // here too would take the borders off the client area a second time.
-                if (m.Msg == WM_NCCALCSIZE && IsMono)
+                if (m.Msg == WinUser.WM.NCCALCSIZE && IsMono)
                     return;
                 base.WndProc(ref m);
             }

@@ -226,29 +226,15 @@ namespace OfficeStandIn
         }
     }
 
-    /// <summary>Brackets edits as one undo step; the stand-in keeps no undo history, only the open record.</summary>
+    /// <summary>Brackets edits as one undo step; the stand-in keeps no undo history, so both do nothing.</summary>
     public class UndoRecordObject : UndoRecord
     {
-        private int depth;
-
-        public string CustomRecordName { get; private set; }
-
-        public bool IsRecordingCustomRecord => depth > 0;
-
         public void StartCustomRecord(string Name = "")
         {
-            if (depth++ == 0)
-            {
-                CustomRecordName = Name;
-            }
         }
 
         public void EndCustomRecord()
         {
-            if (depth > 0 && --depth == 0)
-            {
-                CustomRecordName = null;
-            }
         }
     }
 }

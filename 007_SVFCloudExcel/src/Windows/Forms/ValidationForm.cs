@@ -78,7 +78,7 @@ namespace SVFCloud.Excel.Windows.Forms
             errorListView.Items.Clear();
             foreach (var error in errors)
             {
-                errorListView.Items.Add(new ListViewItem(new[] { GetAddress(error.Row, error.Column), error.Message }) { Tag = error });
+                errorListView.Items.Add(new ListViewItem(new[] { sheet.GetCell(error.Row, error.Column).GetAddress(XlReferenceType.xlRelative, XlReferenceStyle.xlA1), error.Message }) { Tag = error });
             }
             errorListView.EndUpdate();
 
@@ -291,16 +291,6 @@ namespace SVFCloud.Excel.Windows.Forms
         {
             return range.Row <= row && row < range.Row + range.Rows.Count
                 && range.Column <= col && col < range.Column + range.Columns.Count;
-        }
-
-        private static string GetAddress(int row, int col)
-        {
-            var letters = "";
-            for (int c = col; c > 0; c = (c - 1) / 26)
-            {
-                letters = (char)('A' + (c - 1) % 26) + letters;
-            }
-            return letters + row;
         }
 
         private void ErrorListView_DoubleClick(object sender, EventArgs e)

@@ -27,13 +27,10 @@ namespace SVFCloud.Word.Models.Salesforce
 		public FieldListItem(DynamicJson field, FieldOptionTypes optType, int optValue, FieldListItem parent = null)
 			: this(field, parent)
 		{
-			OptionType = optType;
-			OptionValue = optValue;
+			// The only option takes a rich text area as its text, so the item is the field itself.
 		}
 
 		public FieldListItem Parent { get; private set; }
-		public FieldOptionTypes? OptionType { get; private set; }
-		public int OptionValue { get; private set; }
 
 		public string Value { get; set; }
 		public string Label { get; private set; }

@@ -27,8 +27,6 @@ namespace SVFCloud.Word.Models.Salesforce
 			TEXT = 0,
 		}
 
-		public FieldOptionTypes Type { get; private set; }
-
 		/// <summary>
 		/// The option values, each castable to int.
 		/// </summary>
@@ -39,7 +37,7 @@ namespace SVFCloud.Word.Models.Salesforce
 			switch (type)
 			{
 				case FieldOptionTypes.TEXT_OPTIONS_TEXTPLACEHOLDER:
-					return new FieldOptionType { Type = type, ValueList = Enum.GetValues(typeof(TextPlaceholderOption)) };
+					return new FieldOptionType { ValueList = Enum.GetValues(typeof(TextPlaceholderOption)) };
 				default:
 					throw new ArgumentOutOfRangeException(nameof(type));
 			}
