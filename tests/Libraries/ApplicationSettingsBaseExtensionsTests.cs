@@ -39,6 +39,13 @@ namespace Tests.Libraries
             // Encryption is done or refused (false) but never throws; the values stay readable.
             settings.TryEncryptUserSettings();
             Assert.Equal("user", new StartSettings().UserName);
+
+            // A save keeps the defaults of the settings it did not change (Excel's login path).
+            var excel = new SCRG.Properties.Settings();
+            excel.SFDC_USER_NAME = "user";
+            excel.Save();
+            excel.Reload();
+            Assert.Equal("/services/Soap/u/{VERSION}", excel.SFDC_LOGIN_SOAP_PATH);
         }
     }
 }

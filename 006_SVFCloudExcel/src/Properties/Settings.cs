@@ -1,3 +1,4 @@
+using DraveNix.Utilities.Configuration;
 using SVFCloud.Web.WebAPI.Login;
 
 namespace SCRG.Properties {
@@ -6,6 +7,11 @@ namespace SCRG.Properties {
     /// The settings read through methods: the Salesforce use and login choices.
     /// </summary>
     public sealed partial class Settings {
+
+        public Settings() {
+            // Under Mono a save would empty the settings that still hold their defaults.
+            this.KeepDefaultValuesOnSave();
+        }
 
         /// <summary>
         /// Whether the activated account may use Salesforce, as the last activation answered.

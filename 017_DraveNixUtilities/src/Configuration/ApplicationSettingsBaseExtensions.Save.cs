@@ -88,6 +88,28 @@ namespace DraveNix.Utilities.Configuration
         }
 
         /// <summary>
+        /// Under Mono a setting that still holds its default has no serialized value, and Mono's
+        /// LocalFileSettingsProvider writes it as an empty value, which a reload then reads instead
+        /// of the default. From now on each save of <paramref name="settings"/> first sets such a
+        /// value to itself, so that it is serialized as on Windows.
+        /// </summary>
+        public static void KeepDefaultValuesOnSave(this ApplicationSettingsBase settings)
+        {
+            settings.SettingsSaving += (sender, e) =>
+            {
+                foreach (SettingsPropertyValue value in settings.PropertyValues)
+                {
+                    // Reading the value first gives a setting that nothing has read yet its default.
+                    var current = value.PropertyValue;
+                    if (value.UsingDefaultValue)
+                    {
+                        value.PropertyValue = current;
+                    }
+                }
+            };
+        }
+
+        /// <summary>
         /// <see cref="SettingsProviderCollection"/> を走査可能なコレクションに変換します。
         /// </summary>
         public static IEnumerable<SettingsProvider> ToEnumerable(this SettingsProviderCollection providers)
