@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics.CodeAnalysis;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 
 namespace DraveNix.Utilities.Windows.Forms
@@ -189,6 +190,11 @@ namespace DraveNix.Utilities.Windows.Forms
 		/// holds it back until the click has been decided.
 		/// </summary>
 		private static readonly bool closesOnDialogResult = Type.GetType("Mono.Runtime") != null;
+		/// <summary>
+		/// Mono's field behind <see cref="Form.DialogResult"/>, which its setter empties when the
+		/// closing is held back; set directly, it does not close the form.
+		/// </summary>
+		private static readonly FieldInfo dialogResultField = typeof(Form).GetField("dialog_result", BindingFlags.Instance | BindingFlags.NonPublic);
 		private DialogResult heldDialogResult = DialogResult.None;
 		private bool clicking;
 		private bool releasing;
@@ -246,6 +252,12 @@ namespace DraveNix.Utilities.Windows.Forms
 				this.clicking = true;
 				try
 				{
+					// While the click is decided, the form's DialogResult reads what the button
+					// set, as on Windows.
+					if (this.heldDialogResult != DialogResult.None)
+					{
+						dialogResultField?.SetValue(this.Owner, this.heldDialogResult);
+					}
 					this.OnButtonControlClick(new ControlCancelEventArgs(control));
 				}
 				finally

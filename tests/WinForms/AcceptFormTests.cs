@@ -33,7 +33,8 @@ namespace Tests.WinForms
                 {
                     var accepts = 0;
                     dialog.Load += (s, e) => log.Add("load");
-                    dialog.AcceptClick += (s, e) => e.Cancel = ++accepts == 1;
+                    // While the click is decided, the form's DialogResult reads the button's, as on Windows.
+                    dialog.AcceptClick += (s, e) => { log.Add("accept " + dialog.DialogResult); e.Cancel = ++accepts == 1; };
                     dialog.FormClosing += (s, e) => log.Add("closing " + dialog.DialogResult);
                     UiThread.Steps(dialog, n =>
                     {
@@ -50,7 +51,7 @@ namespace Tests.WinForms
             });
 
             Assert.Equal(DialogResult.OK, result);
-            Assert.Equal(new[] { "load", "visible True", "closing OK" }, log);
+            Assert.Equal(new[] { "load", "accept OK", "visible True", "accept OK", "closing OK" }, log);
         }
 
         [Fact]

@@ -6,7 +6,6 @@ using System.Globalization;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
-using Codeplex.Data;
 using Microsoft.Office.Interop.Word;
 using Microsoft.Office.Tools.Ribbon;
 using SVFCloud.Word;
@@ -18,6 +17,7 @@ using SVFCloud.Word.Models.Salesforce;
 using SVFCloud.Word.Models.Word;
 using SVFCloud.Word.Update;
 using SVFCloud.Word.Windows.Forms;
+using FieldGridPanel = SVFCloud.Word.Windows.Forms.Fields.FieldGridPanel;
 using SVFCloud.Word.Windows.Forms.Update;
 using Tests.Server;
 using Tests.WinForms;
@@ -413,25 +413,46 @@ namespace Tests.Word
             Assert.False(Content.IsDocumentProtected());
         }
 
+        /// <summary>
+        /// W5 behind the licence check, logged in at the stand-in: two fields checked in the form's
+        /// grid are inserted at the caret as value fields of their types, under names unique in
+        /// the document.
+        /// </summary>
         [Fact]
-        public void W5_ChosenFieldsAreInsertedAsValueFieldsOfTheirTypes()
+        public void W5_CheckedFieldsAreInsertedAtTheCaret()
         {
-            FieldListItem Item(string name, string label, string type) =>
-                new FieldListItem((DynamicJson)DynamicJson.Parse($"{{\"name\":\"{name}\",\"label\":\"{label}\",\"type\":\"{type}\"}}")) { Value = "Account." + name };
-            var command = new SelectFieldsCommand();
-            var items = new List<FieldListItem> { Item("Name", "Account Name", "string"), Item("AnnualRevenue", "Annual Revenue", "currency"), Item("CreatedDate", "Created Date", "datetime"), Item("Name2", "Account Name", "string") };
-            var added = command.GetType().GetMethod("AddFields", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(command, new object[] { Content, items });
-
-            Assert.Equal(true, added);
-            Assert.Equal(new[]
+            using (new StandIn(WordSettings, "word"))
+            using (var controller = NewController())
             {
-                "MERGEFIELD \"SVF:TEXT:Account_Name value='Account.Name'\"",
-                "MERGEFIELD \"SVF:NUMBER:Annual_Revenue value='Account.AnnualRevenue' format='0'\"",
-                "MERGEFIELD \"SVF:DATE:Created_Date value='Account.CreatedDate' format='yyyy/MM/dd'\"",
-                "MERGEFIELD \"SVF:TEXT:Account_Name_001 value='Account.Name2'\"",
-            }, Codes());
-            Assert.Equal(4, app.ActiveDocument.StoryRanges[WdStoryType.wdMainTextStory].Text.Count(c => c == '\r'));
-            Assert.True(app.ScreenUpdating);
+                AddField("\"SVF:TEXT:Account_Name value=''\"");
+                Content.SetSobjectName("Account");
+                List<string> listed = null;
+                UiThread.Run(() =>
+                {
+                    StandIn.LoginThroughForm(() => controller.Login(null));
+                    StandIn.OnDialog<FieldSelectionForm>((form, n) =>
+                    {
+                        var grid = (FieldGridPanel)form.Controls.Find("fieldGridPanel", true).Single();
+                        if (grid.GetItemCount() == 0 && n < 100)
+                            return true;
+                        listed = grid.Items.Select(i => i.Value).ToList();
+                        grid.SetCheckedIndices(listed.IndexOf("Name"), listed.IndexOf("AnnualRevenue"));
+                        ((Button)form.Controls.Find("okButton", true).Single()).PerformClick();
+                        return false;
+                    });
+                    Assert.True(RunBehindLicenceCheck(new SelectFieldsCommand(), controller));
+                }, 120);
+
+                // A lookup is offered in the tree, not as a field.
+                Assert.DoesNotContain("OwnerId", listed);
+                Assert.Equal(new[]
+                {
+                    "MERGEFIELD \"SVF:TEXT:Account_Name value=''\"",
+                    "MERGEFIELD \"SVF:TEXT:Account_Name_001 value='Account.Name'\"",
+                    "MERGEFIELD \"SVF:NUMBER:Annual_Revenue value='Account.AnnualRevenue' format='0'\"",
+                }, Codes());
+                Assert.True(app.ScreenUpdating);
+            }
         }
 
         [Fact]

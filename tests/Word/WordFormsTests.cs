@@ -19,40 +19,22 @@ namespace Tests.Word
 {
     /// <summary>
     /// Each form of the Word add-in opens under Mono and Xvfb with its resources and closes again;
-    /// the field selection lists the fields of a stand-in object and returns the chosen ones.
+    /// the object picker lists the objects and returns the chosen one.
     /// </summary>
     [Collection(WinFormsCollection.Name)]
     public class WordFormsTests
     {
-        /// <summary>One object, Account, with a text, a currency and a lookup field.</summary>
+        /// <summary>Two objects, Account and Contact.</summary>
         private class Retrievable : IRetrievable
         {
-            private static DynamicJson Json(string json) => (DynamicJson)DynamicJson.Parse(json);
+            private static SObjectListItem Account() =>
+                new SObjectListItem("Account") { Label = "Account", SObject = (DynamicJson)DynamicJson.Parse("{\"name\":\"Account\",\"label\":\"Account\"}") };
 
-            private static SObjectListItem Account(bool describe)
-            {
-                var item = new SObjectListItem("Account") { Label = "Account", SObject = Json("{\"name\":\"Account\",\"label\":\"Account\"}") };
-                if (describe)
-                {
-                    foreach (var field in new[]
-                    {
-                        "{\"name\":\"Name\",\"label\":\"Account Name\",\"type\":\"string\",\"referenceTo\":[],\"relationshipName\":null,\"createable\":true,\"updateable\":true}",
-                        "{\"name\":\"AnnualRevenue\",\"label\":\"Annual Revenue\",\"type\":\"currency\",\"referenceTo\":[],\"relationshipName\":null,\"createable\":true,\"updateable\":true}",
-                        "{\"name\":\"OwnerId\",\"label\":\"Owner ID\",\"type\":\"reference\",\"referenceTo\":[\"User\"],\"relationshipName\":\"Owner\",\"createable\":true,\"updateable\":true}",
-                    })
-                    {
-                        var json = Json(field);
-                        item.Fields[json.Get<string>("name")] = json;
-                    }
-                }
-                return item;
-            }
+            public List<SObjectListItem> GetSObjects(IWin32Window owner) => new List<SObjectListItem> { Account(), new SObjectListItem("Contact") { Label = "Contact" } };
 
-            public List<SObjectListItem> GetSObjects(IWin32Window owner) => new List<SObjectListItem> { Account(false), new SObjectListItem("Contact") { Label = "Contact" } };
+            public SObjectListItem GetSObject(IWin32Window owner, string sobjectName) => Account();
 
-            public SObjectListItem GetSObject(IWin32Window owner, string sobjectName) => Account(false);
-
-            public SObjectListItem GetSObjectDescribe(IWin32Window owner, string sobjectName) => Account(true);
+            public SObjectListItem GetSObjectDescribe(IWin32Window owner, string sobjectName) => Account();
         }
 
         /// <summary>Shows the form modally; <paramref name="step"/> runs each 50 ms until it returns false.</summary>
@@ -113,28 +95,6 @@ namespace Tests.Word
             });
             Assert.Equal(DialogResult.OK, result);
             Assert.Equal("Contact", picker.Path);
-        }
-
-        [Fact]
-        public void FieldSelectionListsFieldsAndReturnsTheCheckedOnes()
-        {
-            var dialog = new FieldSelectionForm { MessageBoxService = new RecordingMessageBox(), Retrievable = new Retrievable(), Target = "Account" };
-            List<string> listed = null;
-            var result = Open(dialog, n =>
-            {
-                var grid = (FieldGridPanel)dialog.Controls.Find("fieldGridPanel", true).Single();
-                if (grid.GetItemCount() == 0 && n < 40)
-                    return true;
-                listed = grid.Items.Select(i => i.Value).ToList();
-                grid.SetCheckedIndices(listed.IndexOf("AnnualRevenue"));
-                ((Button)dialog.Controls.Find("okButton", true).Single()).PerformClick();
-                return false;
-            });
-            Assert.Equal(new[] { "Name", "AnnualRevenue" }.OrderBy(v => v), listed.OrderBy(v => v));
-            Assert.Equal(DialogResult.OK, result);
-            var chosen = Assert.Single(dialog.SelectedItems);
-            Assert.Equal("Account.AnnualRevenue", chosen.Value);
-            Assert.Equal("currency", chosen.Type);
         }
     }
 }
