@@ -1,6 +1,7 @@
 // Stand-in servers, on 127.0.0.1, for what the add-ins reach and this machine cannot have:
 // Salesforce (SOAP login/logout/getServerTimestamp, REST sobjects/describe and identity), the admin console
-// (licence activation: it always refuses), the update server (a version text) and the blacklist JSON.
+// (licence activation: it always refuses), the update server (a version text, and for that version a placeholder
+// file to download) and the blacklist JSON.
 // Users and objects come from a data file (org.json beside the program). It also answers as an HTTP proxy,
 // so requests for the fixed Salesforce host reach it when the add-in's proxy setting names this server.
 // Usage: mono Server.exe [data file] [port]
@@ -70,6 +71,8 @@ namespace Server
                     Send(response, 401, Json, serializer.Serialize(new { errorCode = "ACTIVATION_REFUSED", message = "This admin console refuses every activation." }));
                 else if (path.StartsWith("/update/") && path.EndsWith("/version"))
                     Send(response, 200, "text/plain; charset=UTF-8", (string)data["version"] + "\n");
+                else if (Regex.IsMatch(path, "^/update/[^/]+/" + Regex.Escape((string)data["version"]) + "/[^/]+$"))
+                    Send(response, 200, "application/octet-stream", "Stand-in update file: a placeholder, not an installer.\n");
                 else if (path == "/blacklist.json")
                     Send(response, 200, Json, serializer.Serialize(data["blacklist"]));
                 else

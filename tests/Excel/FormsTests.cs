@@ -352,12 +352,14 @@ namespace Tests.Excel
         }
 
         [Fact]
-        public void X16_UpdateCheckGoesOnWhenNotNewerAndAsksWhenNewer()
+        public void X16_UpdateCheckGoesOnWhenNotNewerAndDownloadsWhenNewer()
         {
             // The add-in is as new as the stand-in's version text.
             Assert.False(addIn.Updater.TryUpdate(null));
 
-            var older = new ApplicationUpdater { MessageBoxService = messages, Version = new Version(0, 9), WorkDirectory = System.IO.Path.GetTempPath() };
+            var work = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "update-" + Guid.NewGuid().ToString("N"));
+            ApplicationUpdater Older() => new ApplicationUpdater { MessageBoxService = messages, Version = new Version(0, 9), WorkDirectory = work };
+            var older = Older();
             var asked = false;
             UiThread.Run(() =>
             {
@@ -371,6 +373,22 @@ namespace Tests.Excel
             });
             Assert.True(asked);
             Assert.False(older.Updated);
+
+            // "Update" downloads the stand-in's file; its installer cannot run under Mono.
+            UiThread.Run(() =>
+            {
+                StandIn.OnDialog<UpdateConfirmForm>((form, n) =>
+                {
+                    FindButton(form, DialogResult.Yes).PerformClick();
+                    return false;
+                });
+                Assert.False(Older().TryUpdate(null));
+            });
+            Assert.True(System.IO.File.Exists(System.IO.Path.Combine(work, "Update", "1.0.0.0", "SVF_Cloud_Excel_Designer_Setup.exe")));
+            var installFailed = (string)typeof(UpdateConfirmForm).BaseType.Assembly.GetType("SVFCloud.Windows.Forms.Properties.Resources")
+                .GetProperty("DIALOG_TEXT_ERR_INSTALL_FAIL", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
+            Assert.Equal(new[] { installFailed }, messages.Shown);
+            System.IO.Directory.Delete(work, true);
         }
     }
 }
