@@ -42,13 +42,12 @@ namespace landenex.ooxlib.compat
         }
 
         /// <summary>
-        /// This adds entries from the array into the map, starting at arrayIndex, instead of
-        /// copying out.
+        /// This copies the entries in insertion order into the array, starting at arrayIndex.
         /// </summary>
         public void CopyTo(KeyValuePair<TKey, TValue>[] array, int arrayIndex)
         {
-            for (int i = arrayIndex; i < array.Length; i++)
-                Add(array[i]);
+            foreach (DictionaryEntry entry in backing)
+                array[arrayIndex++] = new KeyValuePair<TKey, TValue>((TKey) entry.Key, (TValue) entry.Value);
         }
 
         public void AddRange(IDictionary<TKey,TValue> dictionary)
