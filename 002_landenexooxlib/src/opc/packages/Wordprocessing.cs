@@ -186,7 +186,7 @@ namespace landenex.ooxlib.opc.packages
 
         private static void raiseOoxlibExceptionIfContainsDSIG(Wordprocessing wp)
         {
-            PackageRelationshipCollection packageRelationshipCollection = wp.OpenXmlPackage.GetRelationshipsByType("http://schemas.openxmlformats.org/package/2006/relationships/digital-signature/signature");
+            PackageRelationshipCollection packageRelationshipCollection = wp.OpenXmlPackage.GetRelationshipsByType("http://schemas.openxmlformats.org/package/2006/relationships/digital-signature/origin");
             if (packageRelationshipCollection != null && packageRelationshipCollection.Count() > 0)
             {
                 throw new OoxlibException(ExceptionMessage.EXC10460);
