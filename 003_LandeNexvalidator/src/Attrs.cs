@@ -212,9 +212,8 @@ namespace landenex.validator
 			double doubleVal;
 			try
 			{
-				// Drops the last character before parsing, so "2.5%" parses as 2.5 and a bare "25"
-				// parses as 2.
-				doubleVal = NumberParsingUtil.parseDouble(val.Substring(0, val.Length - 1));
+				// Parses the whole attribute text, so a bare "25" parses as 25.
+				doubleVal = NumberParsingUtil.parseDouble(val);
 			}
 			catch (System.FormatException)
 			{
@@ -242,7 +241,7 @@ namespace landenex.validator
 			}
 			try
 			{
-				double doubleVal = NumberParsingUtil.parseDouble(val.Substring(0, val.Length - 1));
+				double doubleVal = NumberParsingUtil.parseDouble(val);
 				// Either bound being null makes the comparison false and the value is reported as
 				// invalid.
 				if ((lower == null? (double?)null : new double?(lower ?? 0.0))  <= doubleVal && doubleVal <= (double?)upper)
