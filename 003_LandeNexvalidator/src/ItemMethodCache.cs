@@ -351,8 +351,7 @@ namespace landenex.validator
                     collector.Add((DocxFcMsgObject)e.getMsgObject());
                 }
 
-                // Only the converted value is computed and traced. The setter itself is never
-                // called, so the item's name stays whatever its constructor set.
+                // The converted value is traced and then passed to the item's setter.
                 if (param != null)
                 {
                     Object param2;
@@ -372,6 +371,8 @@ namespace landenex.validator
                         String nameText = string.Format(" name=[{0}]", name);
                         log.Trace(string.Format("Invoke {0}#{1}({2}){3}", itm.GetType().Name, method.Name, param2.ToString(), nameText));
                     }
+
+                    method.Invoke(itm, new Object[] { param2 });
                 }
             }
         }
