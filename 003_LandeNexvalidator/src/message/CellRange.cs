@@ -90,9 +90,8 @@ namespace landenex.validator.message
 		/// </returns>
 		public bool intersects(CellRange that)
 		{
-			// Checked in both directions because one range can lie fully inside the other without
-			// either corner test finding the other's corners.
-			return subIntersects(this, that) || subIntersects(that, this);
+			// Two ranges intersect when their column spans overlap and their row spans overlap.
+			return fromPos.col() <= that.toPos.col() && that.fromPos.col() <= toPos.col() && fromPos.row() <= that.toPos.row() && that.fromPos.row() <= toPos.row();
 		}
 
 		private static bool subIntersects(CellRange r1, CellRange r2)
