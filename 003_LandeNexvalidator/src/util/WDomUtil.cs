@@ -70,8 +70,8 @@ namespace landenex.validator.util
     // <w:tc> 配下に <w:vMerge> が含まれているか.
     public static int getVMergeParamInTc(XElement tc)
     {
-      // Throws if the cell has no tcPr child, because Element returns null.
-      XElement vMerge = tc.Element(W_TCPR).Element(W_VMERGE);
+      // A cell without a tcPr child has no vMerge.
+      XElement vMerge = tc.Element(W_TCPR)?.Element(W_VMERGE);
       if (vMerge == null) {
         return 0; // 対象タグではない
       }
@@ -90,8 +90,8 @@ namespace landenex.validator.util
     // <w:gridSpan> の値を取得する
     public static int getGridSpanInTc(XElement tc)
     {
-      // gridSpan is looked up under tcW, and a missing tcW throws; no gridSpan means a span of 1.
-      XElement gridSpan = tc.Element(W_TCPR).Element(W_TCW).Element(W_GRIDSPAN);
+      // gridSpan is looked up under tcPr; no gridSpan means a span of 1.
+      XElement gridSpan = tc.Element(W_TCPR)?.Element(W_GRIDSPAN);
       return gridSpan != null
         ? NumberParsingUtil.parseInt(gridSpan.Attribute(W_VAL).Value) : 1;
     }
