@@ -237,16 +237,16 @@ namespace landenex.validator.wrapper.parser
     }
 
     /// <summary>
-    /// The cursor moves past the match end, so any text the match skipped over is consumed and
-    /// returned with it.
+    /// The match must start at the cursor; the cursor moves past the match end and the matched
+    /// text is returned.
     /// </summary>
     private string readRegex0(Regex pattern)
     {
       string text = data.Substring(pos);
       Match m = pattern.Match(text);
-      if (m.Success) {
-        // For "  k='v'" with an identifier pattern, Index is 2 and Length is 1, so n is 3 and " "
-        // plus "k" is returned.
+      if (m.Success && m.Index == 0) {
+        // For "k='v'" with an identifier pattern, Index is 0 and Length is 1, so n is 1 and "k"
+        // is returned.
         int n = m.Index + m.Length;
         pos += n;
         return text.Substring(0, n);
