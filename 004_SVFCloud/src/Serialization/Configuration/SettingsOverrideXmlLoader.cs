@@ -106,7 +106,7 @@ namespace SVFCloud.Serialization.Configuration
             {
                 // Only argument, I/O and XML errors are caught; other exceptions propagate to the
                 // caller.
-                using (var fs = new FileStream(path, FileMode.Open))
+                using (var fs = new FileStream(path, FileMode.Open, FileAccess.Read))
                 {
                     var settingsOverride = DeserializeSettingsOverride(fs);
                     settingsOverride.Path = path;
@@ -346,12 +346,17 @@ namespace SVFCloud.Serialization.Configuration
                     }
                     catch (IOException e)
                     {
-                        // An I/O error while the source still exists is treated as a name clash
-                        // and the next number is tried.
+                        // An I/O error while the source still exists and the target name is taken
+                        // is treated as a name clash and the next number is tried.
                         if (!File.Exists(fullPath))
                         {
                             logger.Warn(e, "リネームに失敗しました: src={0}, dest={1}, {2}", fullPath, destPath, e.Message);
                             break;
+                        }
+                        if (!Exists(destPath))
+                        {
+                            logger.Warn(e, "リネームに失敗しました: src={0}, dest={1}, {2}", fullPath, destPath, e.Message);
+                            return;
                         }
                         logger.Debug(e, "リネームに失敗しました: src={0}, dest={1}, {2}", fullPath, destPath, e.Message);
                         // ファイルが存在している場合は、一時的なエラーのため処理を続行します。
