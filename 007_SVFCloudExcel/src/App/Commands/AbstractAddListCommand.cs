@@ -105,7 +105,7 @@ namespace SVFCloud.Excel.App.Commands
 
 			// Existing Field tags and comments in the target cell are kept after the new List tag;
 			// anything else asks to clear the cell.
-			string value = targetCell.GetFormula() as string;
+			string value = targetCell?.GetFormula() as string;
 			string renewTag = string.Empty;
 			if (!string.IsNullOrEmpty(value))
 			{
@@ -322,7 +322,7 @@ namespace SVFCloud.Excel.App.Commands
 
 		private void CleanContainerName(Worksheet worksheet)
 		{
-			foreach (var n in GetSheetReferenceNames(worksheet))
+			foreach (var n in GetSheetReferenceNames(worksheet).ToList())
 			{
 				if (GetLocalName(n).StartsWith(NAME_PREFIX))
 				{
