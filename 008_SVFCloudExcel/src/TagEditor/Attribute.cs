@@ -86,9 +86,9 @@ namespace SVFCloud.Excel.TagEditor
             }
             else
             {
-                // The value is written without XML escaping. For example, name=a"b produces the
-                // text  name="a"b".
-                return " " + Name + "=\"" + m_objValue.ToString() + "\"";
+                // The value is written with XML escaping. For example, name=a"b produces the
+                // text  name="a&quot;b".
+                return " " + Name + "=\"" + System.Security.SecurityElement.Escape(m_objValue.ToString()) + "\"";
             }
         }
 
