@@ -141,11 +141,10 @@ namespace SVFCloud.Excel.TagEditor
         {
             get
             {
-                // For a tag with only an end state, this writes "<Name>" without a slash, exactly
-                // as the code has it.
+                // For a tag with only an end state, this writes "</Name>".
                 if (!this.start && this.end)
                 {
-                    return "<" + ElementName + ">";
+                    return "</" + ElementName + ">";
                 }
                 if (this.Child != null && this.end)
                 {
