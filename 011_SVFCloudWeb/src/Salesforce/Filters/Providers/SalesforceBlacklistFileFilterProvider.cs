@@ -7,7 +7,7 @@ namespace SVFCloud.Web.Salesforce.Filters.Providers {
 
         protected override ISalesforceFilter Create () {
             // The stream is closed once parsing ends; a missing file throws out of Provide.
-            using (var stream = new FileStream (Path, FileMode.Open)) {
+            using (var stream = new FileStream (Path, FileMode.Open, FileAccess.Read)) {
                 return CreateBlocklistFilter (stream);
             }
         }
