@@ -40,11 +40,13 @@ namespace SVFCloud.Web.Salesforce.Filters.Providers {
         }
 
         private ISalesforceFilterProvider CreateFilterProvider () {
+            var providers = new List<ISalesforceFilterProvider> {
+                new SalesforceBasicFilterProvider(),
+            };
+            var blacklist = CreateBlacklistFilterProvider ();
+            if (blacklist != null) providers.Add (blacklist);
             return new SalesforceFilterAllProvider {
-                Providers = new List<ISalesforceFilterProvider> {
-                    new SalesforceBasicFilterProvider(),
-                    CreateBlacklistFilterProvider (),
-                }
+                Providers = providers
             };
         }
 
@@ -63,8 +65,9 @@ namespace SVFCloud.Web.Salesforce.Filters.Providers {
                 });
             }
 
-            // A single source is used as is; with none, the select provider below gets an empty
-            // list and throws once asked for a filter.
+            // A single source is used as is; with none, no blacklist provider is added to the
+            // chain.
+            if (list.Count == 0) return null;
             if (list.Count == 1) return list [0];
 
             return new SalesforceFilterSelectProvider {
