@@ -315,8 +315,9 @@ namespace SVFCloud.Web.Salesforce
         private SoapClient GetClient()
         {
             string url = GetUrl();
-            // A new channel is built when none exists or when the resolved URL differs from the
-            // current endpoint, e.g. after login changes Url to serverUrl.
+            // A new channel is built when none exists, when the current one is faulted or closed
+            // (aborted), or when the resolved URL differs from the current endpoint, e.g. after
+            // login changes Url to serverUrl.
             if (IsRefreshClient(url))
             {
                 CloseClient();
@@ -386,7 +387,7 @@ namespace SVFCloud.Web.Salesforce
 
         private bool IsRefreshClient(string url)
         {
-            return client == null || client.Endpoint.Address.Uri.ToString() != url;
+            return client == null || client.State == CommunicationState.Faulted || client.State == CommunicationState.Closed || client.Endpoint.Address.Uri.ToString() != url;
         }
 
         private void ThrowException(Exception e)
