@@ -27,7 +27,7 @@ namespace SVFCloud.Web.WebAPI.Login
             // alive.
             Disposed += (sender, e) =>
             {
-                LoggedIn?.Clear();
+                LoggedIn = null;
             };
         }
 
