@@ -208,7 +208,7 @@ namespace SVFCloud.Web.WebAPI.Login.OAuth
             }
         }
 
-        private Task<AccessTokenInformation> RequestAccessTokenAsync(string authCode, PKCECode pkceCode, CancellationToken cancelToken)
+        private async Task<AccessTokenInformation> RequestAccessTokenAsync(string authCode, PKCECode pkceCode, CancellationToken cancelToken)
         {
             using (OAuth2Client client = CreateOAuth2Client())
             {
@@ -222,7 +222,7 @@ namespace SVFCloud.Web.WebAPI.Login.OAuth
                 }
                 // pkceCode is null in the implicit flow, so no verifier is added there.
                 pkceCode?.SetVerifierTo(parameters);
-                return client.GetAccessTokenAsync(authCode, RedirectUrl, parameters, cancelToken);
+                return await client.GetAccessTokenAsync(authCode, RedirectUrl, parameters, cancelToken).ConfigureAwait(false);
             }
         }
 
