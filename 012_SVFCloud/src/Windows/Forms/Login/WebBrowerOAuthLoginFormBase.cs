@@ -164,7 +164,7 @@ namespace SVFCloud.Windows.Forms.Login
 
             try
             {
-                await LoginFailAsync(error).ConfigureAwait(false);
+                await LoginFailAsync(error);
                 logger.Info("ログインに失敗しました: [{0}] {1}", error.Code, error.Description);
             }
             catch (Exception ex) when (ex is OperationCanceledException || ex is System.Threading.Tasks.TaskCanceledException)
@@ -261,7 +261,20 @@ namespace SVFCloud.Windows.Forms.Login
             logger.Warn("WebBrowser.NavigateError: Url={0}, StatusCode={1}, Frame={2}", e.Url, e.StatusCode, e.Frame);
             // LoginFailAsync receives either an ErrorResult or these event args, which is why its
             // parameter is typed as object.
-            await LoginFailAsync(e);
+            try
+            {
+                await LoginFailAsync(e);
+            }
+            catch (Exception ex) when (ex is OperationCanceledException || ex is System.Threading.Tasks.TaskCanceledException)
+            {
+                DialogResult = DialogResult.Cancel;
+            }
+            catch (Exception ex)
+            {
+                logger.Warn(ex, "ログインに失敗しました: {0}", ex.Message);
+                Exception = ex;
+                DialogResult = DialogResult.Abort;
+            }
         }
 
         protected override void Dispose(bool disposing)
