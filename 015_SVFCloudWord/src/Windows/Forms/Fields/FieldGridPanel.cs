@@ -43,6 +43,7 @@ namespace SVFCloud.Word.Windows.Forms.Fields {
 		private int checkedChangedCount;
 		private int itemChangedCount;
 		private int checkedCount;
+		private bool filterActive;
 
 		private Dictionary<ColumnType, DataGridViewColumn> columns;
 
@@ -355,6 +356,7 @@ namespace SVFCloud.Word.Windows.Forms.Fields {
 		/// </summary>
 		protected void SetFilter(DataGridView dataGridView, string text, params DataGridViewColumn[] columns) {
 			bool filtered = !string.IsNullOrEmpty(text) && columns != null && columns.Length > 0;
+			filterActive = filtered;
 
 			moveButtonPanel.GetAllControls(true).ForEach(control => control.Enabled = !filtered);
 
@@ -637,7 +639,7 @@ namespace SVFCloud.Word.Windows.Forms.Fields {
 		}
 
 		private void UpdateButtons() {
-			bool moveable = GetSelectedItemCount() > 0;
+			bool moveable = !filterActive && GetSelectedItemCount() > 0;
 			moveButtonPanel.GetAllChildren().ForEach(c => c.Enabled = moveable);
 		}
 
