@@ -145,7 +145,7 @@ namespace DraveNix.Utilities.Office.Interop.Excel
                 return null;
             }
 
-            return range.RowHeight;
+            return range.RowHeight as double?;
         }
 
         public static double? GetColumnWidth(this Range range)
@@ -155,7 +155,7 @@ namespace DraveNix.Utilities.Office.Interop.Excel
                 return null;
             }
 
-            return range.ColumnWidth;
+            return range.ColumnWidth as double?;
         }
 
         public static Range GetRow(this Range range, int rowIndex)
