@@ -60,8 +60,8 @@ namespace DraveNix.Utilities.Office.Tools.Ribbon
         protected void ReplaceEscape(Control control)
         {
             // A design-time rewrite would be serialized as the final value, so controls change
-            // only in the designer with preview on, never at run time.
-            if (DesignMode && UsePreview)
+            // in the designer only with preview on, and always at run time.
+            if (!DesignMode || UsePreview)
             {
                 ReplaceEscapeControls(control);
             }
