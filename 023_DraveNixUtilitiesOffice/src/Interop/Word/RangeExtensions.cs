@@ -122,7 +122,7 @@ namespace DraveNix.Utilities.Office.Interop.Word
         {
             Field result = null;
             foreach (var f in fields.ToEnumerable())
-                if (InFieldRange(range, f) && (result == null || InRange(f, result)))
+                if (InFieldRange(range, f) && (result == null || InRange(result, f)))
                     result = f;
             return result;
         }
