@@ -53,7 +53,7 @@ namespace DraveNix.Utilities.Runtime.InteropServices.ComTypes.UrlMon
         /// here.
         /// </summary>
         void OnProgress(UInt32 ulProgress, UInt32 ulProgressMax, BINDSTATUS ulStatusCode, [MarshalAs(UnmanagedType.LPWStr)] string szStatusText);
-        void OnStopBinding(int hresult, string szError);
+        void OnStopBinding(int hresult, [MarshalAs(UnmanagedType.LPWStr)] string szError);
 
         /// <summary>
         /// Returns an HRESULT directly so the implementer controls success or failure without
@@ -82,7 +82,7 @@ namespace DraveNix.Utilities.Runtime.InteropServices.ComTypes.UrlMon
 
         new void OnLowResource(int reserved);
         new void OnProgress(UInt32 ulProgress, UInt32 ulProgressMax, BINDSTATUS ulStatusCode, [MarshalAs(UnmanagedType.LPWStr)] string szStatusText);
-        new void OnStopBinding(int hresult, string szError);
+        new void OnStopBinding(int hresult, [MarshalAs(UnmanagedType.LPWStr)] string szError);
 
         [PreserveSig]
         new int GetBindInfo(out BINDF grfBINDF, ref BINDINFO pbindinfo);
