@@ -132,7 +132,7 @@ namespace DraveNix.Utilities.Runtime.InteropServices
                 // freed.
                 if (handle != IntPtr.Zero && NativeMethods.GlobalFree(handle) != IntPtr.Zero)
                 {
-                    MarshalExtensions.ThrowExceptionForLastWin32Error();
+                    return false;
                 }
 
                 return true;
