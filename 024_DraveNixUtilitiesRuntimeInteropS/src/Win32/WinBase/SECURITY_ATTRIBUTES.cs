@@ -7,10 +7,10 @@ namespace DraveNix.Utilities.Runtime.InteropServices.Win32.WinBase {
 	//! by specifying this structure is inheritable. This structure provides security settings for objects
 	//! created by various functions, such as CreateFile, CreatePipe, CreateProcess, RegCreateKeyEx, or
 	//! RegSaveKeyEx.
-	[StructLayout(LayoutKind.Sequential, Pack = 1)]
+	[StructLayout(LayoutKind.Sequential)]
 	public struct SECURITY_ATTRIBUTES {
 		// The size, in bytes, of this structure. Set this value to the size of the SECURITY_ATTRIBUTES structure.
-		public long nLength;
+		public int nLength;
 		// A pointer to a SECURITY_DESCRIPTOR structure that controls access to the object. If the value of this
 		// member is NULL, the object is assigned the default security descriptor associated with the access token
 		// of the calling process. This is not the same as granting access to everyone by assigning a NULL discretionary
