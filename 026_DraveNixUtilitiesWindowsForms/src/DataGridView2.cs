@@ -59,14 +59,16 @@ namespace DraveNix.Utilities.Windows.Forms
 
 		private DataGridViewCellStyle inactiveCellStyle;
 
+		private readonly DataGridViewCellStyle defaultInactiveCellStyle = INACTIVE_CELL_STYLE.Clone();
+
 		[AppearanceWinFormsCategory]
 		[Description("フォーカスが外れた時のセルスタイル")]
 		[AmbientValue(null)]
 		public DataGridViewCellStyle InactiveCellStyle {
 			get {
-				// A null setting falls back to the shared default. That is why
+				// A null setting falls back to this grid's copy of the default. That is why
 				// ShouldSerializeInactiveCellStyle checks the field and not this property.
-				return inactiveCellStyle ?? INACTIVE_CELL_STYLE;
+				return inactiveCellStyle ?? defaultInactiveCellStyle;
 			}
 			set {
 				inactiveCellStyle = value;
@@ -334,12 +336,18 @@ namespace DraveNix.Utilities.Windows.Forms
 			} else if (Rows.Count <= row) {
 				row = Rows.Count - 1;
 			}
+			while ((Rows.GetRowState(row) & DataGridViewElementStates.Visible) == 0) {
+				row += (row < current.RowIndex) ? 1 : -1;
+			}
 
 			var col = current.ColumnIndex + columnOffset;
 			if (col < 0) {
 				col = 0;
 			} else if (ColumnCount <= col) {
 				col = ColumnCount - 1;
+			}
+			while (!Columns[col].Visible) {
+				col += (col < current.ColumnIndex) ? 1 : -1;
 			}
 
 			CurrentCellMove(row, col);
