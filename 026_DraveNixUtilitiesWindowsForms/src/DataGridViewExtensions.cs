@@ -42,7 +42,7 @@ namespace DraveNix.Utilities.Windows.Forms
 			var totalOfVisibles = 0;
 			var rows = dataGridView.Rows;
 			foreach (DataGridViewRow row in rows) {
-				var visible = (predicate == null) || predicate(row);
+				var visible = (predicate == null) || row.IsNewRow || predicate(row);
 
 				if (visible) {
 					totalOfVisibles++;
