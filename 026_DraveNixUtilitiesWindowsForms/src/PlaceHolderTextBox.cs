@@ -95,10 +95,10 @@ namespace DraveNix.Utilities.Windows.Forms
             }
 
             // When true, the hint shows whenever the text is empty. When false, it shows whenever
-            // the box lacks focus, even if text is present.
+            // the box lacks focus and the text is empty.
             if(PlaceHolderShowEmpty ? // フォーカスの呼び方を切り替え
                 string.IsNullOrEmpty(Text) :
-                Focused == false)
+                string.IsNullOrEmpty(Text) && Focused == false)
             {
                 using(var g = Graphics.FromHwnd(Handle))
                 {
