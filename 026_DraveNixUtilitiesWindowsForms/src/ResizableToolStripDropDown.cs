@@ -98,11 +98,10 @@ namespace DraveNix.Utilities.Windows.Forms
 
         protected void SetControl(SWF.Control control)
         {
-            // The old host is disposed before the new control is added, so at most one host
-            // exists.
+            // The old host is removed before the new control is added, so at most one host
+            // exists. The host is not disposed, as that would dispose the caller's control too.
             if (this.ControlHost != null)
             {
-                this.ControlHost.Dispose();
                 this.Items.Clear();
             }
             if (control == null)
@@ -322,8 +321,10 @@ namespace DraveNix.Utilities.Windows.Forms
             {
                 // The maximum is kept at or above the system minimum window track size.
                 var minWindowTrackSize = SWF.SystemInformation.MinWindowTrackSize;
-                minMax.ptMaxTrackSize.Width = Math.Max(maxTrack.Width, minWindowTrackSize.Width);
-                minMax.ptMaxTrackSize.Height = Math.Max(maxTrack.Height, minWindowTrackSize.Height);
+                if (maxTrack.Width > 0)
+                    minMax.ptMaxTrackSize.Width = Math.Max(maxTrack.Width, minWindowTrackSize.Width);
+                if (maxTrack.Height > 0)
+                    minMax.ptMaxTrackSize.Height = Math.Max(maxTrack.Height, minWindowTrackSize.Height);
             }
 
             // The edited structure is written back into LParam, and a result of 0 tells Windows
