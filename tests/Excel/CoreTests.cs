@@ -82,8 +82,11 @@ namespace Tests.Excel
         [Fact]
         public void X6_FixedListWritesListTagAndSheetLocalName()
         {
+            // A name left by a deleted tag is dropped after the new list's name is added.
+            Sheet.Names.Add("SVF_Field_1", Sheet.Cells[1, 10]);
             ExcelApplication.InputBoxHandler = (prompt, title, address, type) => "$B$2:$D$4";
             RunBehindLicenceCheck(new AddFixedListCommand());
+            Assert.Equal(1, Sheet.Names.Count);
 
             var list = Tag(Sheet.Cells[2, 2]);
             Assert.Equal("List", list.Name.LocalName);

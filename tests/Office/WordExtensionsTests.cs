@@ -64,6 +64,8 @@ namespace Tests.Office
             var nested = Selection.Fields.AddEx(Selection.Range);
             Assert.Equal(1, second.Code.Fields.Count);
             Assert.Same(second, nested.GetOuterField());
+            Selection.SetRange(nested.Code.Start, nested.Code.Start);
+            Assert.Same(second, Selection.Range.GetOuterField());
 
             var caret = Selection.Range;
             Assert.True(caret.IsCollapse());

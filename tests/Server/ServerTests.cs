@@ -49,6 +49,10 @@ namespace Tests.Server
 
                 Assert.Equal("INVALID_LOGIN", e.ErrorCode);
                 Assert.Equal("INVALID_LOGIN: Invalid username, password, security token; or user locked out.", e.ErrorMessage);
+
+                // A cancelled call aborts the channel; the next login opens a new one.
+                client.Abort();
+                Assert.NotNull(client.Login("user@example.com", "password1TOKEN").sessionId);
             }
         }
 

@@ -86,6 +86,16 @@ namespace Tests.Validator
         }
 
         [Fact]
+        public void ListRowWhoseCellsHaveNoPropertiesPasses()
+        {
+            Write(new XElement(W + "tbl", new XElement(W + "tr",
+                new XElement(W + "tc", Paragraph("SVF:LIST_START:Items")),
+                new XElement(W + "tc", Paragraph("SVF:TEXT:Product value='Product2.Name'")))));
+
+            new DocxFormValidator().validate(path, Param());
+        }
+
+        [Fact]
         public void BadAttributeFails()
         {
             Write(Paragraph("SVF:TEXT:Title value='Name' colour='red'"),
