@@ -1,60 +1,37 @@
-using landenex.ooxlib.compat;
+namespace landenex.validator.tag {
 
-namespace landenex.validator.tag
-{
-  static class FieldTypeExtension {
-    /// <summary>
-    /// Every member must carry TextField, or this dereferences null.
-    /// </summary>
-    public static bool isTextField(this FieldType value) {
-      return value.GetAttribute<FieldType, FieldTypes.TextFieldAttribute>().Value;
-    }
-    public static string outerName(this FieldType value) {
-      var a = value.GetAttribute<FieldType, FieldTypes.OuterNameAttribute>();
-      // Without an outer name, the enum member name itself is used, for example "NUMBER".
-      return a == null || a.Value == null ? System.Enum.GetName(typeof(FieldType), value) : a.Value;
-    }
-  }
+    /// <summary>Field element type</summary>
+    public enum FieldType {
 
-  public class FieldTypes {
+        /// <summary>String field</summary>
+        [FieldTypes.TextField(true)]
+        [FieldTypes.OuterName("TEXT")]
+        STRING,
 
-    private static System.Collections.Generic.Dictionary<string, FieldType> outerNameToTypeMap;
+        /// <summary>Number field</summary>
+        [FieldTypes.TextField(false)]
+        [FieldTypes.OuterName]
+        NUMBER,
 
-    static FieldTypes()
-    {
-      outerNameToTypeMap = new System.Collections.Generic.Dictionary<string, FieldType>();
-      // Add throws on a duplicate key, so outer names must be unique.
-      foreach (FieldType type in System.Enum.GetValues(typeof(FieldType))) {
-        outerNameToTypeMap.Add(type.outerName(), type);
-      }
-    }
+        /// <summary>Boolean field</summary>
+        [FieldTypes.TextField(false)]
+        [FieldTypes.OuterName]
+        BOOLEAN,
 
-    public static FieldType valueOfOuterName(string outerName)
-    {
-      // An unknown name throws KeyNotFoundException.
-      return outerNameToTypeMap[outerName];
-    }
+        /// <summary>Date field</summary>
+        [FieldTypes.TextField(false)]
+        [FieldTypes.OuterName]
+        DATE,
 
-    public class TextFieldAttribute : System.Attribute, EnumAttribute<bool> {
-      public bool Value { get; private set; }
-      public TextFieldAttribute(bool value)
-      {
-        Value = value;
-      }
+        /// <summary>Image field</summary>
+        [FieldTypes.TextField(false)]
+        [FieldTypes.OuterName]
+        IMAGE,
+
+        /// <summary>Barcode field</summary>
+        [FieldTypes.TextField(false)]
+        [FieldTypes.OuterName]
+        BARCODE
     }
 
-    public class OuterNameAttribute : System.Attribute, EnumAttribute<string> {
-      public string Value { get; private set; }
-      public OuterNameAttribute(string value)
-      {
-        Value = value;
-      }
-      /// <summary>
-      /// With no argument Value stays null, which makes outerName fall back to the member name.
-      /// </summary>
-      public OuterNameAttribute()
-      {
-      }
-    }
-  }
 }

@@ -1,101 +1,71 @@
-using landenex.ooxlib.compat;
+using landenex.validator.item.impl;
 
-namespace landenex.validator.tag
-{
-  /// <summary>
-  /// Attribute lookups are assumed present; a member missing one throws NullReferenceException.
-  /// </summary>
-  static class TagTypeExtension {
-    public static ElementType getElementType(this TagType value)
-    {
-      return value.GetAttribute<TagType, TagTypes.ElementTypeAttribute>().Value;
+namespace landenex.validator.tag {
+
+    /// <summary>Nex tags type</summary>
+    public enum TagType {
+
+        /// <summary>Form tag</summary>
+        [TagTypes.ElementType(ElementType.FORM)]
+        [TagTypes.TagType]
+        [TagTypes.Flag(Flag.FREE_CONTAIER)]
+        [TagTypes.ItemType(typeof(ListItemImpl))]
+        FORM,
+
+        /// <summary>List tag</summary>
+        [TagTypes.ElementType(ElementType.LIST)]
+        [TagTypes.TagType(TagType.FORM)]
+        [TagTypes.Flag(0)]
+        [TagTypes.ItemType(typeof(ListItemImpl))]
+        LIST,
+
+        /// <summary>Record tag</summary>
+        [TagTypes.ElementType(ElementType.RECORD)]
+        [TagTypes.TagType(TagType.LIST)]
+        [TagTypes.Flag(Flag.FREE_CONTAIER)]
+        [TagTypes.ItemType(typeof(RecordItemImpl))]
+        RECORD,
+
+        /// <summary>String tag</summary>
+        [TagTypes.ElementType(ElementType.FIELD)]
+        [TagTypes.TagType]
+        [TagTypes.Flag(Flag.TERMINAL_ITEM | Flag.FIELD_ITEM)]
+        [TagTypes.ItemType(typeof(TextItemImpl))]
+        STRING,
+
+        /// <summary>Number tag</summary>
+        [TagTypes.ElementType(ElementType.FIELD)]
+        [TagTypes.TagType]
+        [TagTypes.Flag(Flag.TERMINAL_ITEM | Flag.FIELD_ITEM)]
+        [TagTypes.ItemType(typeof(TextItemImpl))]
+        NUMBER,
+
+        /// <summary>Boolean tag</summary>
+        [TagTypes.ElementType(ElementType.FIELD)]
+        [TagTypes.TagType]
+        [TagTypes.Flag(Flag.TERMINAL_ITEM | Flag.FIELD_ITEM)]
+        [TagTypes.ItemType(typeof(TextItemImpl))]
+        BOOLEAN,
+
+        /// <summary>Date tag</summary>
+        [TagTypes.ElementType(ElementType.FIELD)]
+        [TagTypes.TagType]
+        [TagTypes.Flag(Flag.TERMINAL_ITEM | Flag.FIELD_ITEM)]
+        [TagTypes.ItemType(typeof(TextItemImpl))]
+        DATE,
+
+        /// <summary>Image tag</summary>
+        [TagTypes.ElementType(ElementType.FIELD)]
+        [TagTypes.TagType]
+        [TagTypes.Flag(Flag.TERMINAL_ITEM | Flag.FIELD_ITEM)]
+        [TagTypes.ItemType(typeof(ImageItemImpl))]
+        IMAGE,
+
+        /// <summary>Barcode tag</summary>
+        [TagTypes.ElementType(ElementType.FIELD)]
+        [TagTypes.TagType]
+        [TagTypes.Flag(Flag.TERMINAL_ITEM | Flag.FIELD_ITEM)]
+        [TagTypes.ItemType(typeof(BarcodeItemImpl))]
+        BARCODE
     }
-
-    public static string getElementName(this TagType value)
-    {
-      return value.getElementType().getElementName();
-    }
-
-    public static TagType getParentType(this TagType value)
-    {
-      // The argument is the enum value whose tag is expected as this tag's parent.
-      return value.GetAttribute<TagType, TagTypes.TagTypeAttribute>().Value;
-    }
-
-    public static System.Type getItemClass(this TagType value)
-    {
-      return value.GetAttribute<TagType, TagTypes.ItemTypeAttribute>().Value;
-    }
-
-    // ここから先は, フラグ判定系のメソッドとなる.
-
-    public static bool isFreeContainer(this TagType value)
-    {
-      // Flag bits: 1 free container, 2 terminal, 4 field, 8 accepts text. Bits 16 and 32 have no
-      // test here.
-      return (value.GetAttribute<TagType, TagTypes.FlagAttribute>().Value
-        & 1) != 0;
-    }
-
-    private static int getFlag(this TagType value)
-    {
-      return value.GetAttribute<TagType, TagTypes.FlagAttribute>().Value;
-    }
-
-    public static bool isTerminalItem(this TagType value)
-    {
-      return (value.getFlag() & 2) != 0;
-    }
-
-    public static bool isFieldItem(this TagType value)
-    {
-      return (value.getFlag() & 4) != 0;
-    }
-
-    public static bool isAcceptTextNode(this TagType value)
-    {
-      return (value.getFlag() & 8) != 0;
-    }
-  }
-
-  public class TagTypes {
-
-    public class ElementTypeAttribute : System.Attribute, EnumAttribute<ElementType> {
-      public ElementType Value { get; private set; }
-      public ElementTypeAttribute(ElementType value)
-      {
-        Value = value;
-      }
-    }
-
-    public class TagTypeAttribute : System.Attribute, EnumAttribute<TagType> {
-      public TagType Value { get; private set; }
-      public TagTypeAttribute(TagType value)
-      {
-        Value = value;
-      }
-      /// <summary>
-      /// With no argument Value stays at the enum default, FORM.
-      /// </summary>
-      public TagTypeAttribute()
-      {
-      }
-    }
-
-    public class ItemTypeAttribute : System.Attribute, EnumAttribute<System.Type> {
-      public System.Type Value { get; private set; }
-      public ItemTypeAttribute(System.Type value)
-      {
-        Value = value;
-      }
-    }
-
-    public class FlagAttribute : System.Attribute, EnumAttribute<int> {
-      public int Value { get; private set; }
-      public FlagAttribute(int value)
-      {
-        Value = value;
-      }
-    }
-  }
 }
