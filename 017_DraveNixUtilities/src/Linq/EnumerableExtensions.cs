@@ -9,13 +9,11 @@ namespace DraveNix.Utilities.Linq {
 		}
 		public static System.Collections.Generic.IEnumerable<T[]> Buffer<T>(this System.Collections.Generic.IEnumerable<T> source, int count)
 		{
-			bool flag = source == null;
-			if (flag)
+			if (source == null)
 			{
 				throw new System.ArgumentNullException("source");
 			}
-			bool flag2 = count <= 0;
-			if (flag2)
+			if (count <= 0)
 			{
 				throw new System.ArgumentOutOfRangeException("count");
 			}
@@ -25,13 +23,11 @@ namespace DraveNix.Utilities.Linq {
 		}
 		public static System.Collections.Generic.IEnumerable<T[]> BufferWithPadding<T>(this System.Collections.Generic.IEnumerable<T> source, int count, T paddingValue = default(T))
 		{
-			bool flag = source == null;
-			if (flag)
+			if (source == null)
 			{
 				throw new System.ArgumentNullException("source");
 			}
-			bool flag2 = count <= 0;
-			if (flag2)
+			if (count <= 0)
 			{
 				throw new System.ArgumentOutOfRangeException("count");
 			}
@@ -47,25 +43,21 @@ namespace DraveNix.Utilities.Linq {
 			T[] lastBuffer = null;
 			foreach (T item in source)
 			{
-				bool flag = index == 0;
-				if (flag)
+				if (index == 0)
 				{
 					// A fresh array for each group, so callers may keep every yielded array.
 					lastBuffer = new T[count];
 				}
 				lastBuffer[index++] = item;
-				bool flag2 = index == count;
-				if (flag2)
+				if (index == count)
 				{
 					index = 0;
 					yield return lastBuffer;
 				}
 			}
-			bool flag3 = index > 0;
-			if (flag3)
+			if (index > 0)
 			{
-				bool flag4 = !padding;
-				if (flag4)
+				if (!padding)
 				{
 					// Without padding the last group is trimmed: 5 items with count 2 give [a,b],
 					// [c,d], [e].
@@ -75,8 +67,7 @@ namespace DraveNix.Utilities.Linq {
 				{
 					// A new array already holds default(T) in its unused slots, so filling is
 					// skipped for that value.
-					bool flag5 = !EqualityComparer<T>.Default.Equals(paddingValue, default(T));
-					if (flag5)
+					if (!EqualityComparer<T>.Default.Equals(paddingValue, default(T)))
 					{
 						for (int i = index; i < lastBuffer.Length; i++)
 						{
