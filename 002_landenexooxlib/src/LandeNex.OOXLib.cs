@@ -133,18 +133,15 @@ public class LogMessages {
 public static class XLinq {
     
     public static global::System.Xml.Linq.XNamespace xnamespaceOf(string ns) {
-        var result = XNamespace.Get(ns);
-        return result;
+        return XNamespace.Get(ns);
     }
   
     public static global::System.Xml.Linq.XName xnameOf(string ns, string localName) {
-        var result = XName.Get(localName, ns);
-        return result;
+        return XName.Get(localName, ns);
     }
 
     public static XName xnameOf(XNamespace ns, string localName) {
-        var result = XName.Get(localName, ns.NamespaceName);
-        return result;
+        return XName.Get(localName, ns.NamespaceName);
     }
 }
 }

@@ -131,9 +131,8 @@ namespace landenex.validator
 			{
 				return val[0];
 			}
-			string typeDescription = "Character";
 			// throwMessage always throws, so the return after it is never reached.
-			this.throwMessage(key, val, typeDescription);
+			this.throwMessage(key, val, "Character");
 			return null;
 		}
 
@@ -158,8 +157,7 @@ namespace landenex.validator
 			}
 			catch (Exception)
 			{
-				string typeDescription = "Integer";
-				this.throwMessage(key, val, typeDescription);
+				this.throwMessage(key, val, "Integer");
 				return null;
 			}
 			return intVal;
@@ -217,8 +215,7 @@ namespace landenex.validator
 			}
 			catch (System.FormatException)
 			{
-				string typeDescription = "Double";
-				this.throwMessage(key, val, typeDescription);
+				this.throwMessage(key, val, "Double");
 				return null;
 			}
 			return doubleVal;
@@ -276,8 +273,7 @@ namespace landenex.validator
 			{
 				return emu;
 			}
-			string typeDescription = "EMU";
-			this.throwMessage(key, val, typeDescription);
+			this.throwMessage(key, val, "EMU");
 			return null;
 		}
 
@@ -298,7 +294,7 @@ namespace landenex.validator
 			}
 			long? emu = this.getAsEmuCore(val);
 			// As with the other range checks, a null bound rejects every value.
-			if (emu != null && lower <= emu  && emu <= (long?)upper)
+			if (emu != null && lower <= emu  && emu <= upper)
 			{
 				return emu;
 			}

@@ -214,70 +214,70 @@ namespace landenex.validator
 
         static ItemMethodShortcutTable()
         {
-            Type ils = typeof(ListItemImpl);
-            Dictionary<string, MethodData> ilsSub = new Dictionary<string, MethodData>();
+            Type listItemType = typeof(ListItemImpl);
+            Dictionary<string, MethodData> listItemMethods = new Dictionary<string, MethodData>();
             // A list and a record bind only their name, and the name is required.
-            ilsSub.Add("_HIDDEN_name", MethodData.createInstance(ils, "setName", true));
-            mainMap.Add(ils, ilsSub);
+            listItemMethods.Add("_HIDDEN_name", MethodData.createInstance(listItemType, "setName", true));
+            mainMap.Add(listItemType, listItemMethods);
 
-            Type irs = typeof(RecordItemImpl);
-            Dictionary<string, MethodData> irsSub = new Dictionary<string, MethodData>();
-            irsSub.Add("_HIDDEN_name", MethodData.createInstance(irs, "setName", true));
-            mainMap.Add(irs, irsSub);
+            Type recordItemType = typeof(RecordItemImpl);
+            Dictionary<string, MethodData> recordItemMethods = new Dictionary<string, MethodData>();
+            recordItemMethods.Add("_HIDDEN_name", MethodData.createInstance(recordItemType, "setName", true));
+            mainMap.Add(recordItemType, recordItemMethods);
 
-            Type its = typeof(TextItemImpl);
-            Dictionary<string, MethodData> itsSub = new Dictionary<string, MethodData>();
-            itsSub.Add("_HIDDEN_name", MethodData.createInstance(its, "setName", true));
-            itsSub.Add("value", MethodData.createInstance(its, "setValue", true));
-            itsSub.Add("calcFormula", MethodData.createInstance(its, "setFieldCalcFormula"));
-            itsSub.Add("editFormula", MethodData.createInstance(its, "setFieldEditFormula"));
-            mainMap.Add(its, itsSub);
+            Type textItemType = typeof(TextItemImpl);
+            Dictionary<string, MethodData> textItemMethods = new Dictionary<string, MethodData>();
+            textItemMethods.Add("_HIDDEN_name", MethodData.createInstance(textItemType, "setName", true));
+            textItemMethods.Add("value", MethodData.createInstance(textItemType, "setValue", true));
+            textItemMethods.Add("calcFormula", MethodData.createInstance(textItemType, "setFieldCalcFormula"));
+            textItemMethods.Add("editFormula", MethodData.createInstance(textItemType, "setFieldEditFormula"));
+            mainMap.Add(textItemType, textItemMethods);
 
-            Type iis = typeof(ImageItemImpl);
-            Dictionary<string, MethodData> iisSub = new Dictionary<string, MethodData>();
-            iisSub.Add("_HIDDEN_name", MethodData.createInstance(iis, "setName", true));
-            iisSub.Add("value", MethodData.createInstance(iis, "setValue", true));
-            iisSub.Add("calcFormula", MethodData.createInstance(iis, "setFieldCalcFormula"));
-            iisSub.Add("editFormula", MethodData.createInstance(iis, "setFieldEditFormula"));
+            Type imageItemType = typeof(ImageItemImpl);
+            Dictionary<string, MethodData> imageItemMethods = new Dictionary<string, MethodData>();
+            imageItemMethods.Add("_HIDDEN_name", MethodData.createInstance(imageItemType, "setName", true));
+            imageItemMethods.Add("value", MethodData.createInstance(imageItemType, "setValue", true));
+            imageItemMethods.Add("calcFormula", MethodData.createInstance(imageItemType, "setFieldCalcFormula"));
+            imageItemMethods.Add("editFormula", MethodData.createInstance(imageItemType, "setFieldEditFormula"));
             // The exchange class replaces the setter's parameter type when the value is read, so
             // the attribute is parsed as Def.Stretch and converted afterwards.
-            iisSub.Add("stretch", MethodData.createInstance(iis, "setImageFit").withExchanger(typeof(Def.Stretch), new StretchExchanger()));
+            imageItemMethods.Add("stretch", MethodData.createInstance(imageItemType, "setImageFit").withExchanger(typeof(Def.Stretch), new StretchExchanger()));
             // Both bounds are given, so getMethodParameter takes the range-checked path. Range
             // errors come back as ThrowableMessage.
-            iisSub.Add("width", MethodData.createInstance(iis, "setWidth", 0, Def.UPPER_WIDTH_HEIGHT));
-            iisSub.Add("height", MethodData.createInstance(iis, "setHeight", 0, Def.UPPER_WIDTH_HEIGHT));
-            mainMap.Add(iis, iisSub);
+            imageItemMethods.Add("width", MethodData.createInstance(imageItemType, "setWidth", Def.LOWER_WIDTH_HEIGHT, Def.UPPER_WIDTH_HEIGHT));
+            imageItemMethods.Add("height", MethodData.createInstance(imageItemType, "setHeight", Def.LOWER_WIDTH_HEIGHT, Def.UPPER_WIDTH_HEIGHT));
+            mainMap.Add(imageItemType, imageItemMethods);
 
-            Type ibs = typeof(BarcodeItemImpl);
-            Dictionary<string, MethodData> ibsSub = new Dictionary<string, MethodData>();
-            ibsSub.Add("_HIDDEN_name", MethodData.createInstance(ibs, "setName", true));
-            ibsSub.Add("value", MethodData.createInstance(ibs, "setValue", true));
-            ibsSub.Add("calcFormula", MethodData.createInstance(ibs, "setFieldCalcFormula"));
-            ibsSub.Add("editFormula", MethodData.createInstance(ibs, "setFieldEditFormula"));
+            Type barcodeItemType = typeof(BarcodeItemImpl);
+            Dictionary<string, MethodData> barcodeItemMethods = new Dictionary<string, MethodData>();
+            barcodeItemMethods.Add("_HIDDEN_name", MethodData.createInstance(barcodeItemType, "setName", true));
+            barcodeItemMethods.Add("value", MethodData.createInstance(barcodeItemType, "setValue", true));
+            barcodeItemMethods.Add("calcFormula", MethodData.createInstance(barcodeItemType, "setFieldCalcFormula"));
+            barcodeItemMethods.Add("editFormula", MethodData.createInstance(barcodeItemType, "setFieldEditFormula"));
 
-            ibsSub.Add("symbol", MethodData.createInstance(ibs, "setBarcodeSymbology"));
+            barcodeItemMethods.Add("symbol", MethodData.createInstance(barcodeItemType, "setBarcodeSymbology"));
 
-            ibsSub.Add("primPrint", MethodData.createInstance(ibs, "setReadablePrimaryPrint"));
+            barcodeItemMethods.Add("primPrint", MethodData.createInstance(barcodeItemType, "setReadablePrimaryPrint"));
 
-            ibsSub.Add("linearDesignMode", MethodData.createInstance(ibs, "setLinearDesignMode"));
-            ibsSub.Add("qrDesignMode", MethodData.createInstance(ibs, "setQRDesignMode"));
+            barcodeItemMethods.Add("linearDesignMode", MethodData.createInstance(barcodeItemType, "setLinearDesignMode"));
+            barcodeItemMethods.Add("qrDesignMode", MethodData.createInstance(barcodeItemType, "setQRDesignMode"));
 
-            ibsSub.Add("narrowW", MethodData.createInstance(ibs, "setLinearNarrowWidth", Def.LOWER_BARCODE_ELEMENT_SIZE, Def.UPPER_BARCODE_ELEMENT_SIZE));
-            ibsSub.Add("wideW", MethodData.createInstance(ibs, "setLinearWideWidth", Def.LOWER_BARCODE_ELEMENT_SIZE, Def.UPPER_BARCODE_ELEMENT_SIZE));
-            ibsSub.Add("addon", MethodData.createInstance(ibs, "setLinearEanUpcAddonType"));
-            ibsSub.Add("appendCD", MethodData.createInstance(ibs, "setLinearAppendCheckDigit"));
+            barcodeItemMethods.Add("narrowW", MethodData.createInstance(barcodeItemType, "setLinearNarrowWidth", Def.LOWER_BARCODE_ELEMENT_SIZE, Def.UPPER_BARCODE_ELEMENT_SIZE));
+            barcodeItemMethods.Add("wideW", MethodData.createInstance(barcodeItemType, "setLinearWideWidth", Def.LOWER_BARCODE_ELEMENT_SIZE, Def.UPPER_BARCODE_ELEMENT_SIZE));
+            barcodeItemMethods.Add("addon", MethodData.createInstance(barcodeItemType, "setLinearEanUpcAddonType"));
+            barcodeItemMethods.Add("appendCD", MethodData.createInstance(barcodeItemType, "setLinearAppendCheckDigit"));
 
-            ibsSub.Add("qrErrorCorrectionLevel", MethodData.createInstance(ibs, "setQRErrorCorrectionLevel"));
+            barcodeItemMethods.Add("qrErrorCorrectionLevel", MethodData.createInstance(barcodeItemType, "setQRErrorCorrectionLevel"));
             // The allowed range is 0 to 40.
-            ibsSub.Add("qrVersion", MethodData.createInstance(ibs, "setQRVersion", 0, 40));
-            ibsSub.Add("cellSz", MethodData.createInstance(ibs, "setQRCellSize", Def.LOWER_BARCODE_ELEMENT_SIZE, Def.UPPER_BARCODE_ELEMENT_SIZE));
+            barcodeItemMethods.Add("qrVersion", MethodData.createInstance(barcodeItemType, "setQRVersion", 0, 40));
+            barcodeItemMethods.Add("cellSz", MethodData.createInstance(barcodeItemType, "setQRCellSize", Def.LOWER_BARCODE_ELEMENT_SIZE, Def.UPPER_BARCODE_ELEMENT_SIZE));
 
-            ibsSub.Add("useFunction", MethodData.createInstance(ibs, "setBarcodeUseFunction"));
+            barcodeItemMethods.Add("useFunction", MethodData.createInstance(barcodeItemType, "setBarcodeUseFunction"));
 
-            ibsSub.Add("width", MethodData.createInstance(ibs, "setWidth", 0, Def.UPPER_WIDTH_HEIGHT));
-            ibsSub.Add("height", MethodData.createInstance(ibs, "setHeight", 0, Def.UPPER_WIDTH_HEIGHT));
-            ibsSub.Add("color", MethodData.createInstance(ibs, "setFillColor"));
-            mainMap.Add(ibs, ibsSub);
+            barcodeItemMethods.Add("width", MethodData.createInstance(barcodeItemType, "setWidth", Def.LOWER_WIDTH_HEIGHT, Def.UPPER_WIDTH_HEIGHT));
+            barcodeItemMethods.Add("height", MethodData.createInstance(barcodeItemType, "setHeight", Def.LOWER_WIDTH_HEIGHT, Def.UPPER_WIDTH_HEIGHT));
+            barcodeItemMethods.Add("color", MethodData.createInstance(barcodeItemType, "setFillColor"));
+            mainMap.Add(barcodeItemType, barcodeItemMethods);
         }
 
         private ItemMethodShortcutTable()
@@ -354,25 +354,25 @@ namespace landenex.validator
                 // The converted value is traced and then passed to the item's setter.
                 if (param != null)
                 {
-                    Object param2;
+                    Object setterArgument;
 
                     if (exchanger == null)
                     {
-                        param2 = param;
+                        setterArgument = param;
                     }
                     else
                     {
-                        param2 = exchanger.exchange(param);
+                        setterArgument = exchanger.exchange(param);
                     }
 
                     if (log.IsTraceEnabled)
                     {
                         String name = (itm.getName() == null || itm.getName().Length == 0) ? "" : itm.getName();
                         String nameText = string.Format(" name=[{0}]", name);
-                        log.Trace(string.Format("Invoke {0}#{1}({2}){3}", itm.GetType().Name, method.Name, param2.ToString(), nameText));
+                        log.Trace(string.Format("Invoke {0}#{1}({2}){3}", itm.GetType().Name, method.Name, setterArgument.ToString(), nameText));
                     }
 
-                    method.Invoke(itm, new Object[] { param2 });
+                    method.Invoke(itm, new Object[] { setterArgument });
                 }
             }
         }

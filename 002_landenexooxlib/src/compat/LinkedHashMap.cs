@@ -36,7 +36,7 @@ namespace landenex.ooxlib.compat
             var e = dictionary.Keys.GetEnumerator();
             while (e.MoveNext())
             {
-                var key = (TKey)e.Current;
+                var key = e.Current;
                 this.Add(key, dictionary[key]);
             }
         }
@@ -91,8 +91,7 @@ namespace landenex.ooxlib.compat
             {
                 // A stored value of the wrong type makes the cast fail, and this returns false
                 // instead of throwing.
-                var downcast = backing[key];
-                value = (TValue)downcast;
+                value = (TValue)backing[key];
             }
             catch
             {

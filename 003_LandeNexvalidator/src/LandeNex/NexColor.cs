@@ -100,22 +100,22 @@ namespace landenex.validator.landenex
             {
                 // Number ranges are not checked, so CMYK or grayscale values above 100 are
                 // accepted.
-                string[] rgb = s.Split(JaxbDef.COLOR_SEP_CHR);
-                if (rgb.Length == 4)
+                string[] components = s.Split(JaxbDef.COLOR_SEP_CHR);
+                if (components.Length == 4)
                 {
                     colorType = ColorType.CMYK;
                     colorData = new uint[] {
-                                                UInt32.Parse(rgb[0], NumberStyles.Number),
-                                                UInt32.Parse(rgb[1], NumberStyles.Number),
-                                                UInt32.Parse(rgb[2], NumberStyles.Number),
-                                                UInt32.Parse(rgb[3], NumberStyles.Number)
+                                                UInt32.Parse(components[0], NumberStyles.Number),
+                                                UInt32.Parse(components[1], NumberStyles.Number),
+                                                UInt32.Parse(components[2], NumberStyles.Number),
+                                                UInt32.Parse(components[3], NumberStyles.Number)
                                             };
                     return;
                 }
-                if (rgb.Length == 1)
+                if (components.Length == 1)
                 {
                     colorType = ColorType.GRAYSCALE;
-                    colorData = new uint[] { UInt32.Parse(rgb[0], NumberStyles.Number) };
+                    colorData = new uint[] { UInt32.Parse(components[0], NumberStyles.Number) };
                     return;
                 }
             }

@@ -113,10 +113,10 @@ namespace landenex.validator.landenex
 		{
 			// A fresh instance has no locale loader, so locale lookups fall back to plain keys
 			// until one is set.
-			NexProperties @this = new NexProperties();
-			@this.load(reader);
+			NexProperties props = new NexProperties();
+			props.load(reader);
 
-			return @this;
+			return props;
 		}
 
 		private void load(StreamReader reader)
@@ -306,14 +306,12 @@ namespace landenex.validator.landenex
 			// The locale file is merged into this map on first use, so later reads of the same
 			// locale are plain lookups.
 			localeView.loadLocaleProperties(locale);
-			string localeKey = LocaleView.toLocaleKey(key, locale);
-			return getObject<T>(localeKey, def);
+			return getObject<T>(LocaleView.toLocaleKey(key, locale), def);
 		}
 
 		public T getObjectUsingSelector<T>(string key, T def, string selector)
 		{
-			string localeKey = SelectorView.toSelectorKey(key, selector);
-			return getObject<T>(localeKey, def);
+			return getObject<T>(SelectorView.toSelectorKey(key, selector), def);
 		}
 
 		public object setObject(string key, object val)
@@ -325,14 +323,12 @@ namespace landenex.validator.landenex
 		public object setObject(string key, object val, Locale locale)
 		{
 			localeView.loadLocaleProperties(locale);
-			string localeKey = LocaleView.toLocaleKey(key, locale);
-			return setObject(localeKey, val);
+			return setObject(LocaleView.toLocaleKey(key, locale), val);
 		}
 
 		public object setObjectUsingSelector(string key, object val, string selector)
 		{
-			string localeKey = SelectorView.toSelectorKey(key, selector);
-			return setObject(localeKey, val);
+			return setObject(SelectorView.toSelectorKey(key, selector), val);
 		}
 
 		// Properties format APIs.
@@ -364,8 +360,7 @@ namespace landenex.validator.landenex
 			{
 				throw new System.ArgumentException(val);
 			}
-			bool boolVal = bool.Parse(val);
-			return boolVal;
+			return bool.Parse(val);
 		}
 
 		public bool[] getProperty(string key, bool[] def, string delim = ",")
@@ -406,8 +401,7 @@ namespace landenex.validator.landenex
 			{
 				throw new System.FormatException(val);
 			}
-			byte byteVal = byte.Parse(val, NumberStyles.HexNumber);
-			return byteVal;
+			return byte.Parse(val, NumberStyles.HexNumber);
 		}
 
 		public byte[] getProperty(string key, byte[] def, string delim = ",")
@@ -429,8 +423,7 @@ namespace landenex.validator.landenex
 				{
 					throw new System.FormatException(tokens[i]);
 				}
-				byte byteVal = byte.Parse(tokens[i], NumberStyles.HexNumber);
-				byteArray[i] = byteVal;
+				byteArray[i] = byte.Parse(tokens[i], NumberStyles.HexNumber);
 			} // for i
 			return byteArray;
 		}
@@ -443,8 +436,7 @@ namespace landenex.validator.landenex
 				return def;
 			}
 			// Parsed with the current culture, as are the long and double getters below.
-			int intVal = int.Parse(val);
-			return intVal;
+			return int.Parse(val);
 		}
 
 		public int[] getProperty(string key, int[] def, string delim = ",")
@@ -458,8 +450,7 @@ namespace landenex.validator.landenex
 			int[] intArray = new int[tokens.Length];
 			for (int i = 0;i < tokens.Length;i++)
 			{
-				int intVal = int.Parse(tokens[i]);
-				intArray[i] = intVal;
+				intArray[i] = int.Parse(tokens[i]);
 			} // for i
 			return intArray;
 		}
@@ -472,8 +463,7 @@ namespace landenex.validator.landenex
 				return def;
 			}
 
-			long longVal = long.Parse(val);
-			return longVal;
+			return long.Parse(val);
 		}
 
 		public long[] getProperty(string key, long[] def, string delim = ",")
@@ -487,8 +477,7 @@ namespace landenex.validator.landenex
 			long[] longArray = new long[tokens.Length];
 			for (int i = 0;i < tokens.Length;i++)
 			{
-				long longVal = long.Parse(tokens[i]);
-				longArray[i] = longVal;
+				longArray[i] = long.Parse(tokens[i]);
 			} // for i
 			return longArray;
 		}
@@ -501,8 +490,7 @@ namespace landenex.validator.landenex
 				return def;
 			}
 
-			double doubleVal = double.Parse(val);
-			return doubleVal;
+			return double.Parse(val);
 		}
 
 		public double[] getProperty(string key, double[] def, string delim = ",")
@@ -516,8 +504,7 @@ namespace landenex.validator.landenex
 			double[] doubleArray = new double[tokens.Length];
 			for (int i = 0;i < tokens.Length;i++)
 			{
-				double doubleVal = double.Parse(tokens[i]);
-				doubleArray[i] = doubleVal;
+				doubleArray[i] = double.Parse(tokens[i]);
 			} // for i
 			return doubleArray;
 		}
@@ -540,8 +527,7 @@ namespace landenex.validator.landenex
 			{
 				return def;
 			}
-			string[] tokens = splitString(val, delim);
-			return tokens;
+			return splitString(val, delim);
 		}
 
 		/// <summary>
@@ -551,113 +537,97 @@ namespace landenex.validator.landenex
 		public byte getProperty(string key, byte def, Locale locale)
 		{
 			localeView.loadLocaleProperties(locale);
-			string localeKey = LocaleView.toLocaleKey(key, locale);
-			return getProperty(localeKey, def);
+			return getProperty(LocaleView.toLocaleKey(key, locale), def);
 		}
 
 		public byte[] getProperty(string key, byte[] def, Locale locale)
 		{
 			localeView.loadLocaleProperties(locale);
-			string localeKey = LocaleView.toLocaleKey(key, locale);
-			return getProperty(localeKey, def, DEFAULT_ARRAY_DELIMITER);
+			return getProperty(LocaleView.toLocaleKey(key, locale), def, DEFAULT_ARRAY_DELIMITER);
 		}
 
 		public byte[] getProperty(string key, byte[] def, string delim, Locale locale)
 		{
 			localeView.loadLocaleProperties(locale);
-			string localeKey = LocaleView.toLocaleKey(key, locale);
-			return getProperty(localeKey, def, delim);
+			return getProperty(LocaleView.toLocaleKey(key, locale), def, delim);
 		}
 
 		public bool getProperty(string key, bool def, Locale locale)
 		{
 			localeView.loadLocaleProperties(locale);
-			string localeKey = LocaleView.toLocaleKey(key, locale);
-			return getProperty(localeKey, def);
+			return getProperty(LocaleView.toLocaleKey(key, locale), def);
 		}
 
 		public int getProperty(string key, int def, Locale locale)
 		{
 			localeView.loadLocaleProperties(locale);
-			string localeKey = LocaleView.toLocaleKey(key, locale);
-			return getProperty(localeKey, def);
+			return getProperty(LocaleView.toLocaleKey(key, locale), def);
 		}
 
 		public int[] getProperty(string key, int[] def, Locale locale)
 		{
 			localeView.loadLocaleProperties(locale);
-			string localeKey = LocaleView.toLocaleKey(key, locale);
-			return getProperty(localeKey, def, DEFAULT_ARRAY_DELIMITER);
+			return getProperty(LocaleView.toLocaleKey(key, locale), def, DEFAULT_ARRAY_DELIMITER);
 		}
 
 		public int[] getProperty(string key, int[] def, string delim, Locale locale)
 		{
 			localeView.loadLocaleProperties(locale);
-			string localeKey = LocaleView.toLocaleKey(key, locale);
-			return getProperty(localeKey, def, delim);
+			return getProperty(LocaleView.toLocaleKey(key, locale), def, delim);
 		}
 
 		public long getProperty(string key, long def, Locale locale)
 		{
 			localeView.loadLocaleProperties(locale);
-			string localeKey = LocaleView.toLocaleKey(key, locale);
-			return getProperty(localeKey, def);
+			return getProperty(LocaleView.toLocaleKey(key, locale), def);
 		}
 
 		public long[] getProperty(string key, long[] def, Locale locale)
 		{
 			localeView.loadLocaleProperties(locale);
-			string localeKey = LocaleView.toLocaleKey(key, locale);
-			return getProperty(localeKey, def, DEFAULT_ARRAY_DELIMITER);
+			return getProperty(LocaleView.toLocaleKey(key, locale), def, DEFAULT_ARRAY_DELIMITER);
 		}
 
 		public long[] getProperty(string key, long[] def, string delim, Locale locale)
 		{
 			localeView.loadLocaleProperties(locale);
-			string localeKey = LocaleView.toLocaleKey(key, locale);
-			return getProperty(localeKey, def, delim);
+			return getProperty(LocaleView.toLocaleKey(key, locale), def, delim);
 		}
 
 		public double getProperty(string key, double def, Locale locale)
 		{
 			localeView.loadLocaleProperties(locale);
-			string localeKey = LocaleView.toLocaleKey(key, locale);
-			return getProperty(localeKey, def);
+			return getProperty(LocaleView.toLocaleKey(key, locale), def);
 		}
 
 		public double[] getProperty(string key, double[] def, Locale locale)
 		{
 			localeView.loadLocaleProperties(locale);
-			string localeKey = LocaleView.toLocaleKey(key, locale);
-			return getProperty(localeKey, def, DEFAULT_ARRAY_DELIMITER);
+			return getProperty(LocaleView.toLocaleKey(key, locale), def, DEFAULT_ARRAY_DELIMITER);
 		}
 
 		public double[] getProperty(string key, double[] def, string delim, Locale locale)
 		{
 			localeView.loadLocaleProperties(locale);
-			string localeKey = LocaleView.toLocaleKey(key, locale);
-			return getProperty(localeKey, def, delim);
+			return getProperty(LocaleView.toLocaleKey(key, locale), def, delim);
 		}
 
 		public string getProperty(string key, string def, Locale locale)
 		{
 			localeView.loadLocaleProperties(locale);
-			string localeKey = LocaleView.toLocaleKey(key, locale);
-			return getProperty(localeKey, def);
+			return getProperty(LocaleView.toLocaleKey(key, locale), def);
 		}
 
 		public string[] getProperty(string key, string[] def, Locale locale)
 		{
 			localeView.loadLocaleProperties(locale);
-			string localeKey = LocaleView.toLocaleKey(key, locale);
-			return getProperty(localeKey, def, DEFAULT_ARRAY_DELIMITER);
+			return getProperty(LocaleView.toLocaleKey(key, locale), def, DEFAULT_ARRAY_DELIMITER);
 		}
 
 		public string[] getProperty(string key, string[] def, string delim, Locale locale)
 		{
 			localeView.loadLocaleProperties(locale);
-			string localeKey = LocaleView.toLocaleKey(key, locale);
-			return getProperty(localeKey, def, delim);
+			return getProperty(LocaleView.toLocaleKey(key, locale), def, delim);
 		}
 
 		/// <summary>
@@ -666,98 +636,82 @@ namespace landenex.validator.landenex
 		/// </summary>
 		public bool getPropertyUsingSelector(string key, bool def, string selector)
 		{
-			string localeKey = SelectorView.toSelectorKey(key, selector);
-			return getProperty(localeKey, def);
+			return getProperty(SelectorView.toSelectorKey(key, selector), def);
 		}
 
 		public byte getPropertyUsingSelector(string key, byte def, string selector)
 		{
-			string localeKey = SelectorView.toSelectorKey(key, selector);
-			return getProperty(localeKey, def);
+			return getProperty(SelectorView.toSelectorKey(key, selector), def);
 		}
 
 		public byte[] getPropertyUsingSelector(string key, byte[] def, string selector)
 		{
-			string localeKey = SelectorView.toSelectorKey(key, selector);
-			return getProperty(localeKey, def, DEFAULT_ARRAY_DELIMITER);
+			return getProperty(SelectorView.toSelectorKey(key, selector), def, DEFAULT_ARRAY_DELIMITER);
 		}
 
 		public byte[] getPropertyUsingSelector(string key, byte[] def, string delim, string selector)
 		{
-			string localeKey = SelectorView.toSelectorKey(key, selector);
-			return getProperty(localeKey, def, delim);
+			return getProperty(SelectorView.toSelectorKey(key, selector), def, delim);
 		}
 
 		public int getPropertyUsingSelector(string key, int def, string selector)
 		{
-			string localeKey = SelectorView.toSelectorKey(key, selector);
-			return getProperty(localeKey, def);
+			return getProperty(SelectorView.toSelectorKey(key, selector), def);
 		}
 
 		public int[] getPropertyUsingSelector(string key, int[] def, string selector)
 		{
-			string localeKey = SelectorView.toSelectorKey(key, selector);
-			return getProperty(localeKey, def, DEFAULT_ARRAY_DELIMITER);
+			return getProperty(SelectorView.toSelectorKey(key, selector), def, DEFAULT_ARRAY_DELIMITER);
 		}
 
 		public int[] getPropertyUsingSelector(string key, int[] def, string delim, string selector)
 		{
-			string localeKey = SelectorView.toSelectorKey(key, selector);
-			return getProperty(localeKey, def, delim);
+			return getProperty(SelectorView.toSelectorKey(key, selector), def, delim);
 		}
 
 		public long getPropertyUsingSelector(string key, long def, string selector)
 		{
-			string localeKey = SelectorView.toSelectorKey(key, selector);
-			return getProperty(localeKey, def);
+			return getProperty(SelectorView.toSelectorKey(key, selector), def);
 		}
 
 		public long[] getPropertyUsingSelector(string key, long[] def, string selector)
 		{
-			string localeKey = SelectorView.toSelectorKey(key, selector);
-			return getProperty(localeKey, def, DEFAULT_ARRAY_DELIMITER);
+			return getProperty(SelectorView.toSelectorKey(key, selector), def, DEFAULT_ARRAY_DELIMITER);
 		}
 
 		public long[] getPropertyUsingSelector(string key, long[] def, string delim, string selector)
 		{
-			string localeKey = SelectorView.toSelectorKey(key, selector);
-			return getProperty(localeKey, def, delim);
+			return getProperty(SelectorView.toSelectorKey(key, selector), def, delim);
 		}
 
 		public double getPropertyUsingSelector(string key, double def, string selector)
 		{
-			string localeKey = SelectorView.toSelectorKey(key, selector);
-			return getProperty(localeKey, def);
+			return getProperty(SelectorView.toSelectorKey(key, selector), def);
 		}
 
 		public double[] getPropertyUsingSelector(string key, double[] def, string selector)
 		{
-			string localeKey = SelectorView.toSelectorKey(key, selector);
-			return getProperty(localeKey, def, DEFAULT_ARRAY_DELIMITER);
+			return getProperty(SelectorView.toSelectorKey(key, selector), def, DEFAULT_ARRAY_DELIMITER);
 		}
 
 		public double[] getPropertyUsingSelector(string key, double[] def, string delim, string selector)
 		{
-			string localeKey = SelectorView.toSelectorKey(key, selector);
-			return getProperty(localeKey, def, delim);
+			return getProperty(SelectorView.toSelectorKey(key, selector), def, delim);
 		}
 
 		public string getPropertyUsingSelector(string key, string def, string selector)
 		{
-			string localeKey = SelectorView.toSelectorKey(key, selector);
-			return getProperty(localeKey, def);
+			return getProperty(SelectorView.toSelectorKey(key, selector), def);
 		}
 
 		public string[] getPropertyUsingSelector(string key, string[] def, string selector)
 		{
-			string localeKey = SelectorView.toSelectorKey(key, selector);
-			return getProperty(localeKey, def, DEFAULT_ARRAY_DELIMITER);
+			return getProperty(SelectorView.toSelectorKey(key, selector), def, DEFAULT_ARRAY_DELIMITER);
 		}
 
 		public string[] getPropertyUsingSelector(string key, string[] def, string delim, string selector)
 		{
-			string localeKey = SelectorView.toSelectorKey(key, selector);
-			return getProperty(localeKey, def, delim);
+			return getProperty(SelectorView.toSelectorKey(key, selector), def, delim);
 		}
 
 		// Locale properties.
@@ -804,8 +758,7 @@ namespace landenex.validator.landenex
 				var it = locales.GetEnumerator();
 				while (it.MoveNext())
 				{
-				    var locale = it.Current as Locale;
-				    loadedLocales.Add(locale);
+				    loadedLocales.Add(it.Current);
 				}
 			}
 
@@ -875,8 +828,7 @@ namespace landenex.validator.landenex
     				// are not overwritten.
     				if (!props.ContainsKey(localeKey))
 				    {
-						var val = it.Current.Value;
-						props.Add(localeKey, val);
+						props.Add(localeKey, it.Current.Value);
 				    }
 				}
 			}

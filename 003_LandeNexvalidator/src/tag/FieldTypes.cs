@@ -10,9 +10,9 @@ namespace landenex.validator.tag
       return value.GetAttribute<FieldType, FieldTypes.TextFieldAttribute>().Value;
     }
     public static string outerName(this FieldType value) {
-      var a = value.GetAttribute<FieldType, FieldTypes.OuterNameAttribute>();
+      var outerNameAttr = value.GetAttribute<FieldType, FieldTypes.OuterNameAttribute>();
       // Without an outer name, the enum member name itself is used, for example "NUMBER".
-      return a == null || a.Value == null ? System.Enum.GetName(typeof(FieldType), value) : a.Value;
+      return outerNameAttr == null || outerNameAttr.Value == null ? System.Enum.GetName(typeof(FieldType), value) : outerNameAttr.Value;
     }
   }
 

@@ -34,7 +34,7 @@ namespace landenex.validator.tag
       // Flag bits: 1 free container, 2 terminal, 4 field, 8 accepts text. Bits 16 and 32 have no
       // test here.
       return (value.GetAttribute<TagType, TagTypes.FlagAttribute>().Value
-        & 1) != 0;
+        & Flag.FREE_CONTAIER) != 0;
     }
 
     private static int getFlag(this TagType value)
@@ -44,17 +44,17 @@ namespace landenex.validator.tag
 
     public static bool isTerminalItem(this TagType value)
     {
-      return (value.getFlag() & 2) != 0;
+      return (value.getFlag() & Flag.TERMINAL_ITEM) != 0;
     }
 
     public static bool isFieldItem(this TagType value)
     {
-      return (value.getFlag() & 4) != 0;
+      return (value.getFlag() & Flag.FIELD_ITEM) != 0;
     }
 
     public static bool isAcceptTextNode(this TagType value)
     {
-      return (value.getFlag() & 8) != 0;
+      return (value.getFlag() & Flag.ACCEPT_TEXT_NODE) != 0;
     }
   }
 

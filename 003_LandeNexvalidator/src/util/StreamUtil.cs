@@ -24,7 +24,7 @@ namespace landenex.validator.util
       }
     }
 
-    // ここから先は MemoryInputStream への変換メソッド群
+    // ここから先は MemoryStream への変換メソッド群
 
     public static MemoryStream toByteArrayInputStream(Stream s)
     {

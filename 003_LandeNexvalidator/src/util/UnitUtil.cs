@@ -227,7 +227,7 @@ namespace landenex.validator.util
 
     public static double getParameterToDot(double resolution)
     {
-      return (double)resolution / IN_RATIO;
+      return resolution / IN_RATIO;
     }
 
     public static int getParameterFromMM()

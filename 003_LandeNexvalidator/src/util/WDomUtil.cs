@@ -30,11 +30,11 @@ namespace landenex.validator.util
     public static readonly XName MC_ALTERNATECONTENT = XLinq.xnameOf(MC, "AlternateContent");
 
     /** 同一要素であるかを判定する */
-    public static bool isSame(XElement cat, XElement dog)
+    public static bool isSame(XElement first, XElement second)
     {
       // Reference comparison: two elements with the same content in different places are not the
       // same.
-      return cat == dog; // XElement には equals() は定義されていないので参照を比較します
+      return first == second; // XElement には equals() は定義されていないので参照を比較します
     }
 
     /** 祖先から指定された名前の要素を検出する.存在しなければ null を返却する */

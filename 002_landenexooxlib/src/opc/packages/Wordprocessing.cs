@@ -243,8 +243,8 @@ namespace landenex.ooxlib.opc.packages
                 .Elements(compatSetting)
                 .ToList()
                 .InDocumentOrder()
-                .Where(element1 => "compatibilityMode".Equals(element1.Attribute(W_NAME).Value))
-                .Select(element12 => element12.Attribute(W_VAL))
+                .Where(setting => "compatibilityMode".Equals(setting.Attribute(W_NAME).Value))
+                .Select(setting => setting.Attribute(W_VAL))
                 .FirstOrDefault();
 
             if (val == null)
@@ -313,8 +313,8 @@ namespace landenex.ooxlib.opc.packages
         public IEnumerable<OpenXmlPart> getContentParts()
         {
             List<OpenXmlPart> parts = new List<OpenXmlPart> {MainDocumentPart};
-            parts.AddRange((IEnumerable<OpenXmlPart>) MainDocumentPart.HeaderParts);
-            parts.AddRange((IEnumerable<OpenXmlPart>) MainDocumentPart.FooterParts);
+            parts.AddRange(MainDocumentPart.HeaderParts);
+            parts.AddRange(MainDocumentPart.FooterParts);
             parts.Add(MainDocumentPart.EndnotesPart);
             parts.Add(MainDocumentPart.FootnotesPart);
 
@@ -330,8 +330,8 @@ namespace landenex.ooxlib.opc.packages
         public IEnumerable<OpenXmlPart> getKnownParts()
         {
             List<OpenXmlPart> parts = new List<OpenXmlPart> {MainDocumentPart};
-            parts.AddRange((IEnumerable<OpenXmlPart>) MainDocumentPart.HeaderParts);
-            parts.AddRange((IEnumerable<OpenXmlPart>) MainDocumentPart.FooterParts);
+            parts.AddRange(MainDocumentPart.HeaderParts);
+            parts.AddRange(MainDocumentPart.FooterParts);
             parts.Add(MainDocumentPart.EndnotesPart);
             parts.Add(MainDocumentPart.FootnotesPart);
             parts.Add(MainDocumentPart.WordprocessingCommentsPart);

@@ -3,14 +3,14 @@ using System;
 namespace landenex.ooxlib.opc.parts
 {
     /// <summary>
-    /// Catalog of all of the Office Open XML parts that can be encountered in an Open Package Container.
+    /// Catalog of all of the Office Open XML parts that can be encountered in an Open Packaging Conventions (OPC) package.
     /// See <a href="http://msdn.microsoft.com/en-us/library/mt634850(v=office.12).aspx">Part3_SchemaDescriptions_Second Edition.docx</a>,
     /// section 1.4.1.
     /// </summary>
     public enum Catalog
     {
         /// <summary>
-        /// The Office Document is the root element in the Open Package Container.
+        /// The Office Document is the root element in the Open Packaging Conventions (OPC) package.
         /// 
         /// Relationship Type: 
         /// <strong>

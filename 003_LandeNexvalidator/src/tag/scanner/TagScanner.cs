@@ -142,7 +142,7 @@ namespace landenex.validator.tag.scanner
                     {
                         // Reference comparison: a value field joins the open record only if it
                         // belongs to the same list definition object as the list that opened it.
-                        if (recordParent != null && (object)currentListDef == (object)listDef)
+                        if (recordParent != null && currentListDef == listDef)
                         {
                             recordParent.addChild(newTagObj);
                         }

@@ -26,7 +26,7 @@ namespace landenex.validator.wrapper.parser
     public static readonly string APOSTROPHE_STR = APOSTROPHE.ToString();
     public static readonly string W_APOSTROPHE = APOSTROPHE_STR + APOSTROPHE_STR;
 
-    private StringParser cat;
+    private StringParser parser;
 
     public static void parse(string attrsStr, LinkedHashMap<string, string> attrMap)
     {
@@ -42,14 +42,14 @@ namespace landenex.validator.wrapper.parser
 
     private AttrParser(string attrStr)
     {
-      this.cat = new StringParser(attrStr);
+      this.parser = new StringParser(attrStr);
     }
 
     private void parseTop(LinkedHashMap<string, string> attrMap)
     {
       while (true) {
-        cat.skipSpacesIf();
-        if (cat.isEndOfLine()) {
+        parser.skipSpacesIf();
+        if (parser.isEndOfLine()) {
           break;
         }
         string key = readKey();
@@ -57,9 +57,9 @@ namespace landenex.validator.wrapper.parser
         if (attrMap.ContainsKey(key)) {
           throw new AttributeKeyFoundTwiceException(key);
         }
-        cat.skipSpacesIf();
-        cat.skip("=");
-        cat.skipSpacesIf();
+        parser.skipSpacesIf();
+        parser.skip("=");
+        parser.skipSpacesIf();
         string value = readValue();
         attrMap.Add(key, value);
       }
@@ -67,21 +67,21 @@ namespace landenex.validator.wrapper.parser
 
     public string readKey()
     {
-      return cat.readRegex(keyPattern); // IDENT
+      return parser.readRegex(keyPattern); // IDENT
     }
 
     public string readValue()
     {
       StringBuilder sb = new StringBuilder();
-      cat.skip(APOSTROPHE_STR); // open-APOSTROPHE
+      parser.skip(APOSTROPHE_STR); // open-APOSTROPHE
       while (true) {
         // Checking the doubled apostrophe first is what lets '' stand for one apostrophe instead
         // of closing the value.
-        if (cat.readStringIf(W_APOSTROPHE)) {
+        if (parser.readStringIf(W_APOSTROPHE)) {
           sb.Append(APOSTROPHE); // escaped APOSTROPHE
         } else {
           // Reaching the end before a closing apostrophe throws here with the end position.
-          char ch = cat.readChar();
+          char ch = parser.readChar();
           if (ch == APOSTROPHE) {
             break; // close-APOSTROPHE
           } else {

@@ -69,14 +69,14 @@ namespace landenex.ooxlib.structures.wml.fields
 		/// </summary>
 		public bool subRun(XElement _subRun, string value)
 		{
-			bool flag = false;
+			bool becameTarget = false;
 			if (value == null)
 			{
-				return flag;
+				return becameTarget;
 			}
 			if (this._target == null && Field.targetable(_subRun))
 			{
-				flag = true;
+				becameTarget = true;
 				this._target = _subRun;
 			}
 			if (this.beforeSeparate())
@@ -87,7 +87,7 @@ namespace landenex.ooxlib.structures.wml.fields
 			{
 				this.textString.Append(value);
 			}
-			return flag;
+			return becameTarget;
 		}
 
 		/// <summary>

@@ -25,7 +25,7 @@ namespace landenex.ooxlib.structures.wml.fields
 		{
 			return new XElement(element.Name, new object[] { element.Attributes(), element.Nodes().Select((XNode n) => {
 				var e = n as XElement;
-				return e != null ? CloneElement(e) : (XNode)n;
+				return e != null ? CloneElement(e) : n;
 			}) });
 		}
 
