@@ -68,9 +68,9 @@ namespace SVFCloud.Web.AdminConsole
         {
             await this.client.GetClient().ExecuteAsync<object>(() =>
             {
-                var form = this.CreateHttpRequest(url);
-                form.Method = "HEAD";
-                return form;
+                var request = this.CreateHttpRequest(url);
+                request.Method = "HEAD";
+                return request;
             }).ConfigureAwait(false);
         }
 

@@ -11,7 +11,7 @@ namespace SVFCloud.NLog
         /// </summary>
         public static string GetVariableValue(this LoggingConfiguration config, string name)
         {
-            var variable = (Layout)config.Variables[name];
+            var variable = config.Variables[name];
             return variable.Render(new global::NLog.LogEventInfo());
         }
     }

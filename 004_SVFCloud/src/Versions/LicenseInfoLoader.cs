@@ -54,11 +54,10 @@ namespace SVFCloud.Versions
         {
             // Subdirectories whose assembly cannot be found are dropped, so the result may be
             // shorter than the directory count.
-            var infos = Directory.EnumerateDirectories(path)
-                                 .Select(d => LoadDirectory(d))
-                                 .Where(l => l != null)
-                                 .ToArray();
-            return infos;
+            return Directory.EnumerateDirectories(path)
+                            .Select(d => LoadDirectory(d))
+                            .Where(l => l != null)
+                            .ToArray();
         }
 
         /// <summary>

@@ -96,13 +96,11 @@ namespace SVFCloud.Web.WebAPI
 
 		protected object Execute(Func<WebRequest> factory, string content, Func<Exception,bool> retryCondition)
 		{
-			var client = this.GetClient();
-			return client.Execute(factory, req => this.SetContent(req, content), this.ReadJson, retryCondition);
+			return this.GetClient().Execute(factory, req => this.SetContent(req, content), this.ReadJson, retryCondition);
 		}
 		protected Task<object> ExecuteAsync(Func<WebRequest> factory, string content, Func<Exception, CancellationToken?, Task<bool>> retryCondition, CancellationToken? token)
 		{
-			var client = this.GetClient();
-			return client.ExecuteAsync(factory, req => this.SetContentAsync(req, content), this.ReadJsonAsync, retryCondition, token);
+			return this.GetClient().ExecuteAsync(factory, req => this.SetContentAsync(req, content), this.ReadJsonAsync, retryCondition, token);
 		}
 
 		protected void SetContent(WebRequest request, string content)

@@ -141,9 +141,7 @@ namespace SVFCloud.Web.Salesforce
                 return null;
             }
 
-            var describePath = urls.Get<string>("describe");
-
-            return describePath;
+            return urls.Get<string>("describe");
         }
 
         protected Uri GetServiceUri(string path = null)

@@ -126,16 +126,12 @@ namespace SVFCloud.Web.WebAPI.Login
             if (accessToken.Id != null)
             {
                 var identityResult = await GetIdentityInfoAsync(accessToken, cancelToken).ConfigureAwait(false);
-                var identityInfo = identityResult.Deserialize<IdentityInfoSimpleBase>();
-
-                return identityInfo;
+                return identityResult.Deserialize<IdentityInfoSimpleBase>();
             }
             else
             {
                 var userInfoResult = await GetUserInfoAsync(host, accessToken, cancelToken).ConfigureAwait(false);
-                var userInfo = userInfoResult.Deserialize<UserInfoSimpleBase>();
-
-                return userInfo;
+                return userInfoResult.Deserialize<UserInfoSimpleBase>();
             }
         }
 

@@ -61,12 +61,10 @@ namespace SVFCloud.Windows.Forms
             }
             else
             {
-                var window = control as System.Windows.Forms.IWin32Window;
-
                 // When no Control is found, for instance a handle from another process or a
                 // non-Control IWin32Window, the raw owner is used; a null owner shows an unowned
                 // box.
-                return this.ShowImpl(window ?? this.ToWin32Window(owner), message, title, buttons, icon, defaultButton);
+                return this.ShowImpl(control ?? this.ToWin32Window(owner), message, title, buttons, icon, defaultButton);
             }
         }
         private System.Windows.Forms.DialogResult ShowImpl(System.Windows.Forms.IWin32Window owner, string message, string title, MessageBoxButtonsType buttons, MessageBoxIconType icon, MessageBoxButtonType defaultButton)

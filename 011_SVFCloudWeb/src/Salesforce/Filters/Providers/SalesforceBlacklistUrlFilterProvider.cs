@@ -11,7 +11,7 @@ namespace SVFCloud.Web.Salesforce.Filters.Providers {
 
         public SalesforceBlacklistUrlFilterProvider () {
             // The REST client lives as long as this provider and is released with it.
-            Disposing += (sender, e) => ((Disposable) client).Dispose();
+            Disposing += (sender, e) => client.Dispose();
         }
 
         protected override ISalesforceFilter Create () {

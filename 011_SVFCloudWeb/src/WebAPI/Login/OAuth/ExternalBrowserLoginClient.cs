@@ -44,7 +44,7 @@ namespace SVFCloud.Web.WebAPI.Login.OAuth
             {
                 // The same PKCE object supplies the challenge in the browser URL and the verifier
                 // in the token request, so it must be kept until both steps are done.
-                var pkceCode = PKCEFactory.GenerateRandamCode(43, PKCECodeChallengeMethod.SHA256);
+                var pkceCode = PKCEFactory.GenerateRandamCode(PKCEFactory.CODE_VERIFIER_MIN_LENGTH, PKCECodeChallengeMethod.SHA256);
                 string authorizationCode = await LoginBrowserAsync<string>("code", pkceCode, GetAuthorizationCode, cancelToken)
                     .ConfigureAwait(false);
                 AccessTokenInformation accessToken = await RequestAccessTokenAsync(authorizationCode, pkceCode, cancelToken)

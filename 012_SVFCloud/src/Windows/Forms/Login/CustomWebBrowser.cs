@@ -9,6 +9,7 @@ using DraveNix.Utilities.Runtime.InteropServices;
 using DraveNix.Utilities.Runtime.InteropServices.ComTypes;
 using DraveNix.Utilities.Runtime.InteropServices.ComTypes.ServProv;
 using DraveNix.Utilities.Runtime.InteropServices.ComTypes.UrlMon;
+using DraveNix.Utilities.Runtime.InteropServices.Win32;
 using DraveNix.Utilities.Runtime.InteropServices.Win32.WinINet;
 
 namespace SVFCloud.Windows.Forms.Login
@@ -64,12 +65,12 @@ namespace SVFCloud.Windows.Forms.Login
                 if (guidService == typeof(IAuthenticate).GUID && riid == typeof(IAuthenticate).GUID)
                 {
                     ppvObject = Marshal.GetComInterfaceForObject(this, typeof(IAuthenticate));
-                    return 0;
+                    return Win32Consts.S_OK;
                 }
                 else if (guidService == typeof(IHttpSecurity).GUID && riid == typeof(IHttpSecurity).GUID)
                 {
                     ppvObject = Marshal.GetComInterfaceForObject(this, typeof(IHttpSecurity));
-                    return 0;
+                    return Win32Consts.S_OK;
                 }
                 return unchecked((int)0x800C0011); // INET_E_DEFAULT_ACTION
             }
@@ -84,7 +85,7 @@ namespace SVFCloud.Windows.Forms.Login
                 {
                     pszUsername = Browser.ProxyUserName;
                     pszPassword = Browser.ProxyPassword;
-                    return 0 /* S_OK */;
+                    return Win32Consts.S_OK;
                 }
                 else
                 {
@@ -97,10 +98,10 @@ namespace SVFCloud.Windows.Forms.Login
                 if (rguidReason == typeof(IHttpSecurity).GUID)
                 {
                     phwnd = Browser.Handle;
-                    return 0 /* S_OK */;
+                    return Win32Consts.S_OK;
                 }
                 phwnd = IntPtr.Zero;
-                return 1 /* S_FALSE */;
+                return HResult.S_FALSE;
             }
 
             /// <summary>
@@ -110,7 +111,7 @@ namespace SVFCloud.Windows.Forms.Login
             public int OnSecurityProblem(InternetErrorCode dwProblem)
             {
                 logger.Info("IHttpSecurity.OnSecurityProblem: {0}", dwProblem);
-                return 1 /* S_FALSE */;
+                return HResult.S_FALSE;
             }
         }
     }

@@ -124,20 +124,20 @@ namespace SVFCloud.Windows.Forms.Login
 
             if (!String.IsNullOrEmpty(success))
             {
-                var at = AccessTokenInformation.Parse(HttpUtility.ParseQueryString(success));
-                if (!String.IsNullOrEmpty(at.AccessToken))
+                var accessToken = AccessTokenInformation.Parse(HttpUtility.ParseQueryString(success));
+                if (!String.IsNullOrEmpty(accessToken.AccessToken))
                 {
                     logger.Info("アクセストークンを取得しました。");
-                    logger.Debug("  TokenType={0}", at.TokenType);
-                    logger.Debug("  Scope={0}", at.Scope);
-                    logger.Debug("  Id={0}", at.Id);
-                    logger.Debug("  IssuedAt={0}", at.IssuedAt);
-                    logger.Debug("  InstanceUrl={0}", at.InstanceUrl);
-                    logger.Debug("  Signature={0}", at.Signature);
+                    logger.Debug("  TokenType={0}", accessToken.TokenType);
+                    logger.Debug("  Scope={0}", accessToken.Scope);
+                    logger.Debug("  Id={0}", accessToken.Id);
+                    logger.Debug("  IssuedAt={0}", accessToken.IssuedAt);
+                    logger.Debug("  InstanceUrl={0}", accessToken.InstanceUrl);
+                    logger.Debug("  Signature={0}", accessToken.Signature);
 
                     try
                     {
-                        await LoginSuccessAsync(at);
+                        await LoginSuccessAsync(accessToken);
                         logger.Info("ログインに成功しました。");
                     }
                     catch (Exception ex) when (ex is OperationCanceledException || ex is System.Threading.Tasks.TaskCanceledException)

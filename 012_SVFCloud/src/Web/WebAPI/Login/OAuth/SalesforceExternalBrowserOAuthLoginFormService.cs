@@ -22,11 +22,11 @@ namespace SVFCloud.Web.WebAPI.Login.OAuth
             // The form's token and the service token are linked, so either one cancels the browser
             // flow.
             form.LoginAsync = async cancelToken => {
-                using (var req = CancellationTokenSource.CreateLinkedTokenSource(cancelToken, token ?? CancellationToken.None))
+                using (var linkedCancel = CancellationTokenSource.CreateLinkedTokenSource(cancelToken, token ?? CancellationToken.None))
                 {
                     try
                     {
-                        await LoginAsync(form, req.Token);
+                        await LoginAsync(form, linkedCancel.Token);
                         // Brings the dialog forward again, since the external browser may have
                         // taken focus.
                         form.Activate();
