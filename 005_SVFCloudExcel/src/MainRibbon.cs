@@ -54,9 +54,9 @@ namespace SVFCloud.Excel
         public void OnDocmentChange(Spreadsheet content)
         {
             // アップデート未適用かどうか (true until an update has been installed)
-            bool updated = Globals.ThisAddIn.Updater == null || !Globals.ThisAddIn.Updater.Updated;
+            bool notUpdated = Globals.ThisAddIn.Updater == null || !Globals.ThisAddIn.Updater.Updated;
             // セールスフォース使用可能であることの判定
-            bool useSalesforce = updated && Settings.Default.UseSalesforce();
+            bool useSalesforce = notUpdated && Settings.Default.UseSalesforce();
 
             // 認証ボタンの使用可能状態の設定
             loginButton.Enabled = useSalesforce && !Globals.ThisAddIn.MainController.Connected;
@@ -65,7 +65,7 @@ namespace SVFCloud.Excel
             logoutButton.Enabled = useSalesforce && Globals.ThisAddIn.MainController.Connected;
 
             // A null sheet or an installed update disables every sheet-related button.
-            if (content != null && updated)
+            if (content != null && notUpdated)
             {
                 selectObjectButton.Enabled = useSalesforce;
                 // Field selection needs a record type already set on the sheet, so an empty or

@@ -126,8 +126,7 @@ namespace SVFCloud.Excel.App
             {
                 if (filter.AcceptSObject(sobjects, sobject))
                 {
-                    SObjectListItem sobjectItem = CreateSObjectListItem(sobject);
-                    sobjectItems.Add(sobjectItem);
+                    sobjectItems.Add(CreateSObjectListItem(sobject));
                 }
             }
 

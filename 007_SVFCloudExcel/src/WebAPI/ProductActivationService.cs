@@ -51,8 +51,8 @@ namespace SVFCloud.Excel.WebAPI
                 }
 
                 {
-                    bool cleanProductActivated = ProductActivated != value;
-                    if (cleanProductActivated)
+                    bool productActivatedChanged = ProductActivated != value;
+                    if (productActivatedChanged)
                     {
                         ProductActivated = value;
                     }

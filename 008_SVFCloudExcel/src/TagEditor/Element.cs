@@ -316,7 +316,7 @@ namespace SVFCloud.Excel.TagEditor
         /// <summary>
         /// 比較クラス
         /// </summary>
-        private class ElementComparer : IComparer<Attribute>
+        private class AttributeTypeComparer : IComparer<Attribute>
         {
             /// <summary>
             /// Never returns 0, so equal types compare as greater.

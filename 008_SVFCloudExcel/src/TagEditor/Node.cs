@@ -138,7 +138,7 @@ namespace SVFCloud.Excel.TagEditor
             }
 
             // 兄弟がいれば最後に追加
-            T node = (this.Child as T).GetLastSibling();
+            T node = this.Child.GetLastSibling();
             if(node != null)
             {
                 node.Next = eleToAdd;
@@ -181,7 +181,7 @@ namespace SVFCloud.Excel.TagEditor
             }
 
             // 子エレメントを削除
-            for(Node<C, T> node = (Node<C, T>)(this.Child) ; node != null ; node = (Node<C, T>)node.Next)
+            for(Node<C, T> node = this.Child ; node != null ; node = node.Next)
             {
                 // Children are called with false, so the child subtree is visited without changing
                 // the pointer of this node to its first child. The node's own Parent and links are

@@ -14,7 +14,7 @@ namespace SVFCloud.Excel.TagEditor
         //It provides an array of string objects as standard values so they can be displayed nicely in a PropertyGrid.
         //It sets the PropertyGrid to use a drop-down list from which the user can select a string.
         //
-        private T t = new T();
+        private T valueSource = new T();
 
         // overriding TypeConverter.GetStandardValuesSupported
         public override bool GetStandardValuesSupported(ITypeDescriptorContext context)
@@ -33,7 +33,7 @@ namespace SVFCloud.Excel.TagEditor
         {
             // An empty list makes the drop-down only a suggestion and allows free text. A
             // non-empty list restricts input to the listed values.
-            if(0 < t.Values.Length)
+            if(0 < valueSource.Values.Length)
                 return true;
             
             return false;
@@ -43,9 +43,7 @@ namespace SVFCloud.Excel.TagEditor
         public override StandardValuesCollection GetStandardValues(ITypeDescriptorContext context)
         {
             //Provides a list of standard string values to display in a drop-down box in a PropertyGrid.
-            StandardValuesCollection svc = new StandardValuesCollection(t.Values);
-
-            return svc;
+            return new StandardValuesCollection(valueSource.Values);
         }
     }
 

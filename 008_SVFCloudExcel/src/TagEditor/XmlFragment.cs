@@ -206,7 +206,7 @@ namespace SVFCloud.Excel.TagEditor
 
                 // Linear scan in dictionary order that returns the first match. An empty sName
                 // matches any element whose name is null or empty.
-                if ((string)obj.GetAttributeStringValue(Attribute._ScrgAttribute.name) == sName)
+                if (obj.GetAttributeStringValue(Attribute._ScrgAttribute.name) == sName)
                 {
                     _element = obj;
                     bLoop = false;
@@ -343,9 +343,9 @@ namespace SVFCloud.Excel.TagEditor
         /// <summary>
         /// エレメントを削除
         /// </summary>
-        public bool DeleteElement(string sId)
+        public bool DeleteElement(string sName)
         {
-            return this.DeleteElement(GetElement(sId), true);
+            return this.DeleteElement(GetElement(sName), true);
         }
 
         /// <summary>

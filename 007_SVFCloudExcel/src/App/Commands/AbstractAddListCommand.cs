@@ -55,7 +55,7 @@ namespace SVFCloud.Excel.App.Commands
 				listRange = null;
 			}
 
-			bool prev = false;
+			bool createTable = false;
 			bool useTopRowHeader = false;
 			Range range;
 			if (extend)
@@ -75,8 +75,8 @@ namespace SVFCloud.Excel.App.Commands
 						{
 							return;
 						}
-						prev = (result == DialogResult.Yes);
-					} while (prev && !ExistOverlapTable(range, useTopRowHeader));
+						createTable = (result == DialogResult.Yes);
+					} while (createTable && !IsFreeOfTables(range, useTopRowHeader));
 				}
 			}
 			else
@@ -85,7 +85,7 @@ namespace SVFCloud.Excel.App.Commands
 			}
 
 			Range targetCell;
-			if (prev && useTopRowHeader)
+			if (createTable && useTopRowHeader)
 			{
 				// With a header row the tag goes in the second row, so a one-row range has no cell
 				// to hold it.
@@ -123,7 +123,7 @@ namespace SVFCloud.Excel.App.Commands
 			}
 
 			Range dataRange = range;
-			if (prev)
+			if (createTable)
 			{
 				// Creating the table changes the range to tag: the list must cover only the data
 				// body, so the target moves to its first cell.
@@ -162,10 +162,10 @@ namespace SVFCloud.Excel.App.Commands
 		/// </summary>
 		private void ClearListRange(Worksheet sheet, Range listRange)
 		{
-			var ws = GetDuplicatedRangeTable(sheet, listRange);
-			if (ws != null)
+			var table = GetDuplicatedRangeTable(sheet, listRange);
+			if (table != null)
 			{
-				ws.Delete();
+				table.Delete();
 			}
 			listRange.Name.Delete();
 			listRange.UnMerge();
@@ -221,15 +221,15 @@ namespace SVFCloud.Excel.App.Commands
 
 		private ListObject CreateTableObject(Range range, bool useTopRowHeader)
 		{
-			var any = (useTopRowHeader) ? XlYesNoGuess.xlYes : XlYesNoGuess.xlNo;
+			var hasHeaders = (useTopRowHeader) ? XlYesNoGuess.xlYes : XlYesNoGuess.xlNo;
 			return range.Worksheet.ListObjects.AddEx(
 				SourceType: XlListObjectSourceType.xlSrcRange,
 				Source: range,
-				XlListObjectHasHeaders: any
+				XlListObjectHasHeaders: hasHeaders
 			);
 		}
 
-		private bool ExistOverlapTable(Range range, bool useTopRowHeader)
+		private bool IsFreeOfTables(Range range, bool useTopRowHeader)
 		{
 			var sheet = range.Worksheet;
 			var app = range.Application;
@@ -251,8 +251,7 @@ namespace SVFCloud.Excel.App.Commands
 			var worksheet = sheet.Worksheet;
 			var activeWindow = sheet.ActiveWindow;
 			var currentSelection = activeWindow.RangeSelection;
-			var r = RangeInputBox(Resources.Messages.RANGE_INPUTBOX_LABEL, Resources.Messages.RANGE_INPUTBOX_MESSAGE, currentSelection);
-			return r;
+			return RangeInputBox(Resources.Messages.RANGE_INPUTBOX_LABEL, Resources.Messages.RANGE_INPUTBOX_MESSAGE, currentSelection);
 		}
 
 		/// <summary>
@@ -404,8 +403,8 @@ namespace SVFCloud.Excel.App.Commands
 
 		private bool IsListName(Name name)
 		{
-			var fullName = GetLocalName(name);
-			if (!fullName.StartsWith(LIST_NAME_PREFIX))
+			var localName = GetLocalName(name);
+			if (!localName.StartsWith(LIST_NAME_PREFIX))
 			{
 				return false;
 			}
@@ -418,14 +417,14 @@ namespace SVFCloud.Excel.App.Commands
 			// equals the name.
 			return GetDocumentFragment(value).SelectNodes("/List")
 				.Cast<XmlElement>()
-				.Where(e => e.GetAttribute("name") == fullName)
+				.Where(e => e.GetAttribute("name") == localName)
 				.Any();
 		}
 
 		private bool IsContainerName(Name name)
 		{
-			string fullName = GetLocalName(name);
-			if (!fullName.StartsWith(NAME_PREFIX))
+			string localName = GetLocalName(name);
+			if (!localName.StartsWith(NAME_PREFIX))
 			{
 				return false;
 			}
@@ -436,14 +435,14 @@ namespace SVFCloud.Excel.App.Commands
 			}
 			// The part after the prefix up to the first underscore is taken as the tag element to
 			// look for.
-			var names = fullName.Substring(NAME_PREFIX.Length).Split('_');
+			var names = localName.Substring(NAME_PREFIX.Length).Split('_');
 			if (names.Length == 0)
 			{
 				return false;
 			}
 			return GetDocumentFragment(value).SelectNodes($"/{names[0]}")
 				.Cast<XmlElement>()
-				.Where(e => e.GetAttribute("name") == fullName)
+				.Where(e => e.GetAttribute("name") == localName)
 				.Any();
 		}
 

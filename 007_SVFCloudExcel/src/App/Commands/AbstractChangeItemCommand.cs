@@ -65,7 +65,7 @@ namespace SVFCloud.Excel.App.Commands
 				MessageBoxService.Alert(Owner, Resources.Messages.DIALOG_TEXT_ERR_NO_RANGE, null, MessageBoxIconType.Warning);
 				return;
 			}
-			var node = new StringBuilder();
+			var cellText = new StringBuilder();
 			bool result = false;
 			// CountA is zero for a truly empty cell, so only non-empty cells are parsed for
 			// existing tags.
@@ -88,7 +88,7 @@ namespace SVFCloud.Excel.App.Commands
 									throw new XmlException();
 								}
 							}
-							node.Append(n.ToString());
+							cellText.Append(n.ToString());
 						}
 						else if (n.NodeType == XmlNodeType.Element)
 						{
@@ -97,14 +97,13 @@ namespace SVFCloud.Excel.App.Commands
 							switch (name)
 							{
 								case "List":
-									node.Append(element.ToString());
+									cellText.Append(element.ToString());
 									break;
 
 								case "Field":
 									// An existing Field tag is replaced by the new type while its
 									// common attributes are kept.
-									var fieldtag = FieldTag.CreateTagPreservingCommonAttributes(element, type, symbol);
-									node.Append(fieldtag.ToString());
+									cellText.Append(FieldTag.CreateTagPreservingCommonAttributes(element, type, symbol).ToString());
 									result = true;
 									break;
 
@@ -114,7 +113,7 @@ namespace SVFCloud.Excel.App.Commands
 						}
 						else if (n.NodeType == XmlNodeType.Comment)
 						{
-							node.Append(n.ToString());
+							cellText.Append(n.ToString());
 						}
 						else
 						{
@@ -132,8 +131,8 @@ namespace SVFCloud.Excel.App.Commands
 					}
 					// After confirmation, all previous content is dropped and only a new Field tag
 					// is written.
-					node.Clear();
-					node.Append(FieldTag.CreateTag(string.Empty, type, symbol, string.Empty));
+					cellText.Clear();
+					cellText.Append(FieldTag.CreateTag(string.Empty, type, symbol, string.Empty));
 					result = true;
 				}
 			}
@@ -141,10 +140,10 @@ namespace SVFCloud.Excel.App.Commands
 			// No Field was found, so a new one is appended after any List tag or whitespace kept.
 			if (!result)
 			{
-				node.Append(FieldTag.CreateTag(String.Empty, type, symbol, String.Empty));
+				cellText.Append(FieldTag.CreateTag(String.Empty, type, symbol, String.Empty));
 			}
 
-			currentCell.Value = node.ToString();
+			currentCell.Value = cellText.ToString();
 		}
 		#endregion
 	}

@@ -77,13 +77,13 @@ namespace SVFCloud.Excel.App.Commands {
         protected override void DoExecute(T param) {
 
             // 未ログインの場合はログインを行う
-            var loginLaunched = ProductActivator.ProductInitialActivated;
+            var wasActivatedBefore = ProductActivator.ProductInitialActivated;
             // The update and activation checks run first and may cancel the command before any
             // login.
             base.DoExecute(param);
             // The activation state is captured before activation runs. The notice appears only
             // when this call newly activated the product and no session is connected yet.
-            if (!loginLaunched && IsProductActivated() && !Controller.Connected) {
+            if (!wasActivatedBefore && IsProductActivated() && !Controller.Connected) {
                 ShowLoginContinue();
             }
             if (!Login()) {

@@ -91,7 +91,7 @@ namespace SVFCloud.Excel.App.Commands
             var maxCol = sheet.Worksheet.Columns.Count;
             var row = sheet.ActiveCell.Row;
             var col = sheet.ActiveCell.Column;
-            Exception conflicted = null;
+            Exception writeError = null;
             // Null means the user cancelled the name scan, so the import is stopped.
             ISet<string> namedSet = GetNameSet(sheet);
             if (namedSet == null)
@@ -114,24 +114,24 @@ namespace SVFCloud.Excel.App.Commands
                 var name = NameAttr.ConvertName(field.Label);
                 if (namedSet.Contains(name))
                 {
-                    var type = "";
-                    var cant = NameAttr.Clip(name, 26);
+                    var candidateName = "";
+                    var baseName = NameAttr.Clip(name, 26);
                     // Only the suffixes 001 to 999 are tried; if all are taken, the import stops
                     // before any cell is written.
                     for (var i = 1; i < 1000; i++)
                     {
-                        type = cant + "_" + i.ToString("D3");
-                        if (!namedSet.Contains(type))
+                        candidateName = baseName + "_" + i.ToString("D3");
+                        if (!namedSet.Contains(candidateName))
                         {
-                            namedSet.Add(type);
-                            tag.Name = type;
+                            namedSet.Add(candidateName);
+                            tag.Name = candidateName;
                             break;
                         }
                     }
 
                     if (string.IsNullOrEmpty(tag.Name))
                     {
-                        MessageBoxService.Alert(dialog, string.Format(Messages.DIALOG_TEXT_ERR_NAME_SEQ_LIMIT_OVER, cant), null, MessageBoxIconType.Error);
+                        MessageBoxService.Alert(dialog, string.Format(Messages.DIALOG_TEXT_ERR_NAME_SEQ_LIMIT_OVER, baseName), null, MessageBoxIconType.Error);
                         return false;
                     }
                 }
@@ -148,25 +148,25 @@ namespace SVFCloud.Excel.App.Commands
                 fields.Add(tag);
             }
 
-            // c is the 1-based number of the field being written, so on failure the message shows
-            // which field in the batch failed.
-            var c = 1;
+            // fieldNumber is the 1-based number of the field being written, so on failure the
+            // message shows which field in the batch failed.
+            var fieldNumber = 1;
             foreach (var field in fields)
             {
                 try
                 {
                     sheet.SetCellValue(row, col, FieldTag.CreateTag(field.Name, field.Type, "", field.Value).ToString());
-                    c++;
+                    fieldNumber++;
 
                 }
                 catch (System.Runtime.InteropServices.COMException ex)
                 {
-                    conflicted = ex;
+                    writeError = ex;
                     break;
                 }
                 catch(Exception ex)
                 {
-                    conflicted = ex;
+                    writeError = ex;
                     break;
                 }
 
@@ -183,9 +183,9 @@ namespace SVFCloud.Excel.App.Commands
                 }
             }
 
-            if (conflicted != null)
+            if (writeError != null)
             {
-                MessageBoxService.Alert(dialog, string.Format(Messages.DIALOG_TEXT_ERR_IMPORT_FAILED, c, size), null, MessageBoxIconType.Error);
+                MessageBoxService.Alert(dialog, string.Format(Messages.DIALOG_TEXT_ERR_IMPORT_FAILED, fieldNumber, size), null, MessageBoxIconType.Error);
                 return false;
             }
 
@@ -214,7 +214,7 @@ namespace SVFCloud.Excel.App.Commands
                     // the Excel objects are used from the UI thread, not from the worker.
                     int lastCol = 0, lastRow = 0;
                     Microsoft.Office.Interop.Excel.Range usedRange = null;
-                    ((System.Windows.Forms.Control)sender).Invoke(new System.Windows.Forms.MethodInvoker(() =>
+                    sender.Invoke(new System.Windows.Forms.MethodInvoker(() =>
                     {
                         usedRange = sheet.Worksheet.UsedRange;
                         // These counts are the used range's rows and columns, so the scan covers
@@ -228,7 +228,7 @@ namespace SVFCloud.Excel.App.Commands
                     object[,] data = null;
                     for (int i = 1; i <= lastRow; i++)
                     {
-                        ((System.Windows.Forms.Control)sender).Invoke(new System.Windows.Forms.MethodInvoker(() =>
+                        sender.Invoke(new System.Windows.Forms.MethodInvoker(() =>
                         {
                             // Each row is read as one formula array, which is indexed from 1, so
                             // row data sits at [1, j].
@@ -248,7 +248,7 @@ namespace SVFCloud.Excel.App.Commands
                             var value = data[1, j]?.ToString();
                             if (!string.IsNullOrEmpty(value))
                             {
-                                ((System.Windows.Forms.Control)sender).Invoke(new System.Windows.Forms.MethodInvoker(() =>
+                                sender.Invoke(new System.Windows.Forms.MethodInvoker(() =>
                                 {
                                     try
                                     {

@@ -33,9 +33,9 @@ namespace SVFCloud.Excel.App.Commands
         {
             using (var dialog = new SObjectPickerForm(Controller))
             {
-                var t = param.GetSobjectName();
+                var storedName = param.GetSobjectName();
                 // An empty stored name is passed to the picker as null.
-                dialog.Path = string.IsNullOrEmpty(t) ? null : t;
+                dialog.Path = string.IsNullOrEmpty(storedName) ? null : storedName;
                 dialog.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
                 if (dialog.ShowDialog(Owner) != System.Windows.Forms.DialogResult.OK)
                 {

@@ -52,8 +52,7 @@ namespace SVFCloud.Excel.App.Converter {
             }
 
             // An ordinal comparison is independent of culture, so "B" sorts before "a".
-            int comparisonResult = String.Compare(lhs, rhs, StringComparison.Ordinal);
-            return comparisonResult;
+            return String.Compare(lhs, rhs, StringComparison.Ordinal);
         }
     }
 }

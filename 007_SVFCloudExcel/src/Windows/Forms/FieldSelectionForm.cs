@@ -383,8 +383,7 @@ namespace SVFCloud.Excel.Windows.Forms
                         label = new Regex(@"\s*ID$").Replace(label, "");
 
                         ((dynamic)item).label = label;
-                        var newFieldListItem = new FieldListItem(item, parent);
-                        fields.Add(newFieldListItem);
+                        fields.Add(new FieldListItem(item, parent));
                     }
                 }
             }
@@ -415,15 +414,15 @@ namespace SVFCloud.Excel.Windows.Forms
                     field.Set("label", GetUniqueLabel(field));
 
                     // 重複しているフィールドも変更対象にする
-                    var uf = dic[label];
-                    if (uf != null)
+                    var firstWithLabel = dic[label];
+                    if (firstWithLabel != null)
                     {
                         // A null entry marks a label whose first owner is already renamed. A third
                         // duplicate then renames only itself.
                         dic[label] = null;
                         // The first field with the shared label is renamed too. For two "Type"
                         // fields named "A" and "B", the labels become "Type(B)" and "Type(A)".
-                        uf.Set("label", GetUniqueLabel(uf));
+                        firstWithLabel.Set("label", GetUniqueLabel(firstWithLabel));
                     }
                 }
                 else
@@ -625,8 +624,8 @@ namespace SVFCloud.Excel.Windows.Forms
         {
             // Walks up to the root so every ancestor's count and bold state are refreshed after a
             // change.
-            for (var child = node; child != null; child = child.Parent)
-                UpdateLabelImpl(child);
+            for (var ancestor = node; ancestor != null; ancestor = ancestor.Parent)
+                UpdateLabelImpl(ancestor);
         }
 
         private void UpdateLabelImpl(TreeNode node)

@@ -133,7 +133,7 @@ namespace SVFCloud.Excel.Windows.Forms
                 {
                     Range usedRange = null;
                     int firstRow = 0, firstCol = 0, lastRow = 0, lastCol = 0;
-                    ((Control)sender).Invoke(new MethodInvoker(() =>
+                    sender.Invoke(new MethodInvoker(() =>
                     {
                         usedRange = sheet.Worksheet.UsedRange;
                         firstRow = usedRange.Row;
@@ -149,7 +149,7 @@ namespace SVFCloud.Excel.Windows.Forms
                             return;
                         }
                         object[,] data = null;
-                        ((Control)sender).Invoke(new MethodInvoker(() => data = usedRange.GetRow(i).GetFormulaArray()));
+                        sender.Invoke(new MethodInvoker(() => data = usedRange.GetRow(i).GetFormulaArray()));
                         for (int j = 1; j <= lastCol; j++)
                         {
                             var value = data[1, j]?.ToString();

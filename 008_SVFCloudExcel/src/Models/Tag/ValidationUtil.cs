@@ -186,9 +186,9 @@ namespace SVFCloud.Excel.Models.Tag
         }
 
         /// <summary>
-        /// 属性が指定されているか
+        /// 属性が指定されていないか (属性がないか値が空のとき true)
         /// </summary>
-        public static bool IsRequired(XElement element, string name)
+        public static bool IsMissing(XElement element, string name)
         {
             XAttribute attr = element.Attribute(name);
             if (attr != null && !string.IsNullOrEmpty(attr.Value))

@@ -171,9 +171,7 @@ namespace SVFCloud.Excel.Windows.Forms.SvfItemEdit
         {
             // Exact, case-sensitive match on Name; returns null when no entry exists, and with
             // duplicate names only the first entry would be used.
-            var attrUtil = attrUtils.Find((attrOption) => attrOption.Name == attrName);
-
-            return attrUtil;
+            return attrUtils.Find((attrOption) => attrOption.Name == attrName);
         }
 
         private partial class AttrUtil

@@ -35,7 +35,7 @@ namespace SVFCloud.Excel.Models.Tag.Attribute
              * 属性nameの値が正しいか
              */
             List<string> messages = new List<string>();
-            if (ValidationUtil.IsRequired(element, NameAttr.Name))
+            if (ValidationUtil.IsMissing(element, NameAttr.Name))
             {
                 messages.Add(string.Format(Resources.Messages.VALIDATION_ERROR_REQUIRED
                     , element.Name.LocalName // 1
@@ -141,7 +141,7 @@ namespace SVFCloud.Excel.Models.Tag.Attribute
         public static string Replace(string str, char newChar)
         {
             List<char> strList = str.ToList();
-            Stack<KeyValuePair<int, int>> massageList = new Stack<KeyValuePair<int, int>>();
+            Stack<KeyValuePair<int, int>> replacements = new Stack<KeyValuePair<int, int>>();
             var textElementEnumerator = System.Globalization.StringInfo.GetTextElementEnumerator(str);
 
             textElementEnumerator.Reset();
@@ -151,16 +151,16 @@ namespace SVFCloud.Excel.Models.Tag.Attribute
                 //マッチング文字が見つかった場合にリストに格納
                 if (1 < textElement.Length)
                 {
-                    massageList.Push(new KeyValuePair<int, int>(textElementEnumerator.ElementIndex, textElement.Length));
+                    replacements.Push(new KeyValuePair<int, int>(textElementEnumerator.ElementIndex, textElement.Length));
                 }
             }
             //置き換え処理
-            foreach (var message in massageList)
+            foreach (var span in replacements)
             {
-                strList[message.Key] = newChar;
-                for (int i = message.Value - 1; 0 < i; i--)
+                strList[span.Key] = newChar;
+                for (int i = span.Value - 1; 0 < i; i--)
                 {
-                    strList.RemoveAt(message.Key + i);
+                    strList.RemoveAt(span.Key + i);
                 }
             }
             return new string(strList.ToArray());
@@ -176,25 +176,25 @@ namespace SVFCloud.Excel.Models.Tag.Attribute
         public static string Replace(Regex regex, string str, char newChar)
         {
             List<char> strList = str.ToList();
-            Stack<Match> massageList = new Stack<Match>();
+            Stack<Match> matchesToReplace = new Stack<Match>();
             MatchCollection matches = SingleCharacter.Matches(str);
 
             foreach (Match match in matches)
             {
                 if (regex.Match(match.Value).Success)
                 {
-                    massageList.Push(match);
+                    matchesToReplace.Push(match);
                 }
             }
-            if (0 < massageList.Count)
+            if (0 < matchesToReplace.Count)
             {
                 //置き換え処理
-                foreach (var message in massageList)
+                foreach (var match in matchesToReplace)
                 {
-                    strList[message.Index] = newChar;
-                    for (int i = message.Length - 1; 0 < i; i--)
+                    strList[match.Index] = newChar;
+                    for (int i = match.Length - 1; 0 < i; i--)
                     {
-                        strList.RemoveAt(message.Index + i);
+                        strList.RemoveAt(match.Index + i);
                     }
                 }
             }

@@ -101,13 +101,13 @@ namespace SVFCloud.Excel.Models.Tag.Attribute
         }
 
         /// <summary>
-        /// A failed IsRequired check gives one message that lists every allowed type; otherwise
+        /// A true IsMissing result gives one message that lists every allowed type; otherwise
         /// validation is handed to the checks of the matching type.
         /// </summary>
         public static List<string> DoValidation(XElement element)
         {
             List<string> messages = new List<string>();
-            if (ValidationUtil.IsRequired(element, Name))
+            if (ValidationUtil.IsMissing(element, Name))
             {
                 messages.Add(string.Format(Messages.VALIDATION_ERROR_REQUIRED_RANGE, element.Name.LocalName, Name, string.Join(" | ", Range)));
             }

@@ -28,9 +28,9 @@ namespace SVFCloud.Excel.Models.Tag.Attribute
         public static List<string> DoValidation(XElement element)
         {
             List<string> messages = new List<string>();
-            // A failed IsRequired check gives a message only when Settings.Default.UseSalesforce()
+            // A true IsMissing result gives a message only when Settings.Default.UseSalesforce()
             // returns true.
-            if (ValidationUtil.IsRequired(element, Name))
+            if (ValidationUtil.IsMissing(element, Name))
             {
                 if (Settings.Default.UseSalesforce())
                 {
