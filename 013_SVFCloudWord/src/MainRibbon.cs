@@ -95,15 +95,15 @@ namespace SVFCloud.Word
         {
             // Once the updater reports Updated, every button this method touches is disabled.
             // Options, help and version are never changed here.
-            var updated = Globals.ThisAddIn.Updater == null || !Globals.ThisAddIn.Updater.Updated;
-            var sfLink = updated && Settings.Default.UseSalesforce();
+            var notUpdated = Globals.ThisAddIn.Updater == null || !Globals.ThisAddIn.Updater.Updated;
+            var sfLink = notUpdated && Settings.Default.UseSalesforce();
             // Login and logout are mutually exclusive, and both are off when Salesforce is not in
             // use.
             loginButton.Enabled = sfLink && !Globals.ThisAddIn.MainController.Connected;
             logoutButton.Enabled = sfLink && Globals.ThisAddIn.MainController.Connected;
             // Item buttons do not depend on the connection. They need only a document and no
             // applied update.
-            if (content != null && updated)
+            if (content != null && notUpdated)
             {
                 selectObjectButton.Enabled = sfLink;
                 // Choosing fields requires an object to be set on the document first.

@@ -176,10 +176,8 @@ namespace SVFCloud.Word.App
         private ISalesforceFilter GetSalesforceFilter()
         {
             // フィルタを作成
-            var filter = salesforceFilterProvider.Provide();
-
             // フィルタを返す
-            return filter;
+            return salesforceFilterProvider.Provide();
         }
 
         private string GetBlacklistPath()
@@ -247,14 +245,12 @@ namespace SVFCloud.Word.App
         private SObjectListItem CreateSObjectListItem(DynamicJson sobject)
         {
             // アイテム作成
-            var item = new SObjectListItem(sobject.Get<string>("name"))
+            return new SObjectListItem(sobject.Get<string>("name"))
             {
                 Label = sobject.Get<string>("label"),
                 SObject = sobject,
 
             };
-
-            return item;
         }
 
         /// <summary>
@@ -271,10 +267,10 @@ namespace SVFCloud.Word.App
             // 項目解析
             var fields = new Dictionary<string, object>();
             var references = new Dictionary<string, object>();
-            var csObject = sobject.Get<DynamicJson[]>("fields");
-            if (csObject != null)
+            var entries = sobject.Get<DynamicJson[]>("fields");
+            if (entries != null)
             {
-                foreach (var field in csObject)
+                foreach (var field in entries)
                 {
                     if (sobjectFilter.AcceptField(sobjects, sobject, field))
                     {
@@ -292,10 +288,10 @@ namespace SVFCloud.Word.App
 
             // リレーション解析
             var childRelationships = new Dictionary<string, object>();
-            csObject = sobject.Get<DynamicJson[]>("childRelationships");
-            if (csObject != null)
+            entries = sobject.Get<DynamicJson[]>("childRelationships");
+            if (entries != null)
             {
-                foreach (var relation in csObject)
+                foreach (var relation in entries)
                 {
                     if (sobjectFilter.AcceptChildRelationship(sobjects, sobject, relation))
                     {

@@ -11,14 +11,13 @@ using SVFCloud.Word.Windows.Forms;
 using SVFCloud.Word.Windows.Forms.Login;
 using SVFCloud.Word.WebAPI.Login.OAuth;
 using SVFCloud.Word.WebAPI.Login.Soap;
-using SVFCloudLoginService = SVFCloud.Web.WebAPI.Login.SalesforceLoginSwitchService;
 
 namespace SVFCloud.Word.WebAPI.Login
 {
     /// <summary>
     /// Chooses the Salesforce login implementation from the login type in user settings.
     /// </summary>
-    public class SalesforceLoginService : SVFCloudLoginService
+    public class SalesforceLoginService : SalesforceLoginSwitchService
     {
         
         public static string GetErrorDetailMessage(string summary, Exception e)

@@ -35,8 +35,7 @@ namespace SVFCloud.Word.Windows.Forms
                 {
                     var contentSize = content.GetPreferredSize(Size.Empty);
                     var buttonsSize = buttonPanel.GetPreferredSize(Size.Empty);
-                    var clientSize = new Size(Math.Max(contentSize.Width, buttonsSize.Width), contentSize.Height + buttonsSize.Height);
-                    form.ClientSize = clientSize;
+                    form.ClientSize = new Size(Math.Max(contentSize.Width, buttonsSize.Width), contentSize.Height + buttonsSize.Height);
                 };
             }
         }

@@ -157,8 +157,7 @@ namespace SVFCloud.Word.Windows.Forms
                     }
                     var sobject = GetSObjectDescribe(childSobject);
                     var fields = GetChildFields(sobject, field);
-                    var nodes = CreateNodes(node, fields);
-                    return nodes.ToArray();
+                    return CreateNodes(node, fields).ToArray();
                 }
 
                 return new List<TreeNode>().ToArray(); // Empty List
@@ -381,17 +380,17 @@ namespace SVFCloud.Word.Windows.Forms
             {
                 // Each field is copied by reparsing its JSON, so the relabelling below changes
                 // only this list and not the describe result's own field objects.
-                DynamicJson tmp = MergeDynamic(field);
-                fields.Add(tmp);
+                DynamicJson fieldCopy = MergeDynamic(field);
+                fields.Add(fieldCopy);
 
-                var label = tmp.Get<string>("label");
+                var label = fieldCopy.Get<string>("label");
                 // A repeated label gets the field name appended, e.g. two fields labelled "Type"
                 // named Type and Type__c become "Type(Type)" and "Type(Type__c)". The first holder
                 // is renamed only once. Its entry is then set to null, which keeps the key present
                 // for later duplicates but prevents renaming it a second time.
                 if (names.ContainsKey(label))
                 {
-                    tmp.Set("label", GetUniqueLabel(tmp));
+                    fieldCopy.Set("label", GetUniqueLabel(fieldCopy));
                     var existed = names[label];
                     if (existed != null)
                     {
@@ -401,7 +400,7 @@ namespace SVFCloud.Word.Windows.Forms
                 }
                 else
                 {
-                    names[label] = tmp;
+                    names[label] = fieldCopy;
                 }
             }
 
@@ -824,16 +823,16 @@ namespace SVFCloud.Word.Windows.Forms
 
         private IEnumerable<TreeNode> CreateNodes(TreeNode parentNode, IEnumerable<FieldListItem> items)
         {
-            var childNode = parentNode;
+            var ancestor = parentNode;
             bool childOfDetailNode = false;
-            while (childNode != null)
+            while (ancestor != null)
             {
-                if (childNode.Tag is DummyItem)
+                if (ancestor.Tag is DummyItem)
                 {
                     childOfDetailNode = true;
                     break;
                 }
-                childNode = childNode.Parent;
+                ancestor = ancestor.Parent;
             }
             return items
                 .Where(item => !string.IsNullOrEmpty(item.RelationshipName) && item.IsReference)

@@ -53,9 +53,9 @@ namespace SVFCloud.Word.Model.Fields {
                 Source = wordField
             };
 
-            var reminder = value.Substring(next);
+            var remainder = value.Substring(next);
 
-            ParseAttributes(reminder, svfField.Props);
+            ParseAttributes(remainder, svfField.Props);
 
             return svfField;
         }
@@ -178,7 +178,7 @@ namespace SVFCloud.Word.Model.Fields {
             var sb = new StringBuilder();
 
             var isSglquote = false;
-            var isQuoting = false;
+            var pendingQuote = false;
 
             for (var i = pos; i < text.Length; i++) {
                 var c = text[i];
@@ -188,11 +188,11 @@ namespace SVFCloud.Word.Model.Fields {
 
                         // 引用符の開始。進める。
                     } else if (isSglquote) {
-                        if (!isQuoting) {
+                        if (!pendingQuote) {
                             // 閉じ引用符または二重引用符の1文字目の可能性がある。
-                            isQuoting = true;
+                            pendingQuote = true;
                         } else {
-                            isQuoting = false;
+                            pendingQuote = false;
                             sb.Append(c);
                         }
                     } else {
@@ -200,7 +200,7 @@ namespace SVFCloud.Word.Model.Fields {
                         sb.Append(c);
                     }
                 } else {
-                    if (isQuoting) {
+                    if (pendingQuote) {
                         // 閉じ引用符によって値を取得できたので終了。
                         pos = i;
                         return sb.ToString();

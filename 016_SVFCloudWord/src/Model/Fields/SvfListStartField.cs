@@ -18,8 +18,7 @@ namespace SVFCloud.Word.Model.Fields {
         /// </summary>
         /// <returns>作成した<see cref="SvfListStartField"/>インスタンス。</returns>
         public static SvfListStartField Create() {
-            var it = new SvfListStartField { Name = DEFAULT_NAME, };
-            return it;
+            return new SvfListStartField { Name = DEFAULT_NAME, };
         }
 
         public override string Type {

@@ -16,7 +16,7 @@ namespace SVFCloud.Word.Models.SvfCloud
 		/// </summary>
 		public static SingleButton CreateSingleButton(SObject sobject)
 		{
-			var json = (dynamic)DynamicJson.Parse(EMPTY_BUTTON);
+			var json = DynamicJson.Parse(EMPTY_BUTTON);
 
 			json.appId = sobject.name;
 			json.label = sobject.label;

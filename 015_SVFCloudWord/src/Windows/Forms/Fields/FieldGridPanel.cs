@@ -201,14 +201,14 @@ namespace SVFCloud.Word.Windows.Forms.Fields {
 			var address = fieldGridView.CurrentCellAddress;
 			// Records whether the current row was selected. Removal can move the current cell to
 			// an unselected row, and the code below selects that row again.
-			var changed = address.Y >= 0 && (fieldGridView.Rows.GetRowState(address.Y) & DataGridViewElementStates.Selected) != 0;
+			var currentRowWasSelected = address.Y >= 0 && (fieldGridView.Rows.GetRowState(address.Y) & DataGridViewElementStates.Selected) != 0;
 			SuspendChanged();
 			try {
 				var list = indices.ToList();
 				list.Sort();
 				list.Reverse();
 				list.ForEach(index => RemoveItemAt(index));
-				if (changed) {
+				if (currentRowWasSelected) {
 					var curAddress = fieldGridView.CurrentCellAddress;
 					if (curAddress.X >= 0 && curAddress.Y >= 0 && (fieldGridView.Rows.GetRowState(curAddress.Y) & DataGridViewElementStates.Selected) is 0) {
 						fieldGridView.CurrentCell.Selected = true;
@@ -907,8 +907,7 @@ namespace SVFCloud.Word.Windows.Forms.Fields {
 		/// or down.
 		/// </summary>
 		private void checkColumn_CheckChanged(object sender, ListChangedEventArgs e) {
-			var type = e.ListChangedType;
-			switch (type) {
+			switch (e.ListChangedType) {
 			case ListChangedType.Reset:
 				// dataSourceの中味が置換えられた場合はunknown
 				UnknownCheckedCount();

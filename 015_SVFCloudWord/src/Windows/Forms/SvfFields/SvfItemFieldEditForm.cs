@@ -36,12 +36,12 @@ namespace SVFCloud.Word.Windows.Forms.SvfFields
 				return string.Format( Messages.VALIDATION_ERROR_REQUIRED, Field.Type, Messages.LABEL_SUFFIX_NAME );
 			}
 
-			string clip = SvfFieldNameConverter.Clip( value, 30 );
+			string clip = SvfFieldNameConverter.Clip( value, SvfFieldNameConverter.MAX_BYTES );
 			// Names longer than 30 characters come back shortened from Clip, so any difference
 			// means the limit was exceeded.
 			if ( value != clip )
 			{
-				return string.Format( Messages.VALIDATION_ERROR_CHARACTER_LIMIT, Field.Type, Messages.LABEL_SUFFIX_NAME, 30 );
+				return string.Format( Messages.VALIDATION_ERROR_CHARACTER_LIMIT, Field.Type, Messages.LABEL_SUFFIX_NAME, SvfFieldNameConverter.MAX_BYTES );
 			}
 
 			string conv = SvfFieldNameConverter.Convert( value );

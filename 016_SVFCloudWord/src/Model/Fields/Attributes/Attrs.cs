@@ -27,7 +27,7 @@ namespace SVFCloud.Word.Model.Fields.Attributes
 
 			// Only the first two items are used; text after a second unescaped separator is
 			// dropped.
-			var items = (this as BooleanFormat).Parse(value, 2);
+			var items = Parse(value, 2);
 			if (items.Length == 0)
 				return false;
 			TrueValue = items[0];
