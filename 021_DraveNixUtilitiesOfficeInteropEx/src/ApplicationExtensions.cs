@@ -69,8 +69,8 @@ namespace DraveNix.Utilities.Office.Interop.Excel
         public static string ConvertFormulaEx(this Excel.Application application
             , string Formula
             , Excel.XlReferenceStyle FromReferenceStyle
-            , Excel.XlReferenceStyle ToReferenceStyle = (Excel.XlReferenceStyle)Int32.MinValue
-            , Excel.XlReferenceType ToAbsolute = (Excel.XlReferenceType)Int32.MinValue
+            , Excel.XlReferenceStyle ToReferenceStyle = XlReferenceStyleExtensions.Missing
+            , Excel.XlReferenceType ToAbsolute = XlReferenceTypeExtensions.Missing
             , Excel.Range RelativeTo = null)
         {
             if (application == null)
@@ -129,7 +129,7 @@ namespace DraveNix.Utilities.Office.Interop.Excel
             // the masked bits differ from xlFormula.
             if(Type.HasValue && ((Type & XlInputType.xlRange) != XlInputType.xlFormula) && theDefault is Excel.Range)
             {
-                theDefault = ((Excel.Range)theDefault).GetAddressLocal(Excel.XlReferenceType.xlAbsolute, (Excel.XlReferenceStyle)Int32.MinValue);
+                theDefault = ((Excel.Range)theDefault).GetAddressLocal(Excel.XlReferenceType.xlAbsolute, XlReferenceStyleExtensions.Missing);
             }
             // The enum goes out as a plain int; omitted means Excel's default text input.
             var theType = Type.HasValue ? (object)(int)Type.Value : System.Type.Missing;

@@ -41,12 +41,12 @@ namespace DraveNix.Utilities.Office.Interop.Excel
                 return false;
             }
 
-            var flag = range.Equivalent(another);
+            var isEquivalent = range.Equivalent(another);
             // When the addresses match, or each side has a single area, the address result is
             // final.
-            if (flag || (range.Areas.Count == 1 && another.Areas.Count == 1))
+            if (isEquivalent || (range.Areas.Count == 1 && another.Areas.Count == 1))
             {
-                return flag;
+                return isEquivalent;
             }
 
             // Multi-area ranges must first share a bounding box, then each must cover the other

@@ -273,12 +273,12 @@ namespace DraveNix.Utilities.Office.Interop.Excel
                 return false;
             }
 
-            int rowIndex = range.Rows.Count;
-            int columnIndex = range.Columns.Count;
+            int rowCount = range.Rows.Count;
+            int columnCount = range.Columns.Count;
 
             // This is true for any range with more than one cell; a single cell or an empty range
             // gives false.
-            return 0 < rowIndex && 0 < columnIndex && !(rowIndex == 1 && columnIndex == 1);
+            return 0 < rowCount && 0 < columnCount && !(rowCount == 1 && columnCount == 1);
         }
 
         public static string GetText(this Range range)

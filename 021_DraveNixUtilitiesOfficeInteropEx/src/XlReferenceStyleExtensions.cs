@@ -13,7 +13,7 @@ namespace DraveNix.Utilities.Office.Interop.Excel
 
         public static bool IsMissing(this XlReferenceStyle style)
         {
-            return style == (XlReferenceStyle)int.MinValue;
+            return style == Missing;
         }
 
         public static object ToArgument(this XlReferenceStyle style)

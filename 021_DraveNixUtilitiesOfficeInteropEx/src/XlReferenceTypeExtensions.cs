@@ -12,7 +12,7 @@ namespace DraveNix.Utilities.Office.Interop.Excel
 
         public static bool IsMissing(this XlReferenceType type)
         {
-            return type == (XlReferenceType)int.MinValue;
+            return type == Missing;
         }
 
         public static object ToArgument(this XlReferenceType type)

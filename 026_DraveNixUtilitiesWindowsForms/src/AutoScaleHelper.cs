@@ -297,7 +297,7 @@ namespace DraveNix.Utilities.Windows.Forms
             owner.MaximumSize = Size.Empty;
 
             // ウインドウの影やボーダーの大きさを得る。ウインドウの大きさを書き換えると得られなくなるので先に処理する。
-            var clientSize = GetScaledBoundsBase(Rectangle.Empty, new SizeF(1, 1), BoundsSpecified.All);
+            var nonClientBounds = GetScaledBoundsBase(Rectangle.Empty, new SizeF(1, 1), BoundsSpecified.All);
 
             // 表示位置を調整する。
             var bounds = owner.Bounds;
@@ -315,7 +315,7 @@ namespace DraveNix.Utilities.Windows.Forms
             ScaleControlMargin(owner, currentAutoScaleDimensions, autoScaleDimensions);
 
             // 最大サイズ、最低サイズを調整する。
-            var ncsize = clientSize.Size;
+            var ncsize = nonClientBounds.Size;
             // Only the client part of the limit is scaled, and the frame size is added back. For
             // example, a max of 216x139 with a frame of 16x39 and a factor of 2 gives 200x100 →
             // 400x200 → 416x239.

@@ -51,14 +51,14 @@ namespace DraveNix.Utilities.Windows.Forms
         {
             // While a WM_GETMINMAXINFO message is being handled, the form reports the pinned
             // limits computed there instead of its own.
-            if (minMaxInfo) return minSize;
+            if (handlingGetMinMaxInfo) return minSize;
 
             return GetMinimumSizeBase();
         }
 
         public Size GetMaximumSize()
         {
-            if (minMaxInfo) return maxSize;
+            if (handlingGetMinMaxInfo) return maxSize;
 
             return GetMaximumSizeBase();
         }
@@ -339,7 +339,7 @@ namespace DraveNix.Utilities.Windows.Forms
             return new Rectangle(location, size);
         }
 
-        bool minMaxInfo;
+        bool handlingGetMinMaxInfo;
 
         /// <summary>
         /// Pins the limits to the current size along the auto-sized direction so the user cannot
@@ -357,7 +357,7 @@ namespace DraveNix.Utilities.Windows.Forms
 
             minSize = Adapter.GetMinimumSize();
             maxSize = Adapter.GetMaximumSize();
-            minMaxInfo = true;
+            handlingGetMinMaxInfo = true;
 
             try
             {
@@ -377,7 +377,7 @@ namespace DraveNix.Utilities.Windows.Forms
                         break;
                 }
 
-                // The original window procedure runs while minMaxInfo is set, so the form's
+                // The original window procedure runs while handlingGetMinMaxInfo is set, so the form's
                 // MinimumSize and MaximumSize return the pinned values while it fills in the
                 // message.
                 lResult = wndProc(hWnd, msg, wParam, lParam);
@@ -388,7 +388,7 @@ namespace DraveNix.Utilities.Windows.Forms
             {
                 // Reset in finally so an exception cannot leave the form reporting the pinned
                 // limits.
-                minMaxInfo = false;
+                handlingGetMinMaxInfo = false;
             }
         }
 

@@ -374,8 +374,8 @@ namespace DraveNix.Utilities.Windows.Forms
 
 			if (oldCell == cell) return;
 
-			var oldFocus = oldCell?.Selected ?? false;
-			var focus = cell?.Selected ?? false;
+			var oldCellWasSelected = oldCell?.Selected ?? false;
+			var cellWasSelected = cell?.Selected ?? false;
 			var selected = SelectedCells.Cast<DataGridViewCell>().ToList();
 			
 			// Setting CurrentCell can change the selection several times. The lock turns these
@@ -384,10 +384,10 @@ namespace DraveNix.Utilities.Windows.Forms
 				CurrentCell = cell;
 
 				if (oldCell != null) {
-					oldCell.Selected = oldFocus;
+					oldCell.Selected = oldCellWasSelected;
 				}
 				if (cell != null) {
-					cell.Selected = focus;
+					cell.Selected = cellWasSelected;
 				}
 
 				// Runs last so that every previously selected cell ends up selected again, even if

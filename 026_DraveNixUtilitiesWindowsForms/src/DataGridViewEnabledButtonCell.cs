@@ -43,16 +43,16 @@ namespace DraveNix.Utilities.Windows.Forms
 		{
 			// Requires the owning column to be a DataGridViewEnabledButtonColumn, otherwise the
 			// cast throws.
-			var self = (DataGridViewEnabledButtonColumn)OwningColumn;
+			var owningColumn = (DataGridViewEnabledButtonColumn)OwningColumn;
 
 			// While the flag is set, the column's DefaultCellStyle returns the merged disabled
 			// style, so the base lookup inherits it. The finally block clears the flag so that
 			// other cells see the normal style.
-			self.UseDisabledCellStyle(!IsEnabled(rowIndex));
+			owningColumn.UseDisabledCellStyle(!IsEnabled(rowIndex));
 			try {
 				return base.GetInheritedStyle(inheritedCellStyle, rowIndex, includeColors);
 			} finally {
-				self.UseDisabledCellStyle(false);
+				owningColumn.UseDisabledCellStyle(false);
 			}
 		}
 

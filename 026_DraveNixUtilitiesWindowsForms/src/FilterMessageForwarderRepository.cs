@@ -176,7 +176,7 @@ namespace DraveNix.Utilities.Windows.Forms
 				return forwarder;
 			}
 
-			return (T)null;
+			return null;
 		}
 		#endregion
 	}

@@ -98,40 +98,40 @@ namespace DraveNix.Utilities.Windows.Forms
 				XmlDocument xmlDocument = new XmlDocument();
 				// A wrapper root lets markup with several top-level nodes, or plain text, parse as
 				// one fragment.
-				XmlElement linkElement = xmlDocument.CreateElement("dummy");
-				xmlDocument.AppendChild((XmlNode)linkElement);
-				linkElement.InnerXml = this.Html;
-				for (XmlNode xmlNode = linkElement.FirstChild; xmlNode != null; xmlNode = xmlNode.NextSibling)
+				XmlElement rootElement = xmlDocument.CreateElement("dummy");
+				xmlDocument.AppendChild(rootElement);
+				rootElement.InnerXml = this.Html;
+				for (XmlNode xmlNode = rootElement.FirstChild; xmlNode != null; xmlNode = xmlNode.NextSibling)
 				{
-					string str = xmlNode.InnerText;
+					string nodeText = xmlNode.InnerText;
 					XmlElement xmlElement = xmlNode as XmlElement;
 					if (xmlElement != null && xmlElement.Name.ToLowerInvariant() == "a")
 					{
 						// Links are indexed into the final Text by character offset: the start is
 						// the text length so far, and the length is the anchor's inner text
 						// length.
-						LinkLabel.Link link = new LinkLabel.Link(text.Length, str.Length);
-						string attribute1 = xmlElement.GetAttribute("name");
+						LinkLabel.Link link = new LinkLabel.Link(text.Length, nodeText.Length);
+						string name = xmlElement.GetAttribute("name");
 						// GetAttribute returns an empty string, not null, for a missing attribute,
 						// so these properties are always set.
-						if (attribute1 != null)
+						if (name != null)
 						{
-							link.Name = attribute1;
+							link.Name = name;
 						}
 
-						string attribute2 = xmlElement.GetAttribute("href");
-						link.LinkData = (object)attribute2;
+						string href = xmlElement.GetAttribute("href");
+						link.LinkData = href;
 
-						string attribute3 = xmlElement.GetAttribute("title");
-						if (attribute3 != null)
+						string title = xmlElement.GetAttribute("title");
+						if (title != null)
 						{
-							link.Description = attribute3;
+							link.Description = title;
 						}
 
 						linkList.Add(link);
 					}
 
-					text.Append(str);
+					text.Append(nodeText);
 				}
 			}
 			catch (XmlException)

@@ -357,14 +357,14 @@ namespace DraveNix.Utilities.Windows.Forms
             {
                 // The reserved width is the icon width plus both horizontal margins. For example,
                 // width 16 with margin 2,0,2,0 reserves 20 pixels.
-                var marginRight = margin.Horizontal + size.Width;
+                var reservedWidth = margin.Horizontal + size.Width;
                 if(anchor.HasFlag(AnchorStyles.Right))
                 {
-                    rightWidth = marginRight;
+                    rightWidth = reservedWidth;
                 }
                 else
                 {
-                    leftWidth = marginRight;
+                    leftWidth = reservedWidth;
                 }
             }
             SetMargin(leftWidth, rightWidth);

@@ -234,7 +234,7 @@ namespace DraveNix.Utilities.Windows.Forms
             return rect;
         }
 
-        bool HitTestGridBounbds(int hitTest, ref Point point, ref SWF.Message m)
+        bool HitTestGripBounds(int hitTest, ref Point point, ref SWF.Message m)
         {
             var gripRect = this.GetGripBounds(hitTest);
             if (gripRect.Contains(point))
@@ -274,11 +274,11 @@ namespace DraveNix.Utilities.Windows.Forms
             var point = this.PointToClient(new Point(x, y));
 
             // The corner is tested first because it overlaps both edge strips.
-            if (this.HitTestGridBounbds(NativeMethods.HTBOTTOMRIGHT, ref point, ref m))
+            if (this.HitTestGripBounds(NativeMethods.HTBOTTOMRIGHT, ref point, ref m))
                 return;
-            if (this.HitTestGridBounbds(NativeMethods.HTRIGHT, ref point, ref m))
+            if (this.HitTestGripBounds(NativeMethods.HTRIGHT, ref point, ref m))
                 return;
-            if (this.HitTestGridBounbds(NativeMethods.HTBOTTOM, ref point, ref m))
+            if (this.HitTestGripBounds(NativeMethods.HTBOTTOM, ref point, ref m))
                 return;
 
             base.WndProc(ref m);

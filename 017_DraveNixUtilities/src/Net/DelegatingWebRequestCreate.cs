@@ -64,9 +64,9 @@ namespace DraveNix.Utilities.Net {
 			var request = base.Create( uri );
 			// The cast is the type filter. For example, a FileWebRequest skips Wrap when T is
 			// HttpWebRequest.
-			var httpWebrequest = request as T;
-			if ( httpWebrequest != null ) {
-				return Wrap( httpWebrequest );
+			var typedRequest = request as T;
+			if ( typedRequest != null ) {
+				return Wrap( typedRequest );
 			}
 			return request;
 		}

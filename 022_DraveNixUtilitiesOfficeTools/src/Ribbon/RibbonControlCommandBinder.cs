@@ -135,14 +135,12 @@ namespace DraveNix.Utilities.Office.Tools.Ribbon
         protected RibbonControlEventHandler GetExecuteHandler ()
         {
             // ボタンクリック時に実行するイベントハンドラ
-            var clickEvent = new RibbonControlEventHandler ((sender, e) => {
+            return new RibbonControlEventHandler ((sender, e) => {
                 // Exceptions from the command propagate to the ribbon's Click after the failure
                 // event.
                 this.Execute ();
                 return;
             });
-
-            return clickEvent;
         }
 
         /// <summary>
@@ -151,13 +149,11 @@ namespace DraveNix.Utilities.Office.Tools.Ribbon
         /// <returns>生成したイベントハンドラ</returns>
         private EventHandler GetCanExecuteHandler ()
         {
-            var canExecuteChangedEvent = new EventHandler ((sender, e) => {
+            return new EventHandler ((sender, e) => {
                 // Every CanExecuteChanged recomputes Enabled, whatever the sender is.
                 this.CanExecute ();
                 return;
             });
-
-            return canExecuteChangedEvent;
         }
 
         /// <summary>
@@ -166,13 +162,11 @@ namespace DraveNix.Utilities.Office.Tools.Ribbon
         /// <returns>生成したイベントハンドラ</returns>
         private EventHandler GetDisposeHandler ()
         {
-            var disposedEvent = new EventHandler ((sender, e) => {
+            return new EventHandler ((sender, e) => {
                 // Disposing the binder also runs the unsubscription handlers registered above.
                 this.Dispose ();
                 return;
             });
-
-            return disposedEvent;
         }
 
         /// <summary>

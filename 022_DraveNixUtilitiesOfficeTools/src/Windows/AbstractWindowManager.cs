@@ -674,8 +674,7 @@ namespace DraveNix.Utilities.Office.Tools.Windows
 			/// <returns>オブジェクトが参照できない場合はtrue</returns>
 			protected bool CheckDispProperty(object source, string name)
 			{
-				var dispId = GetDispId(source, name);
-				return CheckDispProperty(source, dispId);
+				return CheckDispProperty(source, GetDispId(source, name));
 			}
 
 			/// <summary>

@@ -3,6 +3,7 @@ using DraveNix.Utilities;
 using DraveNix.Utilities.Runtime.InteropServices;
 using DraveNix.Utilities.Runtime.InteropServices.ComTypes;
 using DraveNix.Utilities.Runtime.InteropServices.ComTypes.OAIdl;
+using DraveNix.Utilities.Runtime.InteropServices.Win32.WinError;
 using EXCEPINFO = System.Runtime.InteropServices.ComTypes.EXCEPINFO;
 
 namespace DraveNix.Utilities.Office.Interop.Word
@@ -28,7 +29,7 @@ namespace DraveNix.Utilities.Office.Interop.Word
 
             if (HResult.Succeeded(result))
                 return value.Result;
-            else if (result == unchecked((int)0x80020009) && excepinfo.Result.scode == unchecked((int)0x800A1098))
+            else if (result == ErrorCodes.DISP_E_EXCEPTION && excepinfo.Result.scode == unchecked((int)0x800A1098))
                 return null; // ドキュメントが開かれていない
             // The return after the throw helper only satisfies the compiler's need for a return
             // path.
@@ -55,7 +56,7 @@ namespace DraveNix.Utilities.Office.Interop.Word
 
             if (HResult.Succeeded(result))
                 return value.Result;
-            else if (result == unchecked((int)0x80020009) && excepinfo.Result.scode == unchecked((int)0x800A1098))
+            else if (result == ErrorCodes.DISP_E_EXCEPTION && excepinfo.Result.scode == unchecked((int)0x800A1098))
                 return null; // ドキュメントが開かれていない
             MarshalExtensions.ThrowExceptionForHR(result, excepinfo.Result, application);
             return null;

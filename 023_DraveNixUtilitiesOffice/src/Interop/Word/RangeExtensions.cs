@@ -132,10 +132,10 @@ namespace DraveNix.Utilities.Office.Interop.Word
             return range.InRangeEx(field.Code) || InFieldRange(range, field.Result);
         }
 
-        private static bool InFieldRange(Range range, Range field)
+        private static bool InFieldRange(Range range, Range fieldRange)
         {
             // An empty field result never counts as containing the range.
-            return !field.IsCollapse() && range.InRangeEx(field);
+            return !fieldRange.IsCollapse() && range.InRangeEx(fieldRange);
         }
 
         private static bool InRange(Field self, Field target)

@@ -41,8 +41,7 @@ namespace DraveNix.Utilities.Runtime.InteropServices.ComTypes.OAIdl
 
         public static T GetProperty<T>(this IDispatch dispatch, string name, int? lcid = null)
         {
-            var dispId = dispatch.GetDispId(name, lcid);
-            return dispatch.GetProperty<T>(dispId, lcid);
+            return dispatch.GetProperty<T>(dispatch.GetDispId(name, lcid), lcid);
         }
 
         public static T GetProperty<T>(this IDispatch dispatch, int dispIdMember, int? lcid = null)
@@ -52,13 +51,12 @@ namespace DraveNix.Utilities.Runtime.InteropServices.ComTypes.OAIdl
 
         public static int TryGetProperty<T>(this IDispatch dispatch, string name, int? lcid = null, OptionalOut<T> pVarResult = null, OptionalOut<EXCEPINFO> pExcepInfo = null)
         {
-            var dispId = dispatch.GetDispId(name, lcid);
-            return dispatch.TryGetProperty(dispId, lcid, pVarResult, pExcepInfo);
+            return dispatch.TryGetProperty(dispatch.GetDispId(name, lcid), lcid, pVarResult, pExcepInfo);
         }
 
         public static int TryGetProperty<T>(this IDispatch dispatch, int dispIdMember, int? lcid = null, OptionalOut<T> pVarResult = null, OptionalOut<EXCEPINFO> pExcepInfo = null)
         {
-            return dispatch.TryInvoke(dispIdMember, lcid, INVOKEKIND.INVOKE_PROPERTYGET, (object[])null, pVarResult:pVarResult, pExcepInfo:pExcepInfo);
+            return dispatch.TryInvoke(dispIdMember, lcid, INVOKEKIND.INVOKE_PROPERTYGET, null, pVarResult:pVarResult, pExcepInfo:pExcepInfo);
         }
 
 

@@ -74,7 +74,7 @@ namespace DraveNix.Utilities.Runtime.InteropServices.ComTypes.OleIdl
             if (HResult.Failed(hr)) Marshal.ThrowExceptionForHR(hr);
 
             // Any other success code, such as S_FALSE, yields false instead of throwing.
-            return hr == 0; // S_OK means up to date.
+            return hr == Win32Consts.S_OK; // S_OK means up to date.
         }
         public static Guid GetUserClassID(this IOleObject obj)
         {

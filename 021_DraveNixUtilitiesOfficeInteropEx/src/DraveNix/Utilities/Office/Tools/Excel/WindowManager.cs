@@ -34,11 +34,10 @@ namespace DraveNix.Utilities.Office.Tools.Excel
         {
             // Only sets Application; the fallback context and the attachment of existing windows
             // happen later in EndInit.
-            var manager = new WindowManager()
+            return new WindowManager()
             {
                 Application = application,
             };
-            return manager;
         }
 
         #endregion
@@ -93,8 +92,7 @@ namespace DraveNix.Utilities.Office.Tools.Excel
         {
             // Builds a fresh context only to look up an existing one; the new context is not
             // registered here, so a window that was never attached is not added.
-            var context = this.CreateContext(window);
-            return this.FindContext(context);
+            return this.FindContext(this.CreateContext(window));
         }
 
         /// <summary>
@@ -104,8 +102,7 @@ namespace DraveNix.Utilities.Office.Tools.Excel
         /// <returns>指定された<see cref="Excel.ProtectedViewWindow"/>のサブウィンドウ。</returns>
         private IWindowContext GetWindow(Excel.ProtectedViewWindow window)
         {
-            var context = this.CreateContext(window);
-            return this.FindContext(context);
+            return this.FindContext(this.CreateContext(window));
         }
 
         #endregion
@@ -159,8 +156,7 @@ namespace DraveNix.Utilities.Office.Tools.Excel
         {
             // Null means no window is active; the application context takes its place so an active
             // context is still set after this call.
-            var theContext = context ?? this.applicationContext;
-            base.SetActiveContext(theContext);
+            base.SetActiveContext(context ?? this.applicationContext);
         }
 
         /// <summary>
@@ -434,12 +430,11 @@ namespace DraveNix.Utilities.Office.Tools.Excel
                     return null;
                 }
                 // Number 0 matches the reserved value checked in ContainsContext and GetContext.
-                var context = new ApplicationWindowContext()
+                return new ApplicationWindowContext()
                 {
                     Number = 0,
                     Application = application,
                 };
-                return context;
             }
 
             #endregion
@@ -512,11 +507,10 @@ namespace DraveNix.Utilities.Office.Tools.Excel
                 {
                     return null;
                 }
-                var context = new ProtectedViewWindowContext()
+                return new ProtectedViewWindowContext()
                 {
                     Window = window,
                 };
-                return context;
             }
 
             #endregion
@@ -591,11 +585,10 @@ namespace DraveNix.Utilities.Office.Tools.Excel
                 {
                     return null;
                 }
-                var context = new WindowContext()
+                return new WindowContext()
                 {
                     Window = window,
                 };
-                return context;
             }
 
             #endregion
