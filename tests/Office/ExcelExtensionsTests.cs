@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Tests.Office
 {
-    /// <summary>021's Range, Worksheet and Application extensions on a sheet of the Office stand-in.</summary>
+    /// <summary>DraveNix.Utilities.Office.Interop.Excel's Range, Worksheet and Application extensions on a sheet of the Office stand-in.</summary>
     public class ExcelExtensionsTests
     {
         private readonly Application application = new Application();

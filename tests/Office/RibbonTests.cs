@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Tests.Office
 {
-    /// <summary>022's escape replacer and command binding on a ribbon made by the stand-in's factory.</summary>
+    /// <summary>DraveNix.Utilities.Office.Tools.Ribbon's escape replacer and command binding on a ribbon made by the stand-in's factory.</summary>
     public class RibbonTests
     {
         private class TestRibbon : RibbonBase

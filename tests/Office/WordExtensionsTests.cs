@@ -7,7 +7,7 @@ using Xunit;
 
 namespace Tests.Office
 {
-    /// <summary>023's field and range extensions and 020's document properties on a document of the Office stand-in.</summary>
+    /// <summary>DraveNix.Utilities.Office.Interop.Word's field and range extensions and DraveNix.Utilities.Office.Core's document properties on a document of the Office stand-in.</summary>
     public class WordExtensionsTests
     {
         private readonly Document document = new Application().Documents.Add();

@@ -1,4 +1,4 @@
-// Stand-in for Office: the Microsoft.Office.Core types (office.dll) that the add-ins and 020-023 call.
+// Stand-in for Office: the Microsoft.Office.Core types (office.dll) that the add-ins and the DraveNix.Utilities.Office libraries call.
 // It keeps everything in memory; only members the code calls are declared.
 using System;
 using System.Collections;

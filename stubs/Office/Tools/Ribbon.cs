@@ -1,4 +1,4 @@
-// Stand-in for Office: the VSTO ribbon types (Microsoft.Office.Tools.Common) that the add-ins and 022 call.
+// Stand-in for Office: the VSTO ribbon types (Microsoft.Office.Tools.Common) that the add-ins and DraveNix.Utilities.Office.Tools call.
 // A ribbon built here is a plain tree of components in memory; a host shows it and raises Click and Load.
 using System;
 using System.Collections.Generic;

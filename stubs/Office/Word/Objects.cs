@@ -1,4 +1,4 @@
-// Stand-in for Office: the Word objects behind the interfaces of 015's Microsoft.Office.Interop.Word.cs
+// Stand-in for Office: the Word objects behind the interfaces of src/Microsoft/Office/Interop/Word/Microsoft.Office.Interop.Word.cs
 // (Range, Selection, Field, StoryRanges, UndoRecord, Find), over a stand-in document.
 using System;
 using System.Collections;

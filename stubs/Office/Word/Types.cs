@@ -1,5 +1,5 @@
-// Stand-in for Office: the Word types (Microsoft.Office.Interop.Word) that the Word add-in and 023 call.
-// The members that the project's own declaration file (015 Microsoft.Office.Interop.Word.cs) lacks are added here.
+// Stand-in for Office: the Word types (Microsoft.Office.Interop.Word) that the Word add-in and DraveNix.Utilities.Office.Interop.Word call.
+// The members that the project's own declaration file (src/Microsoft/Office/Interop/Word/Microsoft.Office.Interop.Word.cs) lacks are added here.
 using System;
 using System.Collections;
 using System.Collections.Generic;
