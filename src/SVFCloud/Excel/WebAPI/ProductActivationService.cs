@@ -51,8 +51,8 @@ namespace SVFCloud.Excel.WebAPI
                 }
 
                 {
-                    bool productActivatedChanged = ProductActivated != value;
-                    if (productActivatedChanged)
+                    bool cleanProductActivated = ProductActivated != value;
+                    if (cleanProductActivated)
                     {
                         ProductActivated = value;
                     }

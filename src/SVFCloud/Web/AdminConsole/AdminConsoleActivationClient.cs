@@ -68,9 +68,9 @@ namespace SVFCloud.Web.AdminConsole
         {
             await this.client.GetClient().ExecuteAsync<object>(() =>
             {
-                var request = this.CreateHttpRequest(url);
-                request.Method = "HEAD";
-                return request;
+                var form = this.CreateHttpRequest(url);
+                form.Method = "HEAD";
+                return form;
             }).ConfigureAwait(false);
         }
 

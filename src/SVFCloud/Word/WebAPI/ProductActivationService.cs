@@ -305,11 +305,11 @@ namespace SVFCloud.Word.WebAPI
                 return;
             }
 
-            var webException = e as SVFCloudWebException;
-            if (webException != null)
+            var fe = e as SVFCloudWebException;
+            if (fe != null)
             {
-                logger.Warn(webException, "Error Occurred: code={0}, message={1}", webException.ErrorCode, webException.ErrorMessage);
-                MessageBoxService.Alert(CreateWindow(hWnd), String.Format(Resources.Messages.DIALOG_TEXT_ERR_ACTIVATION_FAILED, webException.ErrorCode), null, MessageBoxIconType.Warning);
+                logger.Warn(fe, "Error Occurred: code={0}, message={1}", fe.ErrorCode, fe.ErrorMessage);
+                MessageBoxService.Alert(CreateWindow(hWnd), String.Format(Resources.Messages.DIALOG_TEXT_ERR_ACTIVATION_FAILED, fe.ErrorCode), null, MessageBoxIconType.Warning);
                 return;
             }
 
