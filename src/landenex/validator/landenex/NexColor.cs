@@ -330,15 +330,15 @@ namespace landenex.validator.landenex
 
         private static NexColor convCMYKtoGRAYSCALE(NexColor nColor)
         {
-            uint[] temp = toRGB(nColor.colorData[0], nColor.colorData[1], nColor.colorData[2], nColor.colorData[3]);
+            uint[] rgb = toRGB(nColor.colorData[0], nColor.colorData[1], nColor.colorData[2], nColor.colorData[3]);
             // CMYK goes through RGB on its way to grayscale, so both conversions truncate.
-            return createGRAYSCALE(toGRAYSCALE(temp[0], temp[1], temp[2]));
+            return createGRAYSCALE(toGRAYSCALE(rgb[0], rgb[1], rgb[2]));
         }
 
         private static NexColor convGRAYSCALEtoCMYK(NexColor nColor)
         {
-            uint[] temp = toRGB(nColor.colorData[0]);
-            return createCMYK(toCMYK(temp[0], temp[1], temp[2]));
+            uint[] rgb = toRGB(nColor.colorData[0]);
+            return createCMYK(toCMYK(rgb[0], rgb[1], rgb[2]));
         }
 
         private static NexColor convRGBtoGRAYSCALE(NexColor nColor)
@@ -372,14 +372,14 @@ namespace landenex.validator.landenex
 
         private static uint[] toRGB(uint cyan, uint magenta, uint yellow, uint black)
         {
-            uint[] temp = new uint[3];
+            uint[] rgb = new uint[3];
             float k = ((float)black) / 100;
             // Min(1, ...) stops a channel below zero. Example: C=50, K=20 gives 0.5*0.8+0.2 = 0.6,
             // so (1-0.6)*255 = 102.
-            temp[0] = (uint) ((1 - Math.Min(1, (((float) cyan) / 100f) * (1 - k) + k)) * 255);
-            temp[1] = (uint) ((1 - Math.Min(1, (((float) magenta) / 100f) * (1 - k) + k)) * 255);
-            temp[2] = (uint) ((1 - Math.Min(1, (((float) yellow) / 100f) * (1 - k) + k)) * 255);
-            return temp;
+            rgb[0] = (uint) ((1 - Math.Min(1, (((float) cyan) / 100f) * (1 - k) + k)) * 255);
+            rgb[1] = (uint) ((1 - Math.Min(1, (((float) magenta) / 100f) * (1 - k) + k)) * 255);
+            rgb[2] = (uint) ((1 - Math.Min(1, (((float) yellow) / 100f) * (1 - k) + k)) * 255);
+            return rgb;
         }
 
         private static NexColor convRGBtoCMYK(NexColor nColor)
@@ -389,15 +389,15 @@ namespace landenex.validator.landenex
 
         private static uint[] toCMYK(float red, float green, float blue)
         {
-            uint[] temp = new uint[4];
+            uint[] cmyk = new uint[4];
             // For pure black k is 1 and the divisions below are 0/0, which yields NaN before the
             // uint cast.
             float k = Math.Min(1f - (red / 255f), Math.Min(1f - (green / 255f), 1f - (blue / 255f)));
-            temp[0] = (uint) (((1f - (red / 255f) - k) / (1f - k)) * 100f);
-            temp[1] = (uint) (((1f - (green / 255f) - k) / (1f - k)) * 100f);
-            temp[2] = (uint) (((1f - (blue / 255f) - k) / (1f - k)) * 100f);
-            temp[3] = (uint) (k * 100f);
-            return temp;
+            cmyk[0] = (uint) (((1f - (red / 255f) - k) / (1f - k)) * 100f);
+            cmyk[1] = (uint) (((1f - (green / 255f) - k) / (1f - k)) * 100f);
+            cmyk[2] = (uint) (((1f - (blue / 255f) - k) / (1f - k)) * 100f);
+            cmyk[3] = (uint) (k * 100f);
+            return cmyk;
         }
 
         public NexColor getConsistencyColor(uint consistency)

@@ -6,6 +6,7 @@ using DraveNix.Utilities.Runtime.InteropServices;
 using DraveNix.Utilities.Runtime.InteropServices.ComTypes;
 using DraveNix.Utilities.Runtime.InteropServices.ComTypes.OAIdl;
 using DraveNix.Utilities.Runtime.InteropServices.Win32;
+using DraveNix.Utilities.Runtime.InteropServices.Win32.WinError;
 using DraveNix.Utilities.Runtime.InteropServices.Win32.WinUser;
 using static DraveNix.Utilities.Runtime.InteropServices.Win32.WinUser.User32Methods;
 
@@ -696,7 +697,7 @@ namespace DraveNix.Utilities.Office.Tools.Windows
 				var hr = disp.TryGetProperty<object>(dispId, default(int?), null, exception);
 
 				// The property read succeeded, so the object is still alive.
-				if (hr == 0)
+				if (hr == Win32Consts.S_OK)
 				{
 					return false;
 				}
@@ -705,7 +706,7 @@ namespace DraveNix.Utilities.Office.Tools.Windows
 					// オブジェクトが存在しないので、閉じている判定
 					return true;
 				}
-				else if ((hr == unchecked((int)0x80020009)) && (exception.Result.scode == unchecked((int)0x800A16C1)))
+				else if ((hr == ErrorCodes.DISP_E_EXCEPTION) && (exception.Result.scode == unchecked((int)0x800A16C1)))
 				{
 					// 例外情報のエラーコードからも、閉じている判定
 					return true;

@@ -79,11 +79,11 @@ namespace DraveNix.Utilities.Runtime.InteropServices.Win32.WinGDI
         {
             // The unchecked block is needed because this constant product overflows int, and an
             // overflowing constant expression is a compile error.
-            int num = unchecked(-1464090139 * -1521134295 + this.palVersion.GetHashCode());
-            num = num * -1521134295 + this.palNumEntries.GetHashCode();
+            int hashCode = unchecked(-1464090139 * -1521134295 + this.palVersion.GetHashCode());
+            hashCode = hashCode * -1521134295 + this.palNumEntries.GetHashCode();
             // The array hash is also reference-based, which keeps it consistent with Equals.
-            num = num * -1521134295 + EqualityComparer<PALETTEENTRY[]>.Default.GetHashCode(this.palPalEntry);
-            return num;
+            hashCode = hashCode * -1521134295 + EqualityComparer<PALETTEENTRY[]>.Default.GetHashCode(this.palPalEntry);
+            return hashCode;
         }
 
         /// <summary>
