@@ -57,7 +57,7 @@ namespace Tests.Excel
         private static XElement Tag(Range cell) => ExcelAddIn.Tag(cell);
 
         [Fact]
-        public void X1_StartCreatesRibbonAndEnablesSheetButtonsOnlyWithASheet()
+        public void StartCreatesRibbonAndEnablesSheetButtonsOnlyWithASheet()
         {
             Assert.Equal("SVF Cloud", ribbon.Tabs.Single().Label);
             Assert.NotNull(SVFCloud.Excel.Properties.Resources.FAVICON);
@@ -80,7 +80,7 @@ namespace Tests.Excel
         }
 
         [Fact]
-        public void X6_FixedListWritesListTagAndSheetLocalName()
+        public void FixedListWritesListTagAndSheetLocalName()
         {
             // A name left by a deleted tag is dropped after the new list's name is added.
             Sheet.Names.Add("SVF_Field_1", Sheet.Cells[1, 10]);
@@ -105,7 +105,7 @@ namespace Tests.Excel
         }
 
         [Fact]
-        public void X7_AddFieldThenConvertKeepsName()
+        public void AddFieldThenConvertKeepsName()
         {
             Sheet.Cells[3, 1].Select();
             RunBehindLicenceCheck(new AddTextCommand());
@@ -124,7 +124,7 @@ namespace Tests.Excel
         }
 
         [Fact]
-        public void X8_QrBarcodeWritesQrAttributes()
+        public void QrBarcodeWritesQrAttributes()
         {
             Sheet.Cells[1, 2].Select();
             RunBehindLicenceCheck(new AddBarcodeCommand() { Symbol = "qr_model2" });
@@ -136,7 +136,7 @@ namespace Tests.Excel
         }
 
         [Fact]
-        public void X9_AddFormReplacesEarlierFormAfterConfirming()
+        public void AddFormReplacesEarlierFormAfterConfirming()
         {
             Sheet.Cells[5, 3].Value = "<Form linkSheet=\"\"/>";
             Sheet.Cells[1, 1].Select();

@@ -68,7 +68,7 @@ namespace Tests.Excel
             AllControls(form).OfType<Button>().First(b => b.DialogResult == result);
 
         [Fact]
-        public void X6_ExtendListOptionNoKeepsAPlainRange()
+        public void ExtendListOptionNoKeepsAPlainRange()
         {
             ExcelApplication.InputBoxHandler = (prompt, title, address, type) => "$B$2:$C$3";
             UiThread.Run(() =>
@@ -88,7 +88,7 @@ namespace Tests.Excel
         }
 
         [Fact]
-        public void X10_EditFieldNameWritesTheTagAndRefusesAnEmptyName()
+        public void EditFieldNameWritesTheTagAndRefusesAnEmptyName()
         {
             Sheet.Cells[2, 2].Value = "<Field name=\"Old\" type=\"text\" value=\"Account.Name\" sortKey=\"3\" sortOrder=\"descending\"/>";
             Sheet.Cells[2, 2].Select();
@@ -119,7 +119,7 @@ namespace Tests.Excel
         }
 
         [Fact]
-        public void X10_EditListTagOffersOnOverflowOnlyForAFixedList()
+        public void EditListTagOffersOnOverflowOnlyForAFixedList()
         {
             ExcelApplication.InputBoxHandler = (prompt, title, address, type) => "$B$2:$D$4";
             RunBehindLicenceCheck(new AddFixedListCommand());
@@ -147,7 +147,7 @@ namespace Tests.Excel
         }
 
         [Fact]
-        public void X10_EditFormTagDropsUnknownAttributes()
+        public void EditFormTagDropsUnknownAttributes()
         {
             Sheet.Cells[1, 1].Value = "<Form linkSheet=\"\" color=\"red\"/>";
             Sheet.Cells[1, 1].Select();
@@ -169,7 +169,7 @@ namespace Tests.Excel
         }
 
         [Fact]
-        public void X11_ValidationFormListsDuplicateNameAndFieldOutsideList()
+        public void ValidationFormListsDuplicateNameAndFieldOutsideList()
         {
             ExcelApplication.InputBoxHandler = (prompt, title, address, type) => "$B$2:$D$4";
             RunBehindLicenceCheck(new AddFixedListCommand());
@@ -208,7 +208,7 @@ namespace Tests.Excel
             .SelectMany(g => g.Items).Single(c => c.Name == name)).PerformClick();
 
         [Fact]
-        public void X4_ObjectPickerStoresTheChosenObject()
+        public void ObjectPickerStoresTheChosenObject()
         {
             string[] listed = null;
             LogIn();
@@ -234,7 +234,7 @@ namespace Tests.Excel
         }
 
         [Fact]
-        public void X5_FieldImportWritesChosenFieldsWithUniqueNamesDownAndAcross()
+        public void FieldImportWritesChosenFieldsWithUniqueNamesDownAndAcross()
         {
             LogIn();
             messages.Shown.Clear();
@@ -286,7 +286,7 @@ namespace Tests.Excel
         }
 
         [Fact]
-        public void X3_LogoutEndsTheSessionAndSaysSoWhenNotLoggedIn()
+        public void LogoutEndsTheSessionAndSaysSoWhenNotLoggedIn()
         {
             var logout = new LogoutCommand { Controller = addIn.MainController, MessageBoxService = messages };
             logout.Execute(null);
@@ -299,7 +299,7 @@ namespace Tests.Excel
         }
 
         [Fact]
-        public void X12_OptionsKeepsTheFormOnARefusedUrlAndSavesTheEdits()
+        public void OptionsKeepsTheFormOnARefusedUrlAndSavesTheEdits()
         {
             UiThread.Run(() =>
             {
@@ -325,14 +325,14 @@ namespace Tests.Excel
         /// Win32Exception), so there the click ends in the add-in's error message.
         /// </summary>
         [Fact]
-        public void X13_HelpWithoutAShellHandlerShowsTheErrorMessage()
+        public void HelpWithoutAShellHandlerShowsTheErrorMessage()
         {
             Click("helpButton");
             Assert.Equal(Messages.DIALOG_TEXT_SYSTEM_ERROR, messages.Shown.Single());
         }
 
         [Fact]
-        public void X14_VersionDialogShowsTheVersionAndOffersActivation()
+        public void VersionDialogShowsTheVersionAndOffersActivation()
         {
             string[] texts = null;
             UiThread.Run(() =>
@@ -352,7 +352,7 @@ namespace Tests.Excel
         }
 
         [Fact]
-        public void X16_UpdateCheckGoesOnWhenNotNewerAndDownloadsWhenNewer()
+        public void UpdateCheckGoesOnWhenNotNewerAndDownloadsWhenNewer()
         {
             // The add-in is as new as the stand-in's version text.
             Assert.False(addIn.Updater.TryUpdate(null));

@@ -125,7 +125,7 @@ namespace Tests.Word
         private SvfItemField Parse(Field field) => new SvfItemFieldParser().Parse(field);
 
         [Fact]
-        public void W1_StartCreatesRibbonAndEnablesItemButtonsOnlyWithADocument()
+        public void StartCreatesRibbonAndEnablesItemButtonsOnlyWithADocument()
         {
             Assert.Equal("Microsoft.Word.Document", ribbon.RibbonType);
             Assert.True(Control("addTextButton").Enabled);
@@ -161,11 +161,11 @@ namespace Tests.Word
         }
 
         /// <summary>
-        /// W14: a click runs the command as the ribbon does; the update check finds nothing, and
+        /// A click runs the command as the ribbon does; the update check finds nothing, and
         /// the licence check asks for the activation. Cancelling it cancels the command.
         /// </summary>
         [Fact]
-        public void W14_ClickedItemButtonStopsAtTheLicenceCheck()
+        public void ClickedItemButtonStopsAtTheLicenceCheck()
         {
             var asked = false;
             UiThread.Run(() =>
@@ -184,12 +184,12 @@ namespace Tests.Word
         }
 
         /// <summary>
-        /// W2 behind the licence check, against the stand-in: the SOAP form logs in and the login
-        /// message names the user; asked again, it says so. The logout (W3) then ends the session
+        /// Log in behind the licence check, against the stand-in: the SOAP form logs in and the login
+        /// message names the user; asked again, it says so. The logout then ends the session
         /// there and says so.
         /// </summary>
         [Fact]
-        public void W2_LoginThroughTheSoapFormThenLogout()
+        public void LoginThroughTheSoapFormThenLogout()
         {
             using (new StandIn(WordSettings, "word"))
             using (var controller = NewController())
@@ -207,15 +207,15 @@ namespace Tests.Word
         }
 
         [Fact]
-        public void W3_LogoutWithoutLoginSaysSo()
+        public void LogoutWithoutLoginSaysSo()
         {
             Click("logoutButton");
             Assert.Equal(Messages.DIALOG_TEXT_ALREADY_LOGOUT, messages.Shown.Single());
         }
 
-        /// <summary>W4 behind the licence check, logged in at the stand-in: the picked object is stored on the document.</summary>
+        /// <summary>Select object behind the licence check, logged in at the stand-in: the picked object is stored on the document.</summary>
         [Fact]
-        public void W4_SelectObjectStoresThePickedObject()
+        public void SelectObjectStoresThePickedObject()
         {
             using (new StandIn(WordSettings, "word"))
             using (var controller = NewController())
@@ -241,9 +241,9 @@ namespace Tests.Word
             }
         }
 
-        /// <summary>W11: options opens the settings form on the add-in's settings, and OK saves them.</summary>
+        /// <summary>Options opens the settings form on the add-in's settings, and OK saves them.</summary>
         [Fact]
-        public void W11_OptionsSaveTheSettings()
+        public void OptionsSaveTheSettings()
         {
             try
             {
@@ -267,18 +267,18 @@ namespace Tests.Word
         }
 
         /// <summary>
-        /// W12: help hands the support URL to the shell. Debian's Mono has none (Process.Start
+        /// Help hands the support URL to the shell. Debian's Mono has none (Process.Start
         /// throws Win32Exception), so there the click ends in the add-in's error message.
         /// </summary>
         [Fact]
-        public void W12_HelpWithoutAShellHandlerShowsTheErrorMessage()
+        public void HelpWithoutAShellHandlerShowsTheErrorMessage()
         {
             Click("helpButton");
             Assert.Equal(Messages.DIALOG_TEXT_SYSTEM_ERROR, messages.Shown.Single());
         }
 
         [Fact]
-        public void W13_VersionShowsTheVersionAndTheLicenceState()
+        public void VersionShowsTheVersionAndTheLicenceState()
         {
             var labels = new List<string>();
             UiThread.Run(() =>
@@ -294,9 +294,9 @@ namespace Tests.Word
             Assert.Equal(new[] { "Version " + typeof(ThisAddIn).Assembly.GetName().Version, Messages.DIALOG_TEXT_ACTIVATION_REQUIRED }, labels);
         }
 
-        /// <summary>W15: the update check reads the stand-in's version; only an older add-in asks to update.</summary>
+        /// <summary>The update check reads the stand-in's version; only an older add-in asks to update.</summary>
         [Fact]
-        public void W15_UpdateCheckAsksOnlyWhenTheStandInHasANewerVersion()
+        public void UpdateCheckAsksOnlyWhenTheStandInHasANewerVersion()
         {
             using (new StandIn(WordSettings, "word"))
             {
@@ -318,7 +318,7 @@ namespace Tests.Word
         }
 
         [Fact]
-        public void W7_AddTextAtCaretThenConvertKeepsNameAndRefusesListField()
+        public void AddTextAtCaretThenConvertKeepsNameAndRefusesListField()
         {
             Assert.True(RunBehindLicenceCheck(new AddTextCommand()));
             Assert.Equal(new[] { "MERGEFIELD \"SVF:TEXT:Text value=''\"" }, Codes());
@@ -343,14 +343,14 @@ namespace Tests.Word
         }
 
         [Fact]
-        public void W6_AddListInsertsListStart()
+        public void AddListInsertsListStart()
         {
             Assert.True(RunBehindLicenceCheck(new AddListCommand()));
             Assert.Equal(new[] { "MERGEFIELD SVF:LIST_START:List" }, Codes());
         }
 
         [Fact]
-        public void W8_BarcodeButtonTagGivesSymbol()
+        public void BarcodeButtonTagGivesSymbol()
         {
             var button = (RibbonButton)Control("addBarcodeEan13Button");
             Assert.Equal("ean13", button.Tag);
@@ -414,12 +414,12 @@ namespace Tests.Word
         }
 
         /// <summary>
-        /// W5 behind the licence check, logged in at the stand-in: two fields checked in the form's
+        /// Select fields behind the licence check, logged in at the stand-in: two fields checked in the form's
         /// grid are inserted at the caret as value fields of their types, under names unique in
         /// the document.
         /// </summary>
         [Fact]
-        public void W5_CheckedFieldsAreInsertedAtTheCaret()
+        public void CheckedFieldsAreInsertedAtTheCaret()
         {
             using (new StandIn(WordSettings, "word"))
             using (var controller = NewController())
@@ -456,7 +456,7 @@ namespace Tests.Word
         }
 
         [Fact]
-        public void W9_EditFormChangesNameAndFormatAndRefusesATakenName()
+        public void EditFormChangesNameAndFormatAndRefusesATakenName()
         {
             var text = AddField("\"SVF:TEXT:Text value=''\"");
             var number = AddField("\"SVF:NUMBER:Amount format='0' value='Account.Amount'\"");
@@ -500,7 +500,7 @@ namespace Tests.Word
         }
 
         [Fact]
-        public void W10_ValidDocumentPassesAndABadAttributeIsListed()
+        public void ValidDocumentPassesAndABadAttributeIsListed()
         {
             AddField("\"SVF:TEXT:Name value='Account.Name'\"");
             Assert.Empty(ValidationForm.Validate(Content, CultureInfo.InvariantCulture));
