@@ -94,13 +94,6 @@ namespace landenex.validator.message
 			return fromPos.col() <= that.toPos.col() && that.fromPos.col() <= toPos.col() && fromPos.row() <= that.toPos.row() && that.fromPos.row() <= toPos.row();
 		}
 
-		private static bool subIntersects(CellRange r1, CellRange r2)
-		{
-			// The four corners of r2 are tested: top-left, bottom-right, top-right and
-			// bottom-left.
-			return r1.containsPos(r2.fromPos) || r1.containsPos(r2.toPos) || r1.containsPos(new CellPos(r2.toPos.x1(), r2.fromPos.y1())) || r1.containsPos(new CellPos(r2.fromPos.x1(), r2.toPos.y1()));
-		}
-
 		/// <summary>
 		/// Returns <tt>true</tt> if <tt>that</tt> is equals to or inside of this,
 		/// <tt>false</tt> otherwise. For example [B2:E5].containsRange([C2:D4]) is
