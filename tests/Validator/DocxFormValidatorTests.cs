@@ -2,9 +2,12 @@ using System;
 using System.IO;
 using System.IO.Packaging;
 using System.Linq;
+using System.Text;
 using System.Xml.Linq;
 using landenex.validator;
+using landenex.ooxlib.compat;
 using landenex.validator.exception;
+using landenex.validator.landenex;
 using Xunit;
 
 namespace Tests.Validator
@@ -121,6 +124,24 @@ namespace Tests.Validator
             Assert.Equal("P2.ValueOfNameFoundTwice2", message.getMsgKey());
             Assert.Equal("The field name \"title\" is used more than once.", message.getMessage(System.Globalization.CultureInfo.InvariantCulture));
             Assert.Contains("SVF:TEXT:title", message.getSMField().ToString());
+        }
+
+        private class JapaneseLoader : NexProperties.LocalePropertiesLoader
+        {
+            public NexProperties loadProperties(Locale locale) => Properties("title=タイトル");
+        }
+
+        private static NexProperties Properties(string text) => NexProperties.createInstance(new StreamReader(new MemoryStream(Encoding.UTF8.GetBytes(text))));
+
+        [Fact]
+        public void ClonedMessagesKeepTheLoadedLocale()
+        {
+            var messages = Properties("title=Title");
+            messages.setLocalePropertiesLoader(new JapaneseLoader());
+            var japan = new Locale("ja", "JP");
+            Assert.Equal("タイトル", messages.getProperty("title", "none", japan));
+
+            Assert.Equal("タイトル", ((NexProperties)messages.Clone()).getProperty("title", "none", japan));
         }
     }
 }

@@ -73,8 +73,8 @@ namespace landenex.validator.landenex
 		public Object Clone()
 		{
 			NexProperties copy = new NexProperties();
-			copy.AddRange(this);
 			copy.localeView.setLoader(localeView.getLoader());
+			copy.AddRange(this);
 			copy.localeView.addLoadedLocales(localeView.getLoadedLocales());
 			return copy;
 		}
