@@ -373,6 +373,10 @@ namespace Tests.Word
             Assert.Equal("yyyy-MM-dd", date.Format);
             // Quotes inside a value are doubled.
             Assert.Equal("it's", new SvfFieldParser().Parse(AddField("\"SVF:TEXT:T value='it''s'\"")).Props["value"]);
+            // A value without quotes ends at the next space.
+            var plain = new SvfFieldParser().Parse(AddField("\"SVF:DATE:Due format=yyyy value=Account.Due__c\""));
+            Assert.Equal("yyyy", plain.Props["format"]);
+            Assert.Equal("Account.Due__c", plain.Props["value"]);
 
             Assert.Null(new SvfFieldParser().Parse(AddField("\"OTHER:TEXT:Name\"")));
             Assert.Null(new SvfFieldParser().Parse(AddField("\"SVF:NoSeparator\"")));

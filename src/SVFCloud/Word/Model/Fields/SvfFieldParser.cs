@@ -200,8 +200,8 @@ namespace SVFCloud.Word.Model.Fields {
                         sb.Append(c);
                     }
                 } else {
-                    if (pendingQuote) {
-                        // 閉じ引用符によって値を取得できたので終了。
+                    if (pendingQuote || (!isSglquote && char.IsWhiteSpace(c))) {
+                        // 閉じ引用符、または引用符で始まっていない値の後の空白によって値を取得できたので終了。
                         pos = i;
                         return sb.ToString();
                     } else {
