@@ -246,6 +246,7 @@ namespace Tests.Excel
             // The same two fields, down and then across; the second time under new names.
             var fields = new[] { Field(2, 2), Field(3, 2), Field(5, 3), Field(5, 4) };
             Assert.All(fields, f => Assert.StartsWith("Account.", f.Item3));
+            Assert.All(fields, f => Assert.DoesNotContain("Account.Account.", f.Item3));
             Assert.Equal(new[] { fields[0].Item3, fields[1].Item3 }, new[] { fields[2].Item3, fields[3].Item3 });
             Assert.Equal(4, fields.Select(f => f.Item1).Distinct().Count());
             Assert.StartsWith(fields[0].Item1 + "_", fields[2].Item1);
@@ -278,6 +279,8 @@ namespace Tests.Excel
                         return true;
                     }
                     form.OutputStyle = outputStyle;
+                    // Reading the choice before OK leaves what OK writes as it was.
+                    Assert.Equal(2, form.SelectedItems.Count);
                     FindButton(form, DialogResult.OK).PerformClick();
                     return false;
                 });

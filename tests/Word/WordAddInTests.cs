@@ -441,6 +441,8 @@ namespace Tests.Word
                             return true;
                         listed = grid.Items.Select(i => i.Value).ToList();
                         grid.SetCheckedIndices(listed.IndexOf("Name"), listed.IndexOf("AnnualRevenue"));
+                        // Reading the choice leaves it as it was.
+                        Assert.Equal(new[] { "Account.AnnualRevenue", "Account.Name" }, form.SelectedItems.Select(i => i.Value).OrderBy(v => v));
                         ((Button)form.Controls.Find("okButton", true).Single()).PerformClick();
                         return false;
                     });

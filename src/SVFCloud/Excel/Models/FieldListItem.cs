@@ -42,6 +42,11 @@ namespace SVFCloud.Excel.Models
 		public bool IsReference => Type == "reference" && GetString("relationshipName") != null;
 		public bool NamePointing => GetBool("namePointing");
 
+		/// <summary>
+		/// A copy whose Value can change without changing this item.
+		/// </summary>
+		public FieldListItem Copy() => (FieldListItem)MemberwiseClone();
+
 		public override string ToString()
 		{
 			return $"{Label} [{Value}]";

@@ -73,15 +73,11 @@ namespace SVFCloud.Excel.Windows.Forms
         {
             if (((IButtonControl)e.Control).DialogResult == DialogResult.OK)
             {
-                // SelectedItems puts the object name in front of each Value, so it is read once;
-                // if the dialog stays open the prefix is taken off again.
-                var prefix = Target + ".";
                 items = SelectedItems;
                 var okaying = new CancelEventArgs();
                 Okaying?.Invoke(this, okaying);
                 if (okaying.Cancel)
                 {
-                    items.ForEach(item => item.Value = item.Value.Substring(prefix.Length));
                     e.Cancel = true;
                 }
             }

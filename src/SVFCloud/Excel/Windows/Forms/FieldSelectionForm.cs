@@ -290,12 +290,13 @@ namespace SVFCloud.Excel.Windows.Forms
 
         private List<FieldListItem> ToList(IDictionary<string, FieldListItem> dic)
         {
-            var list = dic.Values.ToList();
+            var list = dic.Values.Select((item) => item.Copy()).ToList();
             list.Sort(new FieldListItem.Comparer());
             list.ForEach((item) =>
             {
-                // Returned values get the root object name and a dot in front. With root "R", the
-                // value "Owner.Name" becomes "R.Owner.Name".
+                // Returned copies get the root object name and a dot in front of their values, and
+                // the stored items keep theirs. With root "R", the value "Owner.Name" becomes
+                // "R.Owner.Name".
                 item.Value = this.GetSObjectName() + "." + item.Value;
             });
 

@@ -47,6 +47,11 @@ namespace SVFCloud.Word.Models.Salesforce
 		public bool Terminal => !IsReference;
 		public bool AutoInserted => GetBool("autoNumber") || GetBool("calculated");
 
+		/// <summary>
+		/// A copy whose Value can change without changing this item.
+		/// </summary>
+		public FieldListItem Copy() => (FieldListItem)MemberwiseClone();
+
 		public override string ToString()
 		{
 			return $"{Label} [{Value}]";

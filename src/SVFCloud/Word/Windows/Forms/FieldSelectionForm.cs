@@ -274,10 +274,11 @@ namespace SVFCloud.Word.Windows.Forms
 
         private List<FieldListItem> ToList(IDictionary<string, FieldListItem> dic)
         {
-            var list = dic.Values.ToList();
+            var list = dic.Values.Select(item => item.Copy()).ToList();
             list.Sort(new FieldListItem.Comparer());
-            // Each item's Value gets the root object name in front, e.g. "Owner.Name" with target
-            // Account becomes "Account.Owner.Name". With no target set, the prefix is just ".".
+            // Each copy's Value, not the stored item's, gets the root object name in front, e.g.
+            // "Owner.Name" with target Account becomes "Account.Owner.Name". With no target set,
+            // the prefix is just ".".
             list.ForEach(item => item.Value = GetSObjectName() + "." + item.Value);
             return list;
         }
