@@ -1,6 +1,7 @@
 using System;
 using System.Windows.Input;
 using DraveNix.Utilities.Office.Tools.Ribbon;
+using DraveNix.Utilities.Office.Tools.Ribbon.Binders;
 using Microsoft.Office.Tools.Ribbon;
 using Xunit;
 
@@ -82,6 +83,23 @@ namespace Tests.Office
 
                 ((OfficeStandIn.RibbonButtonObject)ribbon.Button).PerformClick();
                 Assert.Equal("param", command.Executed);
+            }
+        }
+
+        [Fact]
+        public void ManagerTellsWhichBinderRanTheCommand()
+        {
+            var ribbon = new TestRibbon();
+            using (var manager = new RibbonControlCommandBinderManager())
+            {
+                var binder = manager.Bind(ribbon.Button, new Command { Enabled = true }, () => "param");
+                IRibbonControlCommandBinder succeeded = null, completed = null;
+                manager.ExecuteSuccessed += (sender, e) => succeeded = e.Binder;
+                manager.ExecuteCompleted += (sender, e) => completed = e.Binder;
+
+                ((OfficeStandIn.RibbonButtonObject)ribbon.Button).PerformClick();
+                Assert.Same(binder, succeeded);
+                Assert.Same(binder, completed);
             }
         }
     }

@@ -9,10 +9,9 @@ namespace DraveNix.Utilities.Office.Tools.Ribbon
     public class BinderEventArgs : EventArgs
     {
         /// <summary>
-        /// The property has no access modifier, so it is private and subscribers cannot read the
-        /// binder from it.
+        /// The binder that raised the event.
         /// </summary>
-        IRibbonControlCommandBinder Binder
+        public IRibbonControlCommandBinder Binder
         {
             get;
         }

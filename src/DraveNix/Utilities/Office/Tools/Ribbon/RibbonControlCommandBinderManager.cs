@@ -49,17 +49,17 @@ namespace DraveNix.Utilities.Office.Tools.Ribbon
         /// <summary>
         /// バインドコマンドの送出成功イベント。
         /// </summary>
-        event EventHandler<BinderEventArgs> ExecuteSuccessed;
+        public event EventHandler<BinderEventArgs> ExecuteSuccessed;
 
         /// <summary>
         /// バインドコマンドの送出失敗イベント。
         /// </summary>
-        event EventHandler<BinderExceptionEventArgs> ExecuteFailed;
+        public event EventHandler<BinderExceptionEventArgs> ExecuteFailed;
 
         /// <summary>
         /// バインドコマンドの完了イベント。
         /// </summary>
-        event EventHandler<BinderEventArgs> ExecuteCompleted;
+        public event EventHandler<BinderEventArgs> ExecuteCompleted;
         #endregion
         #region members
 
