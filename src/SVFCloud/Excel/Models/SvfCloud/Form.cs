@@ -40,9 +40,8 @@ namespace SVFCloud.Excel.Models.SvfCloud
 			}
 			set
 			{
-				List<object> formFields = JsonObject.formFields.sobject.fields;
-				// Entries from value are added after the fields already present, so existing
-				// fields stay in the list.
+				// The entries from value replace the fields already present.
+				var formFields = new List<object>();
 				value.ForEach(x => formFields.Add(x.JsonObject));
 				JsonObject.formFields.sobject.fields = formFields;
 			}
